@@ -1,0 +1,14 @@
+using UnityEngine;
+using HeavyDutyInspector;
+using UnityTimer;
+
+namespace Game
+{
+    /// <summary>
+    /// Marker component whose only purpose is to make sure EffectAutoDespawn is attached.
+    /// </summary>
+    [RequireComponent(typeof (EffectAutoDespawn))]
+    public class AutoDespawnEffect : MonoBehaviour {
+
+    }
+}

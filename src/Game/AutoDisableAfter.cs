@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Game
+{
+    /// <summary>
+    /// 延迟DelayTime，挂在对象禁用。
+    /// 一般用于串行式的时间控制
+    /// </summary>
+    public class AutoDisableAfter : MonoBehaviour
+    {
+        public float DelayTime;
+        float timer;
+
+        /// <summary>
+        /// Time counts only while this component updates and is kept across disables.
+        /// </summary>
+        private void Update()
+        {
+            timer += Time.deltaTime;
+            if (timer > DelayTime)
+            {
+                this.gameObject.SetActive(false);
+            }
+        }
+    }
+}

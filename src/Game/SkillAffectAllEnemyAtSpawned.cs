@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using HeavyDutyInspector;
+using UnityEngine;
+using UnityTimer;
+
+namespace Game
+{
+    /// <summary>
+    /// Affects every enemy present when the skill spawns, or after DelayTime when Delay is set.
+    /// </summary>
+    public class SkillAffectAllEnemyAtSpawned : SkillEffectBase
+    {
+        public SkillAffectIndex AffectIndex;
+
+        public bool Delay;
+
+        [HideConditional("Delay", true)]
+        public float DelayTime;
+
+        protected float delayTimer;
+        protected bool timerStarted;
+        private void Awake()
+        {
+            skillBase.doSkillSpawned += HandleAllEnemiesAtSpawn;
+        }
+
+        protected virtual void HandleAllEnemiesAtSpawn()
+        {
+            if (!Delay)
+            {
+                AffectOverLapAtSpawn();
+            }
+            else
+            {
+                // delayTimer is never reset in this class, so a later spawn reuses the time
+                // already accumulated.
+                timerStarted = true;
+            }
+        }
+
+        private void Update()
+        {
+            if (timerStarted)
+            {
+                delayTimer += Time.deltaTime;
+                if (delayTimer >= DelayTime)
+                {
+                    AffectOverLapAtSpawn();
+                    timerStarted = false;
+                }
+            }
+        }
+
+        protected void AffectOverLapAtSpawn()
+        {
+            Debug.Log("[Game] Skil Affect All Enemy");
+            // This is the live list; Affect runs on each enemy in index order.
+            List<CharacterBase> enemys = CharacterManager.Enemies;
+            
+            for (int i = 0; i < enemys.Count; i++)
+            {
+                skillBase.Affect(AffectIndex, enemys[i]);
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace Game
+{
+    public class SkillCure : SkillEffectBase
+    {
+        public SkillAffectIndex AffectIndex;
+        public float CurePower;
+        public bool Precentage = true;
+
+        void Awake()
+        {
+            skillBase.doSkillAffectDic[AffectIndex] += new SkillBase.OnSkillAffect(HandleSkillAffect);
+        }
+
+        void HandleSkillAffect(CharacterBase character)
+        {
+            int cure = 0;
+
+            if (skillBase.skillInfo.Args != null && skillBase.skillInfo.Args.Contains(SkillArgsType.Damage))
+            {
+                // The Damage argument is used as the cure power and stays on this pooled component
+                // afterward.
+                CurePower = skillBase.skillInfo.Args.GetArgs(SkillArgsType.Damage);
+            }
+
+            if (Precentage)
+            {
+                // Percentage of max HP, rounded down. For example, MaxHP 850 and CurePower 10
+                // gives 85.
+                cure = Mathf.FloorToInt(character.characterHealth.MaxHP * CurePower / 100);
+            }
+            else
+            {
+                cure = Mathf.FloorToInt(CurePower);
+            }
+
+            character.characterHealth.Cure(cure, false);
+
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using Game;
+
+namespace Game
+{
+    /// <summary>
+    /// 复活
+    /// </summary>
+    public class SkillRevive : SkillEffectBase
+    {
+        /// <summary>
+        /// 效果生效时机
+        /// </summary>
+        public SkillAffectIndex AffectIndex;
+        /// <summary>
+        /// 是否复活敌人
+        /// </summary>
+        public bool AffectEnemy;
+
+        void Awake()
+        {
+            skillBase.doSkillAffectDic[AffectIndex] += HandleSkillAffect;
+        }
+
+        protected void HandleSkillAffect(CharacterBase character)
+        {
+            // Living characters are skipped, so reviving twice has no effect.
+            if (!character.characterHealth.IsAlive)
+            {
+                // The suffix is appended on every revive, so a character revived several times
+                // carries several copies.
+                character.name = character.name + "revive";
+                character.characterHealth.Revive(skillBase.skillInfo.User);
+                // The team is switched after Revive, so a revived enemy fights for the caster's
+                // team.
+                character.characterHealth.Team = skillBase.skillInfo.User.characterHealth.Team;
+            }
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using DOTA3D.Map.Data;
+using DOTA3D.Map.UI;
+using UnityEngine;
+using DOTA3D.Config.Data;
+
+namespace Game
+{
+    public class UAV : SkillCallCharacter
+    {
+        public Transform UVATr;
+        public Weapon weapon;
+        public float FlyAngle = 30f;
+        public float FlyHeight = 5f;
+        private void Awake()
+        {
+            weapon = GetComponent<Weapon>();
+        }
+        private void Update()
+        {
+            var enemies = CharacterManager.Enemies;
+            UVATr.localPosition = new Vector3(UVATr.localPosition.x, FlyHeight, UVATr.localPosition.z);          
+            if (characterAttack.IsAttacking)
+            {
+                weapon.UpdateWeapon();
+            }
+            if (enemies.Count> 0)
+            {
+                if (characterAttack.Target == null)
+                {
+                    UnityEngine.Random.seed = DateTime.Now.Millisecond;
+                    // Random.Range with int bounds excludes the maximum, so the index stays within
+                    // 0 to Count-1.
+                    characterAttack.Target = enemies[UnityEngine.Random.Range(0, enemies.Count)];
+                }
+                if (characterAttack.IsTargetOnAttackRange())
+                {                    
+                    characterMove.Stop();
+                    var r3 = UVATr.localEulerAngles;
+                    r3.x = 0f;
+                    r3.z = 0f;
+                    // Clears pitch and roll but keeps yaw, easing level at 10*deltaTime (about
+                    // 0.17 at 60 fps).
+                    UVATr.localRotation = Quaternion.Lerp(UVATr.localRotation, Quaternion.Euler(r3), 10*Time.deltaTime);
+                    var dir = Quaternion.LookRotation(characterAttack.Target.Position - transform.position).eulerAngles;
+                    // Quaternion.Lerp clamps t to 1, so at 60 fps t is 0.5 per frame and below
+                    // about 33 fps the turn snaps fully.
+                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(dir), 30 * Time.deltaTime);
+                    // Shoot starts only when attacking begins; while attacking, UpdateWeapon above
+                    // runs every frame.
+                    if (!characterAttack.IsAttacking)
+                    {
+                        characterAttack.IsAttacking = true;
+                        weapon.Shoot(this, null);
+                    }
+                }
+                else
+                {
+                    characterMove.RunToPos(characterAttack.Target.Position);
+                    var flyAngle = UVATr.localEulerAngles;
+                    // Only pitch changes, so the drone tilts forward while keeping its heading.
+                    flyAngle.x = FlyAngle;
+                    UVATr.localRotation = Quaternion.Lerp(UVATr.localRotation, Quaternion.Euler(flyAngle), 10 * Time.deltaTime);
+                }
+            }
+            else
+            {
+                if (characterAttack.IsAttacking)
+                {
+                    weapon.StopShooting(this);
+                    characterAttack.IsAttacking = false;
+                }
+                characterAttack.Target = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using Game;
+using System.Collections;
+
+namespace GameClient
+{
+    /// <summary>
+    /// Handles only area entry itself. Every other registered event, area end included, is passed
+    /// to the base handler.
+    /// </summary>
+    public class Level7005Story : StoryBase
+    {
+        protected override EventEnum[] EventEnums
+        {
+            get
+            {
+                return new EventEnum[]
+                {
+                    EventEnum.Game_Start,
+                    EventEnum.Game_Stroy_Triggered,
+                    EventEnum.Game_Boss_PostSpawned,
+                    EventEnum.Game_Boss_PreSpawn,
+                    EventEnum.Game_Enter_Area,
+                    EventEnum.Game_Area_End,
+                };
+            }
+        }
+
+        public override void OnEvent(EventEnum eventType, params object[] args)
+        {
+            switch (eventType)
+            {
+                case EventEnum.Game_Enter_Area:
+                    // args[0] must be a boxed int area index, since it is unboxed directly.
+                    StartCoroutine(OnEnterArea((int)args[0]));
+                    break;
+
+                default:
+                    base.OnEvent(eventType, args);
+                    break;
+            }
+        }
+
+        IEnumerator OnEnterArea(int index)
+        {
+            yield return null;
+        }
+
+        public IEnumerator OnAreaEnd(int index)
+        {
+            yield return null;
+        }
+    }
+}

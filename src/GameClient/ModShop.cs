@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Mono.Data.Sqlite;
+
+
+#region 功能：原生Json类
+/* 这部分宏根据平台的不同、使用的框架的不同，使用的Json框架也会不同 */
+//  Android
+#if UNITY_ANDROID && UNITY_ANDROID_LitJson
+using JSONDotNET = LitJson.JsonData;
+#else
+//  From <Newtonsoft.Json.Linq.JObject.cs>
+using JSONDotNET = Newtonsoft.Json.Linq.JObject;
+#endif
+#endregion
+
+namespace GameClient
+{
+    public class ModShop : ClientModule
+    {
+        public ModShop()
+        {
+        }
+
+        public ShopData this[int ID]
+        {
+            get
+            {
+                ShopData data = null;
+                shopDatas.TryGetValue(ID, out data);
+                return data;
+            }
+        }
+
+        private Dictionary<int, ShopData> shopDatas = new Dictionary<int, ShopData>();
+        private List<ShopData> showItems = new List<ShopData>();
+
+        public List<ShopData> GetLuckyDraw(int currentLevel, int showCount)
+        {
+            showItems.Clear();
+
+            while (showItems.Count < showCount)
+            {
+                var allPossibleItems = new List<ShopData>(shopDatas.Values);
+                var probability = UnityEngine.Random.Range(0, 99);
+                allPossibleItems.RemoveAll(obj => obj.Probability != probability);
+
+                if (allPossibleItems.Count > 0)
+                {
+                    foreach (var item in allPossibleItems)
+                    {
+                        if (showItems.Count < showCount)
+                        {
+                            showItems.Add(item);
+                        }
+                        else
+                        {
+                            break;
+                        }
+                    }
+                }
+            }
+
+            return showItems;
+        }
+
+        public ShopData GetLuckyDraw()
+        {
+            var showCount = UnityEngine.Random.Range(0, showItems.Count);
+            return showItems[showCount];
+        }
+
+        public override void InitData(DbAccess db)
+        {
+            SqliteDataReader reader = db.ReadFullTable("ShopItem");
+            while (reader.Read())
+            {
+                var data = new ShopData(reader);
+                shopDatas.Add(data.ID, data);
+            }
+        }
+
+        public override void InitInfo(JSONDotNET json)
+        {
+        }
+
+        public override void ResetData()
+        {
+        }
+    }
+    public class ShopData
+    {
+        public int ID;
+
+        public int Probability;
+
+        public int OpenLevel;
+
+        public int CloseLevel;
+
+        public int ItemID;
+
+        public ShopData(ShopData data)
+        {
+            ID = data.ID;
+            Probability = data.Probability;
+            OpenLevel = data.OpenLevel;
+            CloseLevel = data.CloseLevel;
+            ItemID = data.ItemID;
+        }
+
+        public ShopData(SqliteDataReader reader)
+        {
+            ID = (int)reader.GetValue("ID");
+            Probability = (int)reader.GetValue("Probability");
+            OpenLevel = (int)reader.GetValue("OpenLevel");
+            CloseLevel = (int)reader.GetValue("CloseLevel");
+            ItemID = (int)reader.GetValue("ItemID");
+        }
+    }
+
+    public class AwardItem
+    {
+        public int ItemID;
+        public int Amount;
+
+        public AwardItem(string str)
+        {
+            var strs = str.Split('|');
+            ItemID = int.Parse(strs[0]);
+            Amount = int.Parse(strs[1]);
+        }
+
+        public AwardItem(Newtonsoft.Json.Linq.JArray json)
+        {
+            ItemID = System.Convert.ToInt32(json[0].ToString());
+            Amount = System.Convert.ToInt32(json[1].ToString());
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace GameClient
+{
+    public static class StringExt
+    {
+        /// <summary>
+        /// Expects "a|b", so "3|7" gives a = 3 and b = 7. Parts after the second are ignored. A
+        /// missing part or a non-number throws.
+        /// </summary>
+        public static void TryGet2IntValue(this string str, out int a, out int b)
+        {
+            string[] strs = str.Split('|');
+            a = int.Parse(strs[0]);
+            b = int.Parse(strs[1]);
+        }
+
+        public static void TryGet2FloatValue(this string str, out float a, out float b)
+        {
+            string[] strs = str.Split('|');
+            // float.Parse follows the current culture's decimal separator.
+            a = float.Parse(strs[0]);
+            b = float.Parse(strs[1]);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Newtonsoft.Json.Converters
+{
+	internal interface IXmlElement : IXmlNode
+	{
+		void SetAttributeNode(IXmlNode attribute);
+
+		/// <summary>
+		/// Returns the prefix bound to the given namespace URI on this element.
+		/// </summary>
+		string GetPrefixOfNamespace(string namespaceURI);
+	}
+}

@@ -1,0 +1,11 @@
+namespace UI
+{
+    using UnityEngine;
+    public class DontDestroyThis : MonoBehaviour
+    {
+        void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+    }
+}

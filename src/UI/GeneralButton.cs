@@ -1,0 +1,41 @@
+namespace UI
+{
+    using UnityEngine;
+    using UnityEngine.EventSystems;
+
+    public class GeneralButton : MonoBehaviour,IPointerClickHandler,ISelectHandler {
+
+        public MenuType type;
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            AudioController.Instance.SetAudio(AudioName.Audio_CommonButton, AudioState.Play);
+            if (type == MenuType.Back)
+            {
+                MainUIController.Instance.MenuBackButton();
+            }
+            else if (type != MenuType.Back && MainUIController.Instance.CurrentMenuType != type)
+            {
+                UIManager.Show(type);
+            }
+        }
+
+        public void UpdateButtonType(MenuType type)
+        {
+            this.type = type;
+        }
+
+
+        public void OnSelect(BaseEventData eventData)
+        {
+            AudioController.Instance.SetAudio(AudioName.Audio_CommonButton, AudioState.Play);
+            if (type == MenuType.Back)
+            {
+                MainUIController.Instance.MenuBackButton();
+            }
+            else if (type != MenuType.Back && MainUIController.Instance.CurrentMenuType != type)
+            {
+                UIManager.Show(type);
+            }
+        }
+    }
+}
