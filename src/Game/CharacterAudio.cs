@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FSM;
+using static FSM;
 using GameClient;
 namespace Game {
 	/// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FSM;
+using static FSM;
 using UnityEngine;
 using Event = FSM.Event;
 

@@ -1,4 +1,4 @@
-using FSM;
+using static FSM;
 using UnityEngine;
 
 namespace Game

@@ -1,4 +1,4 @@
-using FSM;
+using static FSM;
 using GameClient;
 using UnityEngine;
 using Event = FSM.Event;

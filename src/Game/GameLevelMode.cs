@@ -6,7 +6,6 @@ using DG.Tweening;
 using GameClient;
 using UI;
 using UnityEngine;
-using Game.Games;
 
 namespace Game
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using GameClient;
-using FSM;
+using static FSM;
 
 namespace Game
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using FSM;
+using static FSM;
 
 namespace Game
 {

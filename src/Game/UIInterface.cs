@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using FSM;
+using static FSM;
 using GameClient;
 
 namespace Game

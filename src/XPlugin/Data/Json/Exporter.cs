@@ -1,3 +1,4 @@
+using LitJson;
 using UnityEngine;
 
 namespace XPlugin.Data.Json

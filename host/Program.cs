@@ -1,0 +1,27 @@
+// The start: a headless player that does Unity's part. It builds the first scene, runs the
+// frame loop and takes the player's input as typed commands, from standard input or from the
+// file named as its argument.
+using System;
+using System.IO;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Session.Boot(Session.FindProjectRoot(), null);
+            TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
+                    continue;
+                Console.WriteLine("> " + line.Trim());
+                if (!Session.Execute(line))
+                    break;
+            }
+            return 0;
+        }
+    }
+}

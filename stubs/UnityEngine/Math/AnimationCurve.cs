@@ -1,0 +1,133 @@
+// Stand-in for Unity's AnimationCurve and Keyframe: keyframed curve evaluated by cubic Hermite interpolation, clamped at both ends.
+using System;
+
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        private float m_Time;
+        private float m_Value;
+        private float m_InTangent;
+        private float m_OutTangent;
+
+        public Keyframe(float time, float value)
+            : this(time, value, 0f, 0f)
+        {
+        }
+
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            m_Time = time;
+            m_Value = value;
+            m_InTangent = inTangent;
+            m_OutTangent = outTangent;
+        }
+
+        public float time
+        {
+            get { return m_Time; }
+            set { m_Time = value; }
+        }
+
+        public float value
+        {
+            get { return m_Value; }
+            set { m_Value = value; }
+        }
+
+        public float inTangent
+        {
+            get { return m_InTangent; }
+            set { m_InTangent = value; }
+        }
+
+        public float outTangent
+        {
+            get { return m_OutTangent; }
+            set { m_OutTangent = value; }
+        }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        private Keyframe[] m_Keys;
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys;
+        }
+
+        public AnimationCurve()
+            : this(new Keyframe[0])
+        {
+        }
+
+        // Copies in and out; kept sorted by time.
+        public Keyframe[] keys
+        {
+            get { return (Keyframe[])m_Keys.Clone(); }
+            set
+            {
+                m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
+                Array.Sort(m_Keys, (k1, k2) => k1.time.CompareTo(k2.time));
+            }
+        }
+
+        public int length
+        {
+            get { return m_Keys.Length; }
+        }
+
+        // Straight line from (timeStart, valueStart) to (timeEnd, valueEnd).
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, tangent, tangent), new Keyframe(timeEnd, valueEnd, tangent, tangent));
+        }
+
+        // Time is clamped to the first/last key; no keys give 0. Between two keys the value is the cubic
+        // Hermite spline through them using the left key's outTangent and the right key's inTangent
+        // (an infinite tangent holds the left value: stepped key).
+        public float Evaluate(float time)
+        {
+            int count = m_Keys.Length;
+            if (count == 0)
+            {
+                return 0f;
+            }
+            if (count == 1 || time <= m_Keys[0].time)
+            {
+                return m_Keys[0].value;
+            }
+            if (time >= m_Keys[count - 1].time)
+            {
+                return m_Keys[count - 1].value;
+            }
+            int i = 1;
+            while (i < count - 1 && m_Keys[i].time <= time)
+            {
+                i++;
+            }
+            Keyframe k0 = m_Keys[i - 1];
+            Keyframe k1 = m_Keys[i];
+            float dt = k1.time - k0.time;
+            if (dt <= 0f)
+            {
+                return k1.value;
+            }
+            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent))
+            {
+                return k0.value;
+            }
+            float s = (time - k0.time) / dt;
+            float s2 = s * s;
+            float s3 = s2 * s;
+            float h00 = 2f * s3 - 3f * s2 + 1f;
+            float h10 = s3 - 2f * s2 + s;
+            float h01 = -2f * s3 + 3f * s2;
+            float h11 = s3 - s2;
+            return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
+        }
+    }
+}
