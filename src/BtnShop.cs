@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.EventSystems;
 using GameClient;
-using GameData;
 using Game;
 
 public class BtnShop : MonoBehaviour, IPointerClickHandler

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HeavyDutyInspector;
-using UnityTimer;
 
 namespace Game
 {

@@ -42,7 +42,7 @@ namespace Game
         /// True only when a single hit is at least 20% of max HP, the body type allows it, and the
         /// target is not in the Skill state.
         /// </summary>
-        public static bool CaluateHit(float damage,float maxHp,float currentHp,FSM.State currentState, GameClient.BodyType bodyType, bool isMagicDamage)
+        public static bool CaluateHit(float damage,float maxHp,float currentHp,FSM.State currentState, GameClient.BodyType bodyType, bool isMagicDamage = false)
         {
             bool canHit = true;
             bool isBig = damage >= maxHp * 0.2;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using GameClient;
 using UnityEngine;
-using Lod;
 using UI;
 
 namespace Game

@@ -26,7 +26,7 @@ namespace Game
             }
         }
 
-        public static CharacterBase GetHeroByIndex(int index)
+        public static CharacterBase GetHeroByIndex(int index = -1)
         {
             // An index of -1 means the hero currently under control.
             if (index == -1)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using HeavyDutyInspector;
 using UnityEngine;
-using UnityTimer;
 
 namespace Game
 {

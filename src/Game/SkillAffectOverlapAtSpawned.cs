@@ -1,8 +1,6 @@
 using GameClient;
 using HeavyDutyInspector;
-using Spine;
 using UnityEngine;
-using UnityTimer;
 
 namespace Game
 {

@@ -1,6 +1,5 @@
 using HeavyDutyInspector;
 using UnityEngine;
-using UnityTimer;
 
 namespace Game
 {

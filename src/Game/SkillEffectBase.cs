@@ -288,7 +288,7 @@ namespace Game
         /// <summary>
         /// A null c is not recorded, but the handler is still called with null.
         /// </summary>
-        public void Affect(SkillAffectIndex index, CharacterBase c)
+        public void Affect(SkillAffectIndex index, CharacterBase c = null)
         {
             //  可以影响一个以上的目标
             if (c != null)

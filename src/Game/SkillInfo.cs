@@ -26,7 +26,7 @@ namespace Game
         public float DestroyDistance = -1f;
         public bool IsRemoteAttack = true;
 
-        public SkillInfo(Vector3 pos, Quaternion rot , Transform mountPoint , CharacterBase user, CharacterBase target, bool isNormalAttack , SkillArgs args , int layer , bool isRemoteAttack)
+        public SkillInfo(Vector3 pos, Quaternion rot , Transform mountPoint , CharacterBase user, CharacterBase target, bool isNormalAttack , SkillArgs args , int layer , bool isRemoteAttack = true)
         {
             Position = pos;
             Rotation = rot;

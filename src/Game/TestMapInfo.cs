@@ -93,7 +93,7 @@ namespace Game
                     List<SkillData> skillData = info.Data.Skills;
                     for (int k = 0; k < skillData.Count; k++)
                     {
-                        info.Skills.Add(new SkillInfo(skillData[k], monster.Level));
+                        info.Skills.Add(new GameClient.SkillInfo(skillData[k], monster.Level));
                     }
                     // Only types ranked above Elite in the enum get scaled HP, extra skills and
                     // double attack. Example: Life 100 with HPTime 1.5 becomes 150.
@@ -104,7 +104,7 @@ namespace Game
                         List<SkillData> eliteSkillData = eliteData.skills;
                         for (int eliteSkillIdx = 0; eliteSkillIdx < eliteSkillData.Count; eliteSkillIdx++)
                         {
-                            SkillInfo skillInfo = new SkillInfo(eliteSkillData[eliteSkillIdx], info.Level);
+                            GameClient.SkillInfo skillInfo = new GameClient.SkillInfo(eliteSkillData[eliteSkillIdx], info.Level);
                             // Elite skills are unlocked at once; base skills keep the default
                             // state from SkillInfo.
                             skillInfo.Unlocked = true;

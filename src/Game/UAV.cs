@@ -1,8 +1,5 @@
 using System;
-using DOTA3D.Map.Data;
-using DOTA3D.Map.UI;
 using UnityEngine;
-using DOTA3D.Config.Data;
 
 namespace Game
 {

@@ -105,13 +105,13 @@ namespace GameClient
 		}
 
 		//json转化Hero对象
-		public HeroInfo(JObject json){
+		public HeroInfo(JObject json, int playerLevel){
 			int heroId = (int)json["HeroID"];
 			this.Data = Client.Hero [heroId];
 			// The main hero's level follows the player's level. Other heroes keep Level at 0 here,
 			// so their skills, weapons and attributes are built at level 0.
 			if (Data.Type == HeroType.MainHero) {
-				this.Level = Client.Player.Level;
+				this.Level = playerLevel;
 			} else {
 				this.inTeam = (bool)json ["InTeam"];
 				for (int i = 0; i < Data.Skills.Count; i++) {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameClient.Spell;
 using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
 

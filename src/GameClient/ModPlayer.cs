@@ -198,7 +198,7 @@ namespace GameClient
             {
                 var itemJson = item as JSONDotNET;
 
-                var hero = new HeroInfo(itemJson);
+                var hero = new HeroInfo(itemJson, Level);
                 MyHeros.Add(hero.Data.ID, hero);
                 if (hero.Equiped == true)
                 {

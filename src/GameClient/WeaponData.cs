@@ -1,7 +1,5 @@
-using GameClient.Spell;
 using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
-using SkillBuilder;
 using System;
 using UnityEngine;
 

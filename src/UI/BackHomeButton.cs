@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using GameClient;
-using GameData;
 using UnityEngine.UI;
 
 namespace UI

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Game;
 using System.Collections.Generic;
 using GameClient;
-using GameData;
 using System;
 using UnityEngine.EventSystems;
 

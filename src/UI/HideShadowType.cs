@@ -8,7 +8,7 @@ namespace UI
         /// <summary>
         /// 关卡条目点击
         /// </summary>
-        level,
+        playerLevel,
 
         /// <summary>
         /// 通关每一个章节

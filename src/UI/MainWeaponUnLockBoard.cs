@@ -61,7 +61,7 @@ namespace UI
 
                             weapon = CharacterUtility.GetMainWeapon(GameClient.Client.Weapon[Data.ID].Prefab);
                             var childGOs = weapon.GetComponentInChildren<MeshRenderer>().gameObject;
-                            var r = childGOs.AddComponent<RotateLoop>();
+                            var r = childGOs.AddComponent<Game.RotateLoop>();
                             r.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(Data.ID, weapon);
                         }
@@ -76,7 +76,7 @@ namespace UI
                         {
                             weapon = CharacterUtility.GetDisplaySubWeapon(GameClient.Client.Skill[Data.ID].DisplayModel);
                             var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            var r = childGOs.AddComponent<RotateLoop>();
+                            var r = childGOs.AddComponent<Game.RotateLoop>();
                             r.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(Data.ID, weapon);
                         }
@@ -96,7 +96,7 @@ namespace UI
                             var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
                             if (childGOs != null)
                             {
-                                var r = childGOs.AddComponent<RotateLoop>();
+                                var r = childGOs.AddComponent<Game.RotateLoop>();
                                 r.Speed = new Vector3(0, 30, 0);
                             }
                             CacheGos.Add(Data.ID, weapon);

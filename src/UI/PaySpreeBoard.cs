@@ -44,7 +44,7 @@ namespace UI
 		{
 			// The board takes selection back only while it is the current dialog, so another open
 			// dialog keeps its own focus.
-			if(!EventSystem.current.alreadySelecting&&EventSystem.current.currentSelectedGameObject!=this.gameObject&&MainUIController.Instance.CurrentDialogType==DialogType.PaySpreeBoard){
+			if(!EventSystem.current.alreadySelecting&&EventSystem.current.currentSelectedGameObject!=this.gameObject&&MainUIController.Instance.CurrentDialogType==DialogType.None){
 				EventSystem.current.SetSelectedGameObject(this.gameObject);
 			}
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameClient;
-using GameData;
 using UnityEngine.UI;
 using Game;
 using UnityEngine.EventSystems;

@@ -52,7 +52,7 @@ namespace UI
 				shopListItem.UpdateHeroInfo(data);
 				return shopListItem;
 			}
-			else if (ShopEquipBoard.instance.SelectWeaponType == WeaponType.MainWeapons)
+			else if (ShopEquipBoard.instance.SelectWeaponType == WeaponType.MainWeapon)
 			{
 				gridLayout.spacing = new Vector2(0, 0);
 				gridLayout.cellSize = new Vector2(130, 120);

@@ -37,7 +37,7 @@ namespace UI
 		public void UpdateWeaponInfo(WeaponData data)
 		{
 			// Only main weapons are drawn here. For other types the item is left unchanged.
-			if (ShopEquipBoard.instance.SelectWeaponType == WeaponType.MainWeapons)
+			if (ShopEquipBoard.instance.SelectWeaponType == WeaponType.MainWeapon)
 			{
 				sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_ShopBoard_MainWeapon_" + WeaponID);
 				weapon.sprite = sprite;

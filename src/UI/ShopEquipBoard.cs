@@ -264,7 +264,7 @@ namespace UI
 						// have one. It is added only on first creation, so cached models never get
 						// a second RotateLoop.
 						var modelObj = weapon.GetComponentInChildren<MeshRenderer>().gameObject;
-                        var rot = modelObj.AddComponent<RotateLoop>();
+                        var rot = modelObj.AddComponent<Game.RotateLoop>();
                         // Spins at 30 degrees per second around the Y axis.
                         rot.Speed = new Vector3(0, 30, 0);
 						cacheGos.Add(data.Prefab, weapon);
@@ -305,7 +305,7 @@ namespace UI
 						// same Prefab reuses this model even if its DisplayModel differs.
 						weapon = CharacterUtility.GetDisplaySubWeapon(data.DisplayModel);
 						var modelObj = weapon;
-                        var rot = modelObj.AddComponent<RotateLoop>();
+                        var rot = modelObj.AddComponent<Game.RotateLoop>();
                         rot.Speed = new Vector3(0, 30, 0);
 						cacheGos.Add(data.Prefab, weapon);
 					}
@@ -347,7 +347,7 @@ namespace UI
 					{
 						weapon = CharacterUtility.GetDisplayMagicWeapon(data.DisplayModel);
 						var modelObj = weapon.GetComponentInChildren<Renderer>().gameObject;
-                        var rot = modelObj.AddComponent<RotateLoop>();
+                        var rot = modelObj.AddComponent<Game.RotateLoop>();
                         rot.Speed = new Vector3(0, 30, 0);
 						cacheGos.Add(data.Prefab, weapon);
 					}

@@ -39,7 +39,7 @@ namespace UI
 				&& !slot.isCD && !Game.Hero.MainHero.characterSkill.UsingSkill)
 			{
 				// 如果技能执行时机为立即执行
-				if (slot.SkillInfo.Data.Type == Game.Skill_When.Now)
+				if (slot.SkillInfo.Data.Type == GameClient.SkillType.HeroSubWeapon)
 				{
 					// OnButton fires for every accepted press of an immediate skill, even when the
 					// stock is zero.
@@ -74,7 +74,7 @@ namespace UI
 			
 			// Stock text and shadow apply only to immediate skills; other types leave them as they
 			// are.
-			if(slot.SkillInfo.Data.Type == Game.Skill_When.Now)
+			if(slot.SkillInfo.Data.Type == GameClient.SkillType.HeroSubWeapon)
 			{
 				Number.text = slot.SkillInfo.Number.ToString();
 				if(slot.SkillInfo.Number == 0)
@@ -96,7 +96,7 @@ namespace UI
 		
 		public void UpdateButtonInfo()
 		{
-			if(slot.SkillInfo.Data.Type == Game.Skill_When.Now)
+			if(slot.SkillInfo.Data.Type == GameClient.SkillType.HeroSubWeapon)
 			{
 				Number.text = slot.SkillInfo.Number + "";
 				if(slot.SkillInfo.Number == 0)

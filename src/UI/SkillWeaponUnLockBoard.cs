@@ -39,7 +39,7 @@ namespace UI
                         {
                             weapon = CharacterUtility.GetDisplaySubWeapon(data.DisplayModel);
                             var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            var r = childGOs.AddComponent<RotateLoop>();
+                            var r = childGOs.AddComponent<Game.RotateLoop>();
                             r.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(data.ID, weapon);
                         }
@@ -75,7 +75,7 @@ namespace UI
                             var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
                             if (childGOs != null)
                             {
-                                var r = childGOs.AddComponent<RotateLoop>();
+                                var r = childGOs.AddComponent<Game.RotateLoop>();
                                 r.Speed = new Vector3(0, 30, 0);
                             }
                             CacheGos.Add(data.ID, weapon);

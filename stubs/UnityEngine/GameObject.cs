@@ -12,7 +12,7 @@ namespace UnityEngine
         internal bool selfActive = true;
         internal bool isAsset;
         internal bool keepOnLoad;
-        readonly Transform ownTransform;
+        Transform ownTransform;
 
         public int layer { get; set; }
         public string tag { get; set; }
@@ -98,6 +98,16 @@ namespace UnityEngine
                         AddComponent(needed);
             }
             Component c = (Component)Activator.CreateInstance(type, true);
+            if (c is Transform)
+            {
+                if (type.IsInstanceOfType(ownTransform))
+                    return ownTransform;
+                ((Transform)c).TakeOver(ownTransform);
+                components[0] = c;
+                ownTransform.destroyed = true;
+                ownTransform = (Transform)c;
+                return c;
+            }
             Attach(c);
             Serializer.FillDefaults(c);
             if (activeInHierarchy)

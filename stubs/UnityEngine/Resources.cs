@@ -1,6 +1,7 @@
 // Stand-in for Unity's Resources: loads the game's prefabs from the project's
 // assets/Resources/<path>.json (read by Headless.PrefabReader); art that is not there
-// (sprites, textures, sounds, materials, meshes, clips) loads as a blank placeholder.
+// (sprites, textures, sounds, materials, meshes, clips) loads as a blank placeholder; animator
+// controllers and clips are read by Headless.AnimationAssetReader.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +26,19 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
+            if (type == typeof(RuntimeAnimatorController) || type == typeof(AnimationClip))
+            {
+                string assetKey = type.FullName + ":" + path;
+                Object asset;
+                if (!art.TryGetValue(assetKey, out asset))
+                {
+                    asset = AnimationAssetReader.Load(path, type);
+                    if (asset != null)
+                        art[assetKey] = asset;
+                }
+                if (asset != null)
+                    return asset;
+            }
             GameObject prefab = LoadPrefab(path);
             if (prefab != null)
             {

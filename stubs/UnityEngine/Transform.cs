@@ -146,6 +146,21 @@ namespace UnityEngine
                 Engine.Deactivate(gameObject);
         }
 
+        /// <summary>Replaces another transform of the same object (a RectTransform added to it).</summary>
+        internal void TakeOver(Transform old)
+        {
+            owner = old.owner;
+            parentTransform = old.parentTransform;
+            if (parentTransform != null)
+                parentTransform.children[parentTransform.children.IndexOf(old)] = this;
+            children.AddRange(old.children);
+            foreach (Transform child in children)
+                child.parentTransform = this;
+            localPos = old.localPos;
+            localRot = old.localRot;
+            localScl = old.localScl;
+        }
+
         internal void AttachRaw(Transform newParent)
         {
             Engine.RemoveRoot(gameObject);
@@ -158,6 +173,15 @@ namespace UnityEngine
             if (parentTransform != null)
                 parentTransform.children.Remove(this);
             parentTransform = null;
+        }
+
+        public void SetAsLastSibling()
+        {
+            if (parentTransform != null)
+            {
+                parentTransform.children.Remove(this);
+                parentTransform.children.Add(this);
+            }
         }
 
         public Transform GetChild(int index)

@@ -45,6 +45,11 @@ namespace UnityEngine.Headless
             go.tag = source.tag;
             go.layer = source.layer;
             go.selfActive = source.selfActive;
+            if (source.transform.GetType() != typeof(Transform))
+            {
+                go.AddComponent(source.transform.GetType());
+                pairs.Add(new KeyValuePair<Component, Component>(source.transform, go.transform));
+            }
             if (parent != null)
                 go.transform.AttachRaw(parent);
             go.transform.localPosition = source.transform.localPosition;

@@ -43,6 +43,9 @@ namespace UnityEngine.Headless
         /// <summary>Steps run after each FixedUpdate (the physics stand-in joins here).</summary>
         public static readonly List<Action> FixedStepHooks = new List<Action>();
 
+        /// <summary>Steps run each frame after Update (the animator stand-in joins here).</summary>
+        public static readonly List<Action> FrameHooks = new List<Action>();
+
         /// <summary>Where Debug lines go; standard output unless replaced.</summary>
         public static Action<string> LogHandler = Console.WriteLine;
 
@@ -481,6 +484,8 @@ namespace UnityEngine.Headless
                 Time.inFixedStep = false;
             }
             Each("Update");
+            foreach (Action hook in FrameHooks.ToArray())
+                hook();
             RunInvokes();
             RunCoroutines(false);
             Each("LateUpdate");

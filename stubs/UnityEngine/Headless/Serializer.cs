@@ -42,7 +42,7 @@ namespace UnityEngine.Headless
             if (allFields.TryGetValue(type, out found))
                 return found;
             List<FieldInfo> list = new List<FieldInfo>();
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 if (IsEngineType(t))
                     foreach (FieldInfo f in t.GetFields(Declared))
                         if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType))
@@ -117,6 +117,12 @@ namespace UnityEngine.Headless
                     Type t = f.FieldType;
                     if (!IsEngineType(t) || !typeof(Object).IsAssignableFrom(t) || t.IsAbstract || (Object)f.GetValue(c) != null)
                         continue;
+                    if (typeof(Collider).IsAssignableFrom(t) && root.GetComponent(t) != null)
+                    {
+                        // The editor wires a trigger's own collider (TriggerBase.OnValidate).
+                        f.SetValue(c, root.GetComponent(t));
+                        continue;
+                    }
                     if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                     {
                         if (t == typeof(Component) || t == typeof(Behaviour))

@@ -35,6 +35,11 @@ namespace UnityEngine
             return (int)Math.Floor(f);
         }
 
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f, MidpointRounding.ToEven);
+        }
+
         public static int CeilToInt(float f)
         {
             return (int)Math.Ceiling(f);

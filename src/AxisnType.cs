@@ -1,0 +1,9 @@
+/// <summary>
+/// Axis to rotate around.
+/// </summary>
+public enum AxisnType
+{
+    x,
+    y,
+    z,
+}

@@ -1,0 +1,11 @@
+global using WebCallBackType = CallBackTypeEnum;
+
+/// <summary>
+/// How a request to the game server ended; WebItem.CallBackType holds it.
+/// </summary>
+public enum CallBackTypeEnum
+{
+    SUCCESS,
+    ERROR,
+    TIMEOUT,
+}

@@ -1,0 +1,12 @@
+namespace Game
+{
+    /// <summary>
+    /// Kind of spawn point.
+    /// </summary>
+    public enum PointType
+    {
+        Hero,
+        Boss,
+        Monster,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Game
+{
+    /// <summary>
+    /// Where a skill is spawned.
+    /// </summary>
+    public enum SkillSpawnPosition
+    {
+        User,
+        Target,
+        MountPoint,
+        Given,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Game
+{
+    /// <summary>
+    /// What a door trigger does.
+    /// </summary>
+    public enum TriggerType
+    {
+        Open,
+        Close,
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    /// <summary>
+    /// How a pack is paid.
+    /// </summary>
+    public enum CostType
+    {
+        RMB,
+    }
+}

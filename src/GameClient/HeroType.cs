@@ -1,0 +1,11 @@
+namespace GameClient
+{
+    /// <summary>
+    /// Column HeroData.Type.
+    /// </summary>
+    public enum HeroType
+    {
+        MainHero = 0,
+        Monster = 1,
+    }
+}

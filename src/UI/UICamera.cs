@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UI
+{
+    /// <summary>
+    /// Marks the camera that draws the UI.
+    /// </summary>
+    public class UICamera : MonoBehaviour
+    {
+    }
+}

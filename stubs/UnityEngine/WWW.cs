@@ -1,0 +1,93 @@
+// Stand-in for Unity's WWW: file:// and jar:file://A!/B (read as the file A/B) are read at once;
+// http(s) requests run in the background (a POST when a form is given) until isDone.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public sealed class WWWForm
+    {
+        internal readonly MultipartFormDataContent content = new MultipartFormDataContent();
+
+        public void AddField(string fieldName, string value)
+        {
+            content.Add(new StringContent(value), fieldName);
+        }
+    }
+
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient();
+        readonly Task<HttpResponseMessage> request;
+        byte[] body;
+        string failure;
+
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            string path = null;
+            if (url.StartsWith("jar:file://"))
+                path = url.Substring("jar:file://".Length).Replace("!/", "/");
+            else if (url.StartsWith("file://"))
+                path = url.Substring("file://".Length);
+            if (path != null)
+            {
+                if (File.Exists(path))
+                    body = File.ReadAllBytes(path);
+                else
+                    failure = "Couldn't open file " + path;
+                return;
+            }
+            try
+            {
+                request = form == null ? client.GetAsync(url) : client.PostAsync(url, form.content);
+            }
+            catch (Exception e)
+            {
+                failure = e.Message;
+            }
+        }
+
+        public bool isDone
+        {
+            get { return request == null || request.IsCompleted; }
+        }
+
+        void Finish()
+        {
+            if (request == null || body != null || failure != null)
+                return;
+            request.Wait();
+            if (request.IsFaulted)
+                failure = request.Exception.GetBaseException().Message;
+            else if (!request.Result.IsSuccessStatusCode)
+                failure = (int)request.Result.StatusCode + " " + request.Result.ReasonPhrase;
+            else
+                body = request.Result.Content.ReadAsByteArrayAsync().Result;
+        }
+
+        public byte[] bytes
+        {
+            get { Finish(); return body; }
+        }
+
+        public string text
+        {
+            get { Finish(); return body == null ? "" : System.Text.Encoding.UTF8.GetString(body); }
+        }
+
+        public string error
+        {
+            get { Finish(); return failure; }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
