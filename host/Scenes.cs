@@ -1,7 +1,12 @@
 // The scenes the headless player builds by name, as the engine would load them: each builder
-// creates the scene's root objects with the game's components.
+// creates the scene's root objects with the game's components. Fields a scene leaves unassigned
+// get blank placeholders when the scene finishes loading.
+using System;
 using Game;
+using GameClient;
+using UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.Headless;
 
 namespace Host
@@ -10,13 +15,45 @@ namespace Host
     {
         public static void Register()
         {
-            Engine.Scenes[Session.FirstScene] = MenuScene;
+            Engine.Scenes[Session.FirstScene] = StartScene;
+            Engine.Scenes[SceneName.MenuScene.ToString()] = () => { };
+            Engine.Scenes[SceneName.EmptyScene.ToString()] = () => Make("EmptyScene", null, typeof(EmptyScene));
         }
 
-        static void MenuScene()
+        static GameObject Make(string name, Transform parent, params Type[] components)
         {
-            GameObject client = new GameObject("Client");
-            client.AddComponent<DonotDestroy>();
+            GameObject go = new GameObject(name);
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            foreach (Type type in components)
+                go.AddComponent(type);
+            return go;
+        }
+
+        /// <summary>
+        /// The first scene: the client with its modules, the platform bridges, and the UI root
+        /// with the loading screen up.
+        /// </summary>
+        static void StartScene()
+        {
+            GameObject client = Make("Client", null, typeof(Client), typeof(DonotDestroy));
+            foreach (Type module in new[] { typeof(ModSystem), typeof(ModStory), typeof(ModItem), typeof(ModSurvival),
+                typeof(ModPlayerLevel), typeof(ModSpree), typeof(ModIAP), typeof(ModHint), typeof(ModDiffuse), typeof(ModCash),
+                typeof(ModEventManager), typeof(ModPlayer), typeof(ModWeapon), typeof(ModSkill), typeof(ModMap), typeof(ModLevel),
+                typeof(ModHero), typeof(ModGame), typeof(ModElite), typeof(ModDribble) })
+                Make(module.Name, client.transform, module);
+            client.AddComponent<ClientGUI>();
+
+            Make("Platform", null, typeof(Interface), typeof(WebManager), typeof(BillingManager), typeof(TalkingDataAnalytics), typeof(DonotDestroy));
+
+            GameObject ui = Make("UIRoot", null, typeof(Canvas), typeof(DontDestroyThis), typeof(EventSystem), typeof(StandaloneInputModule),
+                typeof(AudioController), typeof(MainUIController));
+            Transform load = Make("LoadRoot", ui.transform, typeof(LoadRootController)).transform;
+            Make(LoadType.LoadingBar.ToString(), load, typeof(LoadingBar));
+            Make("LoadBackground", load, typeof(LoadBackground)).SetActive(false);
+            Make(LoadType.BlackScreen.ToString(), load, typeof(UnityEngine.UI.Image), typeof(BlackScreenFade)).SetActive(false);
+            Make(LoadType.LoadScene.ToString(), load, typeof(LoadScene)).SetActive(false);
+            Make("HelpRoot", ui.transform, typeof(HelpRootController));
         }
     }
 }

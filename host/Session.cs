@@ -6,14 +6,16 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.Headless;
+using UnityEngine.UI;
 
 namespace Host
 {
     public static class Session
     {
         public const float Step = 0.02f;
-        public const string FirstScene = "MenuScene";
+        public const string FirstScene = "Start";
 
         public static string FindProjectRoot()
         {
@@ -33,6 +35,7 @@ namespace Host
             Application.persistentDataPath = Path.Combine(runDir, "Persistent");
             Directory.CreateDirectory(Application.dataPath);
             Directory.CreateDirectory(Application.persistentDataPath);
+            GameData.Install(Path.Combine(root, "data"));
             Scenes.Register();
             Engine.LoadScene(FirstScene);
         }
@@ -115,21 +118,33 @@ namespace Host
             return null;
         }
 
+        /// <summary>A finger on the object: pointer down, up and click, to the first handler of each up its parents.</summary>
         static void Click(string name)
         {
             GameObject target = FindActive(name);
             if (target == null)
+            {
                 Console.WriteLine("no active object " + name);
-            else
+                return;
+            }
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            data.pointerPress = target;
+            GameObject down = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
+            GameObject clicked = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
+            if (down == null && clicked == null)
                 Console.WriteLine("nothing to click on " + name);
+            Engine.Tick(Step);
         }
 
-        /// <summary>What the screen shows: the active objects and their visible texts.</summary>
+        /// <summary>What the screen shows: on each canvas, the active boards and elements of the game, and the visible texts.</summary>
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
             foreach (GameObject root in Engine.Roots())
-                Describe(root, 0, sb);
+                if (root.activeInHierarchy && root.GetComponent<Canvas>() != null)
+                    foreach (Transform child in root.transform)
+                        Describe(child.gameObject, 0, sb);
             return sb.ToString();
         }
 
@@ -137,20 +152,25 @@ namespace Host
         {
             if (!go.activeInHierarchy)
                 return;
-            sb.Append(new string(' ', depth * 2)).Append(go.name);
             List<string> texts = new List<string>();
+            bool game = false;
             foreach (Component c in go.GetComponents<Component>())
             {
-                System.Reflection.PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
-                string text = p == null ? null : (string)p.GetValue(c);
-                if (!string.IsNullOrEmpty(text))
-                    texts.Add("\"" + text + "\"");
+                Text text = c as Text;
+                if (text != null && text.enabled && text.text != "")
+                    texts.Add("\"" + text.text + "\"");
+                game |= c is MonoBehaviour && c.GetType().Assembly != typeof(MonoBehaviour).Assembly;
             }
-            if (texts.Count > 0)
-                sb.Append(": ").Append(string.Join(" ", texts));
-            sb.AppendLine();
+            if (game || texts.Count > 0)
+            {
+                sb.Append(new string(' ', depth * 2)).Append(go.name);
+                if (texts.Count > 0)
+                    sb.Append(": ").Append(string.Join(" ", texts));
+                sb.AppendLine();
+                depth++;
+            }
             foreach (Transform child in go.transform)
-                Describe(child.gameObject, depth + 1, sb);
+                Describe(child.gameObject, depth, sb);
         }
     }
 }

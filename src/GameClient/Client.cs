@@ -201,6 +201,12 @@ namespace GameClient
             JObject data = new JObject();
             data["Player"] = Player.ToJson();
             var json = data.ToString();
+            // The encrypted prefs override the save at the next start, so they must follow every
+            // change saved, spending and resets included.
+            PlayerPrefsAES.SetInt("Coin", (int)Player.Coin);
+            PlayerPrefsAES.SetInt("Diamond", (int)Player.Diamond);
+            PlayerPrefsAES.SetInt("Exp", Player.Exp);
+            PlayerPrefsAES.SetInt("Level", Player.Level);
             StreamWriter sw;
             var fileName = "Cache";
             var jsonPath = string.Empty;

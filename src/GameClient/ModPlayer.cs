@@ -53,6 +53,7 @@ namespace GameClient
             Client.Player.Diamond = (cint)0;
             Client.Player.SavePoint.HP = -1;
             Client.Player.SavePoint.Level = 1;
+            Client.Player.Level = 1;
             Client.Player.Exp = 0;
             Client.Player.SavePoint.Passed = false;
             Client.Player.SavePoint.MainHeroInfo = new HeroInfo(Client.Player.MainHeroInfo.Data.ID, 1);

@@ -21,15 +21,16 @@ namespace Game.Tests
         public void FirstSceneStartsRunsItsFramesAndKeepsTheClientAcrossSceneLoads()
         {
             Boot();
-            Session.Execute("run 1");
-            Assert.True(Time.frameCount >= 49);
+            Session.Execute("run 2");
+            Assert.True(Time.frameCount >= 99);
             Assert.Empty(Engine.Exceptions);
-            Assert.Contains("Client", Session.Screen());
+            Assert.Contains("MainBoard", Session.Screen());
 
             Engine.Scenes["Level"] = () => new GameObject("LevelRoot");
             Application.LoadLevel("Level");
             Session.Execute("run 0.1");
             Assert.NotNull(GameObject.Find("Client"));
+            Assert.NotNull(GameObject.Find("UIRoot"));
             Assert.NotNull(GameObject.Find("LevelRoot"));
         }
     }

@@ -1,6 +1,7 @@
-// Stand-in for Unity's UnityEvent, UnityEvent<T0> and the UnityAction delegates: listeners added at
-// run time, called in the order added by Invoke. There are no persistent (inspector) calls, and
-// neither Instantiate nor the serializer carries run-time listeners over to a copy.
+// Stand-in for Unity's UnityEvent, UnityEvent<T0> and the UnityAction delegates: the persistent
+// calls set in a prefab (a target object's method by name, as the inspector sets them), then the
+// listeners added at run time, in the order added. Instantiate copies the persistent calls, with
+// their targets remapped, and not the run-time listeners.
 using System;
 using System.Collections.Generic;
 
@@ -11,8 +12,17 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+    }
+
+    [Serializable]
     public abstract class UnityEventBase
     {
+        internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
         // readonly: Instantiate's field copy skips it, so a copy starts with no listeners, as in Unity.
         [NonSerialized]
         readonly List<Delegate> listeners = new List<Delegate>();
@@ -38,6 +48,21 @@ namespace UnityEngine.Events
         {
             listeners.Clear();
         }
+
+        /// <summary>Calls each persistent call's method, with the event's argument if it takes one.</summary>
+        internal void InvokePersistent(object[] args)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (call.target == null)
+                    continue;
+                System.Reflection.MethodInfo m = call.target.GetType().GetMethod(call.methodName, Array.ConvertAll(args, a => a.GetType()));
+                if (m != null)
+                    m.Invoke(call.target, args);
+                else
+                    call.target.GetType().GetMethod(call.methodName, Type.EmptyTypes).Invoke(call.target, null);
+            }
+        }
     }
 
     [Serializable]
@@ -59,6 +84,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(new object[0]);
             foreach (Delegate call in Calls())
                 ((UnityAction)call)();
         }
@@ -83,6 +109,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(new object[] { arg0 });
             foreach (Delegate call in Calls())
                 ((UnityAction<T0>)call)(arg0);
         }

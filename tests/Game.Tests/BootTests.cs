@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using GameClient;
+using Host;
+using Microsoft.Data.Sqlite;
+using UI;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BootTests
+    {
+        public static string BootToMainMenu(string run = null)
+        {
+            run = run ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
+            Session.Boot(Session.FindProjectRoot(), run);
+            Session.Execute("run 2");
+            Assert.Empty(Engine.Exceptions);
+            return run;
+        }
+
+        [Fact]
+        public void BootReadsEveryTableAndShowsTheMainMenu()
+        {
+            BootToMainMenu();
+            Assert.True(Client.Inited);
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
+            Assert.Equal(3f, Client.System.GetMiscValue<float>("General.MultiKillInterval"));
+            Assert.Equal(ItemType.Coin, Client.Item[1001].Type);
+            Assert.NotNull(Client.Skill[4002]);
+            Assert.NotNull(Client.Weapon[3005]);
+            Assert.NotNull(Client.Hero[8002]);
+            Assert.Contains(Client.Level[7001], Client.Map[1001].Levels);
+            Assert.NotNull(Client.Survival[9021].MapData);
+            Assert.NotNull(Client.Elite[(int)EliteType.Boss]);
+            Assert.NotNull(Client.PlayerLevel[2]);
+            Assert.NotEmpty(Client.IAP.GetAllIAPData());
+            Assert.NotEmpty(Client.Cash.GetAllCashDatas());
+            Assert.NotEmpty(Client.Hint.GetAlllHintDatas());
+            Assert.NotEmpty(Client.Diffuse.GetAllDiffuseDatas());
+            Assert.NotNull(Client.Dribble.GetDribbleDataByCount(10));
+            Assert.Equal(500, (int)Client.Player.Coin);
+            Assert.Equal(8002, Client.Player.MainHeroInfo.Data.ID);
+        }
+
+        [Fact]
+        public void WhatWasEarnedAndSpentIsBackAtTheNextStart()
+        {
+            string run = BootToMainMenu();
+            Client.Player.GetCoin(50);
+            Client.Player.UseCoin(20);
+            Client.Player.SavePoint.Passed = true;
+            Client.Save(false);
+
+            BootToMainMenu(run);
+            Assert.Equal(530, (int)Client.Player.Coin);
+            Assert.True(Client.Player.SavePoint.Passed);
+
+            Client.ResetData();
+            BootToMainMenu(run);
+            Assert.Equal(500, (int)Client.Player.Coin);
+            Assert.False(Client.Player.SavePoint.Passed);
+        }
+
+        static DbAccess Database(string sql)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db");
+            using (SqliteConnection db = new SqliteConnection("Data Source=" + file + ";Pooling=False"))
+            {
+                db.Open();
+                SqliteCommand command = db.CreateCommand();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+            DbAccess access = new DbAccess();
+            access.OpenFromFile(file);
+            return access;
+        }
+
+        [Fact]
+        public void TheReaderGivesValuesByTheDeclaredColumnType()
+        {
+            DbAccess db = Database("CREATE TABLE T (A INT, B REAL, C BOOL, D TEXT, E TEXT); INSERT INTO T VALUES (7, 1.5, 1, 'x', NULL);");
+            Mono.Data.Sqlite.SqliteDataReader reader = db.ReadFullTable("T");
+            Assert.True(reader.Read());
+            Assert.Equal(7, (int)reader.GetValue("A"));
+            Assert.Equal(1.5f, (float)reader.GetValue("B"));
+            Assert.True((bool)reader.GetValue("C"));
+            Assert.Equal("x", (string)reader.GetValue("D"));
+            Assert.Null(reader.GetNullableString("E"));
+            db.CloseDB();
+        }
+
+        [Fact]
+        public void ModLevelRefusesADuplicateLevelID()
+        {
+            BootToMainMenu();
+            const string row = "(7001, 1, 0, 'a', '{}', '[]', '1-1', 1001, 'Map1001', 0, 0)";
+            DbAccess db = Database("CREATE TABLE LevelData (ID INT, Diffuse REAL, NextLevel INT, Name TEXT, Data TEXT, DropItems TEXT, "
+                + "Coordinate TEXT, MapID INT, Scene TEXT, SavePoint BOOL, ShopPoint BOOL); INSERT INTO LevelData VALUES " + row + ", " + row + ";");
+            ModLevel level = new GameObject("Levels").AddComponent<ModLevel>();
+            Assert.Throws<ArgumentException>(() => level.InitData(db));
+            db.CloseDB();
+        }
+    }
+}
