@@ -47,7 +47,7 @@ namespace Host
             Make("Platform", null, typeof(Interface), typeof(WebManager), typeof(BillingManager), typeof(TalkingDataAnalytics), typeof(DonotDestroy));
 
             GameObject ui = Make("UIRoot", null, typeof(Canvas), typeof(DontDestroyThis), typeof(EventSystem), typeof(StandaloneInputModule),
-                typeof(AudioController), typeof(MainUIController));
+                typeof(AudioController), typeof(MainUIController), typeof(MenuBackBtn));
             Transform load = Make("LoadRoot", ui.transform, typeof(LoadRootController)).transform;
             Make(LoadType.LoadingBar.ToString(), load, typeof(LoadingBar));
             Make("LoadBackground", load, typeof(LoadBackground)).SetActive(false);

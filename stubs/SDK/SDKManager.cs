@@ -67,11 +67,12 @@ public static class SDKManager
     }
 
     /// <summary>
-    /// The platform would ask the player to confirm leaving; here it is only logged.
+    /// The platform asks the player to confirm leaving in its own dialog; here the question is
+    /// logged and left unanswered.
     /// </summary>
     public static void DoConfimExit()
     {
-        Debug.Log("[SDKManager] DoConfimExit");
+        Debug.Log("[SDKManager] DoConfimExit: leave the game? (the platform's confirm dialog)");
     }
 
     public static void ExitGame()
