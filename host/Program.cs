@@ -1,6 +1,6 @@
 // The start: a headless player that does Unity's part. It builds the first scene, runs the
 // frame loop and takes the player's input as typed commands, from standard input or from the
-// file named as its argument.
+// file named as its argument; with --online the game server's stand-in runs on this machine.
 using System;
 using System.IO;
 
@@ -10,8 +10,10 @@ namespace Host
     {
         public static int Main(string[] args)
         {
-            Session.Boot(Session.FindProjectRoot(), null);
-            TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+            bool online = Array.IndexOf(args, "--online") >= 0;
+            string file = Array.Find(args, a => a != "--online");
+            Session.Boot(Session.FindProjectRoot(), null, online);
+            TextReader input = file != null ? File.OpenText(file) : Console.In;
             string line;
             while ((line = input.ReadLine()) != null)
             {

@@ -44,7 +44,12 @@ namespace Host
                 Make(module.Name, client.transform, module);
             client.AddComponent<ClientGUI>();
 
-            Make("Platform", null, typeof(Interface), typeof(WebManager), typeof(BillingManager), typeof(TalkingDataAnalytics), typeof(DonotDestroy));
+            GameObject platform = Make("Platform", null, typeof(Interface), typeof(WebManager), typeof(BillingManager), typeof(TalkingDataAnalytics), typeof(DonotDestroy));
+            if (Session.Server != null)
+            {
+                platform.GetComponent<Interface>().isDebug = true;
+                platform.GetComponent<Interface>().DebugURL = Session.Server.Url;
+            }
 
             GameObject ui = Make("UIRoot", null, typeof(Canvas), typeof(DontDestroyThis), typeof(EventSystem), typeof(StandaloneInputModule),
                 typeof(AudioController), typeof(MainUIController), typeof(MenuBackBtn));

@@ -25,10 +25,21 @@ namespace Host
             return Directory.GetCurrentDirectory();
         }
 
-        /// <summary>Starts the engine on the project at root; the game's files go under runDir (root/run by default).</summary>
-        public static void Boot(string root, string runDir)
+        /// <summary>The game server's stand-in, when the session runs online.</summary>
+        public static GameServer Server { get; private set; }
+
+        /// <summary>
+        /// Starts the engine on the project at root; the game's files go under runDir (root/run by
+        /// default). Online, the game server's stand-in runs on this machine and the platform
+        /// reports the network as connected.
+        /// </summary>
+        public static void Boot(string root, string runDir, bool online = false)
         {
             Engine.Reset();
+            if (Server != null)
+                Server.Dispose();
+            Server = online ? GameServer.Start() : null;
+            SDKManager.NetworkConnected = online;
             runDir = runDir ?? Path.Combine(root, "run");
             Engine.AssetsPath = Path.Combine(root, "assets");
             Application.dataPath = Path.Combine(runDir, "Data");
@@ -57,6 +68,9 @@ namespace Host
                 case "click":
                     Click(line.Trim().Substring(5).Trim());
                     break;
+                case "type":
+                    Type(words.Length > 1 ? words[1] : "", string.Join(" ", words, Math.Min(2, words.Length), Math.Max(0, words.Length - 2)));
+                    break;
                 case "stick":
                     Console.WriteLine("no joystick in this scene");
                     break;
@@ -66,7 +80,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: run SECONDS | click NAME | key NAME [SECONDS] | stick X Y | stick off | screen | quit");
+                    Console.WriteLine("commands: run SECONDS | click NAME | type NAME TEXT | key NAME [SECONDS] | stick X Y | stick off | screen | quit");
                     break;
             }
             return true;
@@ -91,31 +105,47 @@ namespace Host
             Engine.Tick(Step);
         }
 
-        /// <summary>The active object of that name, or of that path (Board/Button) where names repeat.</summary>
+        /// <summary>
+        /// The active object of that name, or of that path (Board/Button) where names repeat;
+        /// NAME#N is the N-th of several (list items).
+        /// </summary>
         public static GameObject FindActive(string nameOrPath)
         {
-            foreach (GameObject root in Engine.Roots())
+            int hash = nameOrPath.LastIndexOf('#');
+            int index;
+            if (hash < 0 || !int.TryParse(nameOrPath.Substring(hash + 1), out index))
             {
-                GameObject found = FindActive(root, nameOrPath, root.name);
-                if (found != null)
-                    return found;
+                index = 1;
+                hash = nameOrPath.Length;
             }
-            return null;
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject root in Engine.Roots())
+                FindActive(root, nameOrPath.Substring(0, hash), root.name, found);
+            return index >= 1 && index <= found.Count ? found[index - 1] : null;
         }
 
-        static GameObject FindActive(GameObject go, string wanted, string path)
+        static void FindActive(GameObject go, string wanted, string path, List<GameObject> found)
         {
             if (!go.activeInHierarchy)
-                return null;
+                return;
             if (go.name == wanted || path == wanted || path.EndsWith("/" + wanted))
-                return go;
+                found.Add(go);
             foreach (Transform child in go.transform)
+                FindActive(child.gameObject, wanted, path + "/" + child.name, found);
+        }
+
+        /// <summary>Types text into the input field of that name, as the player's keyboard would.</summary>
+        static void Type(string name, string text)
+        {
+            GameObject target = FindActive(name);
+            InputField field = target == null ? null : target.GetComponent<InputField>();
+            if (field == null)
             {
-                GameObject found = FindActive(child.gameObject, wanted, path + "/" + child.name);
-                if (found != null)
-                    return found;
+                Console.WriteLine("no input field " + name);
+                return;
             }
-            return null;
+            field.text = text;
+            Engine.Tick(Step);
         }
 
         /// <summary>A finger on the object: pointer down, up and click, to the first handler of each up its parents.</summary>
@@ -137,7 +167,7 @@ namespace Host
             Engine.Tick(Step);
         }
 
-        /// <summary>What the screen shows: on each canvas, the active boards and elements of the game, and the visible texts.</summary>
+        /// <summary>What the screen shows: on each canvas, the active boards, panels and controls, and their visible texts.</summary>
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
@@ -148,29 +178,33 @@ namespace Host
             return sb.ToString();
         }
 
+        /// <summary>An object shows as a line when it has the game's components, a control or a visible text, or holds such objects.</summary>
         static void Describe(GameObject go, int depth, StringBuilder sb)
         {
             if (!go.activeInHierarchy)
                 return;
             List<string> texts = new List<string>();
-            bool game = false;
+            bool shown = false;
             foreach (Component c in go.GetComponents<Component>())
             {
                 Text text = c as Text;
                 if (text != null && text.enabled && text.text != "")
                     texts.Add("\"" + text.text + "\"");
-                game |= c is MonoBehaviour && c.GetType().Assembly != typeof(MonoBehaviour).Assembly;
+                shown |= c is MonoBehaviour && c.GetType().Assembly != typeof(MonoBehaviour).Assembly || c is Selectable;
             }
-            if (game || texts.Count > 0)
+            StringBuilder inner = new StringBuilder();
+            foreach (Transform child in go.transform)
+                Describe(child.gameObject, depth + 1, inner);
+            if (shown || texts.Count > 0 || inner.Length > 0 && go.transform is RectTransform)
             {
                 sb.Append(new string(' ', depth * 2)).Append(go.name);
                 if (texts.Count > 0)
                     sb.Append(": ").Append(string.Join(" ", texts));
                 sb.AppendLine();
-                depth++;
+                sb.Append(inner);
             }
-            foreach (Transform child in go.transform)
-                Describe(child.gameObject, depth, sb);
+            else
+                sb.Append(inner.ToString().Replace("\n  ", "\n").Substring(inner.Length > 0 ? 2 : 0));
         }
     }
 }

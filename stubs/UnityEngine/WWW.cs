@@ -1,25 +1,33 @@
 // Stand-in for Unity's WWW: file:// and jar:file://A!/B (read as the file A/B) are read at once;
-// http(s) requests run in the background (a POST when a form is given) until isDone.
+// an http(s) request (a POST when a form is given) is waited for when isDone is first asked, so
+// its answer comes within the frame, whatever pace the headless frame loop runs at.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
+    /// <summary>Form fields, posted url-encoded as Unity does for a form without binary data.</summary>
     public sealed class WWWForm
     {
-        internal readonly MultipartFormDataContent content = new MultipartFormDataContent();
+        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value)
         {
-            content.Add(new StringContent(value), fieldName);
+            fields.Add(new KeyValuePair<string, string>(fieldName, value));
+        }
+
+        internal HttpContent content
+        {
+            get { return new FormUrlEncodedContent(fields); }
         }
     }
 
     public sealed class WWW : IDisposable
     {
-        static readonly HttpClient client = new HttpClient();
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
         readonly Task<HttpResponseMessage> request;
         byte[] body;
         string failure;
@@ -55,7 +63,11 @@ namespace UnityEngine
 
         public bool isDone
         {
-            get { return request == null || request.IsCompleted; }
+            get
+            {
+                Finish();
+                return true;
+            }
         }
 
         void Finish()

@@ -12,10 +12,10 @@ namespace Game.Tests
 {
     public class BootTests
     {
-        public static string BootToMainMenu(string run = null)
+        public static string BootToMainMenu(string run = null, bool online = false)
         {
             run = run ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
-            Session.Boot(Session.FindProjectRoot(), run);
+            Session.Boot(Session.FindProjectRoot(), run, online);
             Session.Execute("run 2");
             Assert.Empty(Engine.Exceptions);
             return run;
