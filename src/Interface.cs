@@ -132,7 +132,7 @@ public class Interface : MonoBehaviour
                         + " content:"
                         + callback.content);
                     var jsResponse = Newtonsoft.Json.Linq.JObject.Parse(callback.content);
-                    // A non-zero code leaves all state as it was and never calls ondone.
+                    // A non-zero code leaves all state as it was and reports a failure.
                     if (jsResponse["code"].Value<int>() == 0)
                     {
                         // The result array is read by position: 0 offer data, 1 display info, 2
@@ -151,6 +151,10 @@ public class Interface : MonoBehaviour
                         {
                             ondone(true);
                         }
+                    }
+                    else if (ondone != null)
+                    {
+                        ondone(false);
                     }
                 }
                 else

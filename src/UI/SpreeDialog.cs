@@ -54,7 +54,7 @@ namespace UI
         public void OnCancel()
         {
             //如果关闭的当前武器礼包没有买过，显示下一档的购买页面
-            if (data.CostInfo.CostType == CostType.RMB && Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID) != null)
+            if (data.CostInfo.CostType != CostType.RMB && Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID) != null)
             {
                 var rmbspree = Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID);
                 // A one-time pack counts as bought once its "HasBuySpree"+PayCode flag is 1. In
@@ -121,7 +121,7 @@ namespace UI
         /// </summary>
         public void OnGetRewardConfirm()
         {
-            if (data.CostInfo.CostType == GameClient.CostType.RMB && Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID) != null)
+            if (data.CostInfo.CostType != GameClient.CostType.RMB && Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID) != null)
             {
                 var rmbspree = Client.Spree.GetSpreeDataByID(currentShowInfo.RMBSpreeID);
                 if (!rmbspree.IsBuyMore && XPlugin.Security.PlayerPrefsAES.GetInt("HasBuySpree" + rmbspree.CostInfo.PayCode, 0) == 1)

@@ -8,7 +8,7 @@ namespace Game.Tests
     public class ServerTests
     {
         [Fact]
-        public void BootAppliesTheServerSwitchesAndOffersAPackOnEntering()
+        public void BootAppliesTheServerSwitchesAndOffersAPackThatCancelCloses()
         {
             BootTests.BootToMainMenu(online: true);
             Assert.True(UIInfo.showExchange);
@@ -16,6 +16,10 @@ namespace Game.Tests
             Assert.True(Client.Spree.ShouldConfirm);
             Assert.Equal(DialogType.Spree, MainUIController.Instance.CurrentDialogType);
             Assert.Contains("新手礼包", Session.Screen());
+
+            Session.Execute("click BtnCancel");
+            Session.Execute("run 0.5");
+            Assert.Equal(DialogType.None, MainUIController.Instance.CurrentDialogType);
         }
 
         [Fact]
