@@ -154,7 +154,7 @@ namespace Host
             GameObject target = FindActive(name);
             if (target == null)
             {
-                Console.WriteLine("no active object " + name);
+                ClickGUI(name);
                 return;
             }
             PointerEventData data = new PointerEventData(EventSystem.current);
@@ -167,6 +167,21 @@ namespace Host
             Engine.Tick(Step);
         }
 
+        /// <summary>Presses an immediate-mode GUI button by its label (LABEL#N for the N-th of that label).</summary>
+        static void ClickGUI(string label)
+        {
+            int hash = label.LastIndexOf('#');
+            int index;
+            if (hash < 0 || !int.TryParse(label.Substring(hash + 1), out index))
+                index = 1;
+            else
+                label = label.Substring(0, hash);
+            IMGUI.Click(label, index);
+            Engine.Tick(Step);
+            if (IMGUI.Pending)
+                Console.WriteLine("no active object " + label);
+        }
+
         /// <summary>What the screen shows: on each canvas, the active boards, panels and controls, and their visible texts.</summary>
         public static string Screen()
         {
@@ -175,6 +190,8 @@ namespace Host
                 if (root.activeInHierarchy && root.GetComponent<Canvas>() != null)
                     foreach (Transform child in root.transform)
                         Describe(child.gameObject, 0, sb);
+            foreach (string line in IMGUI.Screen)
+                sb.Append("[GUI] ").AppendLine(line);
             return sb.ToString();
         }
 

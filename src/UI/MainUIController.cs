@@ -193,14 +193,6 @@ namespace UI
                     board.SetActive(true);
                 }
             }
-            else if (tip == TipType.Logo)
-            {
-                GameObject board = Board("LogoTip", TipRoot);
-                if (board != null)
-                {
-                    board.SetActive(true);
-                }
-            }
         }
 
         public void Show(LoadType load)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: the scene's root objects, the lifecycle messages sent by
 // reflection to the most-derived declaration (Awake, OnEnable, Start, FixedUpdate, Update,
-// LateUpdate, OnDisable, OnDestroy; never Reset, OnValidate or OnDrawGizmos), coroutines,
+// LateUpdate, OnGUI, OnDisable, OnDestroy; never Reset, OnValidate or OnDrawGizmos), coroutines,
 // invokes, deferred Destroy and scene loading by name. The start (host/) and the tests drive it.
 using System;
 using System.Collections;
@@ -489,6 +489,9 @@ namespace UnityEngine.Headless
             RunInvokes();
             RunCoroutines(false);
             Each("LateUpdate");
+            IMGUI.BeginFrame();
+            Each("OnGUI");
+            IMGUI.EndFrame();
             RunCoroutines(true);
             foreach (PendingDestroy d in destroys.ToArray())
                 if (d.time <= Time.time)
