@@ -18,6 +18,7 @@ namespace Host
             Engine.Scenes[Session.FirstScene] = StartScene;
             Engine.Scenes[SceneName.MenuScene.ToString()] = () => { };
             Engine.Scenes[SceneName.EmptyScene.ToString()] = () => Make("EmptyScene", null, typeof(EmptyScene));
+            BattleScenes.Register();
         }
 
         static GameObject Make(string name, Transform parent, params Type[] components)
@@ -55,7 +56,10 @@ namespace Host
                 typeof(AudioController), typeof(MainUIController), typeof(MenuBackBtn));
             Transform load = Make("LoadRoot", ui.transform, typeof(LoadRootController)).transform;
             Make(LoadType.LoadingBar.ToString(), load, typeof(LoadingBar));
-            Make("LoadBackground", load, typeof(LoadBackground)).SetActive(false);
+            GameObject background = Make("LoadBackground", load, typeof(LoadBackground));
+            background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_1001"));
+            background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_1002"));
+            background.SetActive(false);
             Make(LoadType.BlackScreen.ToString(), load, typeof(UnityEngine.UI.Image), typeof(BlackScreenFade)).SetActive(false);
             Make(LoadType.LoadScene.ToString(), load, typeof(LoadScene)).SetActive(false);
             Make("HelpRoot", ui.transform, typeof(HelpRootController));

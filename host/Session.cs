@@ -72,7 +72,7 @@ namespace Host
                     Type(words.Length > 1 ? words[1] : "", string.Join(" ", words, Math.Min(2, words.Length), Math.Max(0, words.Length - 2)));
                     break;
                 case "stick":
-                    Console.WriteLine("no joystick in this scene");
+                    Stick(words);
                     break;
                 case "screen":
                     Console.Write(Screen());
@@ -103,6 +103,24 @@ namespace Host
             Engine.Run(words.Length > 2 ? Number(words[2]) : Step, Step);
             Input.SetKey(key, false);
             Engine.Tick(Step);
+        }
+
+        /// <summary>
+        /// Pushes the active on-screen joystick (an ETCJoystick named "Joystick") to an axis, held
+        /// until the next stick command, or lets it go ("stick off").
+        /// </summary>
+        static void Stick(string[] words)
+        {
+            GameObject found = FindActive("Joystick");
+            ETCJoystick joystick = found != null ? found.GetComponent<ETCJoystick>() : null;
+            if (joystick == null)
+                Console.WriteLine("no joystick in this scene");
+            else if (words.Length == 2 && words[1].ToLowerInvariant() == "off")
+                joystick.Release();
+            else if (words.Length == 3)
+                joystick.Push(new Vector2(Number(words[1]), Number(words[2])));
+            else
+                Console.WriteLine("stick X Y | stick off");
         }
 
         /// <summary>
@@ -192,7 +210,35 @@ namespace Host
                         Describe(child.gameObject, 0, sb);
             foreach (string line in IMGUI.Screen)
                 sb.Append("[GUI] ").AppendLine(line);
+            DescribeCharacters(sb);
             return sb.ToString();
+        }
+
+        /// <summary>In a battle: the living characters the main camera sees, with their position and health.</summary>
+        static void DescribeCharacters(StringBuilder sb)
+        {
+            Camera camera = Camera.main;
+            List<string> lines = new List<string>();
+            foreach (GameObject root in Engine.Roots())
+                foreach (Game.CharacterHealth health in root.GetComponentsInChildren<Game.CharacterHealth>())
+                {
+                    if (!health.IsAlive)
+                        continue;
+                    Vector3 p = health.transform.position;
+                    if (camera != null)
+                    {
+                        Vector3 v = camera.WorldToViewportPoint(p);
+                        if (v.z <= 0f || v.x < 0f || v.x > 1f || v.y < 0f || v.y > 1f)
+                            continue;
+                    }
+                    lines.Add(string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0.0}, {2:0.0}, {3:0.0}) HP {4}/{5}",
+                        health.name, p.x, p.y, p.z, health.HP, health.MaxHP));
+                }
+            if (lines.Count == 0)
+                return;
+            sb.AppendLine("Characters in view:");
+            foreach (string line in lines)
+                sb.AppendLine(line);
         }
 
         /// <summary>An object shows as a line when it has the game's components, a control or a visible text, or holds such objects.</summary>

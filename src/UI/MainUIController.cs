@@ -233,17 +233,18 @@ namespace UI
         }
 
         /// <summary>
-        /// Loads the scene of the game that ModGame.StartGame chose, then shows the game's board.
+        /// Shows the game's board and loads the scene of the game that ModGame.StartGame chose,
+        /// under the loading bar; once loaded, the mode's game starts.
         /// </summary>
         public void EnterGameScene()
         {
             gameEnteredFrom = currentMenu == MenuType.None ? MenuType.Main : currentMenu;
             CloseAllDialogs();
+            menuHistory.Clear();
+            ShowMenu(MenuType.Game);
             Show(LoadType.LoadingBar);
             StartCoroutine(LoadScene(Client.Game.Scene, () =>
             {
-                ShowMenu(MenuType.Game);
-                menuHistory.Clear();
                 Client.Game.MapInfo.OnSceneLoadFinish();
                 LoadingBar.instance.IsLoaded = true;
                 if (Client.Game.OnStarted != null)

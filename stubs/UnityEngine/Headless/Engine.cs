@@ -463,6 +463,8 @@ namespace UnityEngine.Headless
         /// <summary>Runs one frame of dt seconds of real time.</summary>
         public static void Tick(float dt)
         {
+            // A scene asked for between frames (by the start's input) loads as at the end of that frame.
+            LoadPendingScene();
             Time.BeginFrame(dt);
             Input.BeginFrame();
             foreach (MonoBehaviour mb in Live())
@@ -499,6 +501,11 @@ namespace UnityEngine.Headless
                     destroys.Remove(d);
                     DestroyNow(d.target);
                 }
+            LoadPendingScene();
+        }
+
+        static void LoadPendingScene()
+        {
             if (pendingScene != null)
             {
                 string scene = pendingScene;

@@ -117,9 +117,10 @@ namespace UnityEngine.Headless
                     Type t = f.FieldType;
                     if (!IsEngineType(t) || !typeof(Object).IsAssignableFrom(t) || t.IsAbstract || (Object)f.GetValue(c) != null)
                         continue;
-                    if (typeof(Collider).IsAssignableFrom(t) && root.GetComponent(t) != null)
+                    if (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) && root.GetComponent(t) != null)
                     {
-                        // The editor wires a trigger's own collider (TriggerBase.OnValidate).
+                        // The object's own component, as the editor wires a trigger's collider
+                        // (TriggerBase.OnValidate) or the code itself falls back to it.
                         f.SetValue(c, root.GetComponent(t));
                         continue;
                     }
