@@ -1,0 +1,79 @@
+using GameClient;
+using Host;
+using UI;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelTests
+    {
+        static string StartLevel7001()
+        {
+            string run = BootTests.BootToMainMenu();
+            Session.Execute("click BtnStartGame");
+            Session.Execute("run 3");
+            Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+            Assert.NotNull(Hero.MainHero);
+            return run;
+        }
+
+        static void WalkIntoTheWaveTrigger()
+        {
+            Session.Execute("stick 0 1");
+            Session.Execute("run 1.5");
+            Session.Execute("stick off");
+        }
+
+        [Fact]
+        public void Level7001IsWonAndItsProgressIsThereAfterARestart()
+        {
+            string run = StartLevel7001();
+            WalkIntoTheWaveTrigger();
+            for (int i = 0; i < 10 && Client.Game.MapInfo == Client.Level[7001].MyLevelInfo; i++)
+            {
+                Session.Execute("key K");
+                Session.Execute("run 3");
+            }
+            Assert.Same(Client.Level[7002].MyLevelInfo, Client.Game.MapInfo);
+            Assert.Empty(Engine.Exceptions);
+            int level = Client.Player.Level;
+            Assert.True(level > 1);
+
+            BootTests.BootToMainMenu(run);
+            Assert.Equal(7001, Client.Player.SavePoint.CurrentLevel.ID);
+            Assert.True(Client.Player.SavePoint.Passed);
+            Assert.Equal(level, Client.Player.Level);
+        }
+
+        [Fact]
+        public void TheHerosDeathShowsTheFailureBoardAndTheReviveBringsHimBack()
+        {
+            StartLevel7001();
+            CharacterBase hero = Hero.MainHero;
+            hero.characterHealth.Hurt(hero, 100000, false, false);
+            Session.Execute("run 1");
+            Assert.Equal(MenuType.GameFailure, MainUIController.Instance.CurrentMenuType);
+
+            Session.Execute("click BtnRevive");
+            Session.Execute("run 1");
+            Assert.True(hero.characterHealth.IsAlive);
+            Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+        }
+
+        [Fact]
+        public void TheWaveTriggerFiresForTheHeroAndNotForAMonster()
+        {
+            StartLevel7001();
+            EnemySpawnTrigger trigger = Object.FindObjectOfType<EnemySpawnTrigger>();
+            CharacterUtility.CreateEnemy(new HeroInfo(8101, 1), trigger.transform.position, Quaternion.identity);
+            Session.Execute("run 1");
+            Assert.Single(CharacterManager.Enemies);
+
+            WalkIntoTheWaveTrigger();
+            Session.Execute("run 1");
+            Assert.True(CharacterManager.Enemies.Count > 1);
+        }
+    }
+}
