@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     public class LevelTests
     {
-        static string StartLevel7001()
+        internal static string StartLevel7001()
         {
             string run = BootTests.BootToMainMenu();
             Session.Execute("click BtnStartGame");
@@ -60,6 +60,22 @@ namespace Game.Tests
             Session.Execute("run 1");
             Assert.True(hero.characterHealth.IsAlive);
             Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+        }
+
+        [Fact]
+        public void TheHeroLocksOnlyEnemiesInRangeOnTheCharacterLayer()
+        {
+            StartLevel7001();
+            CharacterBase hero = Hero.MainHero;
+            float range = hero.characterAttack.EnemyLockRange;
+            CharacterBase near = CharacterUtility.CreateEnemy(new HeroInfo(8101, 1), hero.Position + Vector3.forward * range / 2, Quaternion.identity);
+            CharacterUtility.CreateEnemy(new HeroInfo(8101, 1), hero.Position + Vector3.forward * range * 2, Quaternion.identity);
+            CharacterBase elsewhere = CharacterUtility.CreateEnemy(new HeroInfo(8101, 1), hero.Position + Vector3.right * range / 3, Quaternion.identity);
+            elsewhere.gameObject.layer = LayerManager.Ins.Ground;
+
+            CharacterBase nearest;
+            Assert.Equal(new[] { near }, CharacterManager.FindNearestEnemyOnLockRange(hero, out nearest));
+            Assert.Same(near, nearest);
         }
 
         [Fact]
