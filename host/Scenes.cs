@@ -16,7 +16,7 @@ namespace Host
         public static void Register()
         {
             Engine.Scenes[Session.FirstScene] = StartScene;
-            Engine.Scenes[SceneName.MenuScene.ToString()] = () => { };
+            Engine.Scenes[SceneName.MenuScene.ToString()] = MenuScene;
             Engine.Scenes[SceneName.EmptyScene.ToString()] = () => Make("EmptyScene", null, typeof(EmptyScene));
             BattleScenes.Register();
         }
@@ -63,6 +63,13 @@ namespace Host
             Make(LoadType.BlackScreen.ToString(), load, typeof(UnityEngine.UI.Image), typeof(BlackScreenFade)).SetActive(false);
             Make(LoadType.LoadScene.ToString(), load, typeof(LoadScene)).SetActive(false);
             Make("HelpRoot", ui.transform, typeof(HelpRootController));
+            MenuScene();
+        }
+
+        /// <summary>The menu's background: the previews of heroes and weapons with their cameras.</summary>
+        static void MenuScene()
+        {
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scenes/MenuBackground")).name = "MenuBackground";
         }
     }
 }

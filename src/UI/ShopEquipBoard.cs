@@ -56,7 +56,7 @@ namespace UI
 		/// <summary>
 		/// Display models keyed by prefab name, shared across instances because the field is
 		/// static. Entries are hidden and reused rather than destroyed, so each prefab is built
-		/// only once.
+		/// once while the menu scene lasts.
 		/// </summary>
 		private static Dictionary<string, GameObject> cacheGos = new Dictionary<string, GameObject>();
 
@@ -193,6 +193,9 @@ namespace UI
 				OnShopTypeSelect(SelectWeaponType);
 			}
 			SelectIndex = index;
+			// Models of the menu scene left behind are destroyed with it: they are made again.
+			foreach (string key in cacheGos.Keys.Where(k => cacheGos[k] == null).ToList())
+				cacheGos.Remove(key);
 			if (SelectWeaponType == WeaponType.Hero)
 			{
 				HeroDetail.gameObject.SetActive(true);
@@ -420,13 +423,16 @@ namespace UI
 		}
 
 		/// <summary>
-		/// Resets to the main weapon tab with item 0 selected, so the next open starts there. This
-		/// relies on MainWeapon being non-empty.
+		/// Resets to the main weapon tab with item 0 selected, so the next open starts there, and
+		/// hides the preview models. The detail panels are not refreshed: they are inactive now.
 		/// </summary>
 		public void OnDisable()
 		{
 			SelectWeaponType = WeaponType.MainWeapon;
-			OnWeaponClick(0);
+			SelectIndex = 0;
+			foreach (GameObject go in cacheGos.Values)
+				if (go != null)
+					go.SetActive(false);
 			if (ShopBoardUseGuide.Ins != null)
 			{
 				ShopBoardUseGuide.Ins.DisableAll();
