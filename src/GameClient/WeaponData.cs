@@ -168,7 +168,7 @@ namespace GameClient
             {
                 Level++;
                 CaluateWeaponAttr();
-                Client.Save();
+                Client.Save(true);
             }
             if (OnDone != null)
             {
@@ -190,7 +190,7 @@ namespace GameClient
             {
                 Level++;
                 CaluateWeaponAttr();
-                Client.Save(false);
+                Client.Save(true);
             }
             if (OnDone != null)
             {
@@ -243,7 +243,7 @@ namespace GameClient
         {
             Unlocked = true;
             Client.Player.MyWeapons.Add(Data.ID, this);
-            Client.Save();
+            Client.Save(true);
 
             
         }
@@ -282,7 +282,7 @@ namespace GameClient
             }
             equiped = true;
             heros.Add(this);
-            Client.Save();
+            Client.Save(true);
         }
 
         /// <summary>

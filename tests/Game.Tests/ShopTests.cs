@@ -1,0 +1,74 @@
+using System.Linq;
+using GameClient;
+using Host;
+using UnityEngine.Headless;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ShopTests
+    {
+        static string OpenShop(int extraCoins = 0)
+        {
+            string run = BootTests.BootToMainMenu();
+            Client.Player.GetCoin(extraCoins);
+            Session.Execute("click BtnShop");
+            Session.Execute("run 1");
+            return run;
+        }
+
+        static void Do(params string[] commands)
+        {
+            foreach (string command in commands)
+            {
+                Session.Execute(command);
+                Session.Execute("run 0.5");
+            }
+        }
+
+        [Fact]
+        public void AWeaponIsRefusedWithTooFewCoinsThenBoughtAndStillOwnedAfterARestart()
+        {
+            string run = OpenShop();
+            WeaponData smg = Client.Weapon[3001];
+            Do("key RightArrow", "click BtnUpgrade");
+            Assert.False(smg.MyWeaponInfo.Unlocked);
+            Assert.Equal(500, (int)Client.Player.Coin);
+            Assert.Contains("美元不足", Session.Screen());
+
+            Client.Player.GetCoin(2000);
+            Do("click BtnUpgrade", "click WeaponDetail/BtnEquip");
+            Assert.True(smg.MyWeaponInfo.Unlocked);
+            Assert.Equal(500, (int)Client.Player.Coin);
+
+            BootTests.BootToMainMenu(run);
+            Assert.True(Client.Player.MyWeapons[3001].Equiped);
+            Assert.Equal(500, (int)Client.Player.Coin);
+        }
+
+        [Fact]
+        public void AnUpgradeCostsItsPriceAndRaisesTheWeapon()
+        {
+            OpenShop();
+            WeaponInfo rifle = Client.Weapon[3005].MyWeaponInfo;
+            int price = rifle.UpgradePrice, damage = rifle.Damge;
+            Do("click BtnUpgrade");
+            Assert.Equal(500 - price, (int)Client.Player.Coin);
+            Assert.Equal(2, rifle.Level);
+            Assert.True(rifle.Damge > damage);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void AFourthSubWeaponIsNotEquipped()
+        {
+            OpenShop(10000);
+            Do("click TabSubWeapon");
+            for (int i = 0; i < 3; i++)
+                Do("key RightArrow", "click SubWeaponDetail/BtnBuy", "click SubWeaponDetail/BtnEquip");
+            int equipped = Client.Player.MainHeroInfo.Skills.Count(s => s.Data.Type == SkillType.HeroSubWeapon);
+            Assert.Equal(3, equipped);
+            Assert.Contains("最多装备三种副武器", Session.Screen());
+        }
+    }
+}
