@@ -557,12 +557,12 @@ namespace GameClient
                 }
                 return;
             }
+            Diamond = (cint)((int)Diamond - Number);
+            Client.Save(true);
             if (onDone != null)
             {
                 onDone(true);
             }
-            Diamond = (cint)((int)Diamond - Number);
-            Client.Save(true);
         }
 
         /// <summary>
