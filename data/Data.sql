@@ -150,6 +150,14 @@ INSERT INTO LevelData VALUES (7005, 1.5, 0, '2-2|冰龙王座',
   '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8104,"Level":6,"Count":2,"Type":100},{"ID":8202,"Level":8,"Count":1,"Type":104}]},{"Monsters":[{"ID":8103,"Level":6,"Count":2,"Type":100},{"ID":8104,"Level":6,"Count":2,"Type":100}]},{"Monsters":[{"ID":8105,"Level":6,"Count":3,"Type":100},{"ID":8102,"Level":6,"Count":2,"Type":102}]}],"CameraDistance":14.0}],"RoadLine":"2","Gatetype":0,"Args":0}',
   '[{"ID":1002,"Probability":102,"Min":10,"Max":20,"DropMonster":8202},{"ID":1002,"Probability":5,"Min":1,"Max":2,"DropMonster":0},{"ID":1103,"Probability":10,"Min":1,"Max":2,"DropMonster":0},{"ID":1104,"Probability":13,"Min":1,"Max":1,"DropMonster":0},{"ID":1105,"Probability":15,"Min":1,"Max":1,"DropMonster":0},{"ID":4005,"Probability":18,"Min":1,"Max":1,"DropMonster":0},{"ID":6002,"Probability":22,"Min":1,"Max":1,"DropMonster":0},{"ID":1001,"Probability":70,"Min":15,"Max":35,"DropMonster":0}]',
   '2-2', 1002, 'Map1002', 1, 0);
+INSERT INTO LevelData VALUES (7006, 1.3, 0, '2-3|冰窟猎杀',
+  '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8104,"Level":5,"Count":3,"Type":100},{"ID":8103,"Level":6,"Count":1,"Type":103}]}],"CameraDistance":12.0}],"RoadLine":"1","Gatetype":3,"Args":8103}',
+  '[]',
+  '3-2', 1002, 'Map1002', 0, 0);
+INSERT INTO LevelData VALUES (7007, 1.3, 0, '2-4|限时突围',
+  '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8103,"Level":6,"Count":3,"Type":100}]}],"CameraDistance":12.0}],"RoadLine":"2","Gatetype":4,"Args":20}',
+  '[{"ID":1002,"Probability":4,"Min":1,"Max":2,"DropMonster":0},{"ID":1001,"Probability":65,"Min":10,"Max":30,"DropMonster":0}]',
+  '4-2', 1002, 'Map1002', 0, 0);
 
 -- ModSurvival: survival games (9001 for map 1001, 9021 for every other map), on the maps' scenes;
 -- one SpawnData area per scene area, "Gatetype" 1 = Survival.

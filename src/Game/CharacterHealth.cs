@@ -216,9 +216,9 @@ namespace Game {
 				OnRevive (saver);
 			}
 
-			CharacterManager.HeroSpawn (this);
+			CharacterManager.HeroSpawn (GetComponent<Hero> () ?? (CharacterBase)this);
 			// Five seconds of invincibility after revive, and the game resumes two seconds later.
-			characterBuff.buffInvincible.Start (5);
+			characterBuff.buffInvincible.Start (5, null);
 
 			StartCoroutine (ResumeGameDelay (2));
 		}

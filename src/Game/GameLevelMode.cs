@@ -332,6 +332,8 @@ namespace Game
             MainUIController.Instance.Show (MenuType.Game);
             OBROBEXCamera.Ins.SetTarget (mainHero);
             yield return new WaitForSeconds (1f);
+            // The entrance paused the game; an offer shown here pauses it again until it closes.
+            ResumeGame ();
             GameClient.Client.Spree.OnArriveShowPoint (ShowPoint.BossLevelStart);
             yield return null;
         }

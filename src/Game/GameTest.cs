@@ -108,8 +108,8 @@ namespace Game
             // A short wait before entering the game scene, after the player and map state have
             // been set.
             yield return new WaitForSeconds(0.6f);
-            UI.MainUIController.Instance.EnterGameScene();
             Client.Game.MapInfo.StartGame();
+            UI.MainUIController.Instance.EnterGameScene();
             yield return null;
         }
 

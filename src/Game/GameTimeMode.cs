@@ -56,6 +56,15 @@ namespace Game
 			timerStarted = false;
 		}
 
+		/// <summary>
+		/// The countdown stops once the area is cleared.
+		/// </summary>
+		protected override void OnAreaEnd()
+		{
+			timerStarted = false;
+			base.OnAreaEnd();
+		}
+
 		public override void GameOver()
 		{
 			base.GameOver();

@@ -32,10 +32,10 @@ namespace Game
 
         IEnumerator StartGame()
         {
-            // Waits one second before entering the game scene and starting the level.
+            // Waits one second, then starts the level and enters the scene it chose.
             yield return new WaitForSeconds(1f);
-            MainUIController.Instance.EnterGameScene();
             Client.Game.MapInfo.StartGame();
+            MainUIController.Instance.EnterGameScene();
             yield return null;
         }
     }

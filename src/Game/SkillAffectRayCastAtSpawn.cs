@@ -139,7 +139,7 @@ namespace Game
         {
             if (skillBase.UseHitEffect)
             {
-                Pool.DespawnSkill(hitEffect);
+                Pool.DespawnEffect(hitEffect);
             }
         }
     }

@@ -105,19 +105,15 @@ namespace Game
         }
 
         /// <summary>
-        /// Nothing happens when DespawnWithEffect is off, so both the lost-target and timeout paths
-        /// depend on it.
+        /// DespawnWithEffect only adds the hit effect; the skill despawns either way.
         /// </summary>
         void DespawnSkill()
         {
-            if (DespawnWithEffect)
+            if (DespawnWithEffect && skillBase.UseHitEffect)
             {
-                if (skillBase.UseHitEffect)
-                {
-                    Pool.SpawnEffect(skillBase.HitEffect.gameObject, transform.position, Quaternion.identity);
-                }
-                skillBase.Despawn();
+                Pool.SpawnEffect(skillBase.HitEffect.gameObject, transform.position, Quaternion.identity);
             }
+            skillBase.Despawn();
         }
     }
 }

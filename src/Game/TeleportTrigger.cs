@@ -28,9 +28,9 @@ namespace Game
 
         protected override void TriggerEnter(CharacterBase character)
         {
-            // Level mode lets GameLevelMode pick the destination and ignores NextArea; other modes
-            // send the hero to NextArea.
-            if (GameClient.Client.Game.Mode == GameClient.GameMode.Level)
+            // Survival sends the hero to NextArea; the other modes let GameLevelMode pick the
+            // destination and ignore NextArea.
+            if (GameClient.Client.Game.Mode != GameClient.GameMode.Survival)
             {
                 if (!GotoNextChapter)
                 {

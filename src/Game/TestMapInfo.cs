@@ -29,7 +29,8 @@ namespace Game
             }
         }
         /// <summary>
-        /// Wave that the next SpawnEnemy call will build; NextWave moves it on after every spawn.
+        /// Wave that the next SpawnEnemy call will build. NextWave is ModeBaseInfo's empty hook
+        /// here, so it stays the first wave; test mode spawns only once.
         /// </summary>
         private WaveData currentWaveData
         {
@@ -116,7 +117,6 @@ namespace Game
                     list.Add(info);
                 }
             }
-            // The wave advances even when no enemy was built.
             NextWave();
             return list;
         }

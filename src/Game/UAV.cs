@@ -11,9 +11,15 @@ namespace Game
         public float FlyHeight = 5f;
         private void Awake()
         {
+            base.Awake();
             weapon = GetComponent<Weapon>();
         }
-        private void Update()
+        private void Start()
+        {
+            base.Start();
+            weapon.SetWeaponArgs(Args);
+        }
+        protected override void SkillUpdate()
         {
             var enemies = CharacterManager.Enemies;
             UVATr.localPosition = new Vector3(UVATr.localPosition.x, FlyHeight, UVATr.localPosition.z);          
@@ -69,6 +75,15 @@ namespace Game
                 }
                 characterAttack.Target = null;
             }
+        }
+
+        protected override void DestroySkill()
+        {
+            if (characterAttack.IsAttacking)
+            {
+                weapon.StopShooting(this);
+            }
+            Destroy(gameObject, 0.1f);
         }
     }
 }

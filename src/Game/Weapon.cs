@@ -136,7 +136,7 @@ namespace Game
                 this.args = args;
                 if (args.Contains(SkillArgsType.Interval))
                 {
-                    FireRate = args.GetArgs(SkillArgsType.Interval);
+                    FireRate = 1f / args.GetArgs(SkillArgsType.Interval);
                 }
 
                 if (args.Contains(SkillArgsType.Damage))

@@ -74,7 +74,7 @@ namespace GameClient
 
         public override void StartGame()
         {
-            Client.Game.Mode = GameMode.Level;
+            Client.Game.Mode = Data.Level.Mode;
             Client.Game.MapData = Data.MapData;
             Client.Game.LevelData = Data.Level;
             Client.Game.StartGame(Data.Scene, null);

@@ -33,8 +33,13 @@ namespace GameClient
             info.Reset();
         }
 
+        /// <summary>
+        /// Ends the mode's game first (paused, its HUD put away, the play time in Info), then the
+        /// mode object closes it.
+        /// </summary>
         public void CloseGame()
         {
+            Game.GameManager.Ins.GameOver();
             MapInfo.CloseGame();
         }
 

@@ -91,7 +91,7 @@ namespace GameClient
                 case EventEnum.Game_Boss_PreSpawn:
                     {
                         HeroInfo info = (args[0] as HeroInfo);
-                        Transform pos = (args[0] as Transform);
+                        Transform pos = (args[1] as Transform);
                         StartCoroutine(OnBossPreSpawn(info, pos));
                         break;
                     }

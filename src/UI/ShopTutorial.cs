@@ -63,7 +63,7 @@ public class ShopTutorial : MonoBehaviour {
                 MainWeaponStepsDic.Add(1002, ShopBoardUseGuide.Ins.showSlide);
                 MainWeaponStepsDic.Add(1003, ShopBoardUseGuide.Ins.ShowMainUpgrage);
                 MainWeaponStepsDic.Add(1004, ShopBoardUseGuide.Ins.ShowMainEquip);
-                MainWeaponStepsDic.Add(1005, ShopBoardUseGuide.Ins.ShowAddCoin);
+                MainWeaponStepsDic.Add(1005, ShopBoardUseGuide.Ins.ShowMainCoin);
 
                 SubWeaponStepsDic.Add(2001, ShopBoardUseGuide.Ins.ShowSubSelectWeaponType);
                 SubWeaponStepsDic.Add(2002, ShopBoardUseGuide.Ins.ShowSubweaponSlide);
@@ -79,7 +79,7 @@ public class ShopTutorial : MonoBehaviour {
                 // 4002 and 1004 point at the same hint, so buying and upgrading both end at the
                 // equip prompt.
                 MainWeaponBuyStepDic.Add(4002, ShopBoardUseGuide.Ins.ShowMainEquip);
-                MainWeaponBuyStepDic.Add(4003, ShopBoardUseGuide.Ins.ShowAddCoin);
+                MainWeaponBuyStepDic.Add(4003, ShopBoardUseGuide.Ins.ShowMainCoin);
 
                 SubWeaponEquipStep.Add(5001, ShopBoardUseGuide.Ins.ShowSubEquip);
 

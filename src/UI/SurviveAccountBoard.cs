@@ -54,7 +54,7 @@ namespace UI
 
         public void OnEnable()
         {
-            MaxSurvivalWave = Client.Player.MaxSurvivalWave;
+            MaxSurvivalWave = ((SurvivalInfo)Client.Game.MapInfo).MaxSurvivalWave;
             // The wave reached counts as unfinished, so 8 reached shows as "completed 7 waves".
             SurvivalWaveCount = UIInfo.SurvivalWaveCount - 1;
             // The record badge starts at scale zero and grows to full size only on a new best.
