@@ -57,8 +57,8 @@ namespace Host
             Transform load = Make("LoadRoot", ui.transform, typeof(LoadRootController)).transform;
             Make(LoadType.LoadingBar.ToString(), load, typeof(LoadingBar));
             GameObject background = Make("LoadBackground", load, typeof(LoadBackground));
-            background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_1001"));
-            background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_1002"));
+            foreach (int map in new[] { 1001, 1002, 1003, 1004 })
+                background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_" + map));
             background.SetActive(false);
             Make(LoadType.BlackScreen.ToString(), load, typeof(UnityEngine.UI.Image), typeof(BlackScreenFade)).SetActive(false);
             Make(LoadType.LoadScene.ToString(), load, typeof(LoadScene)).SetActive(false);
