@@ -1,6 +1,7 @@
 // The start: a headless player that does Unity's part. It builds the first scene, runs the
 // frame loop and takes the player's input as typed commands, from standard input or from the
-// file named as its argument; with --online the game server's stand-in runs on this machine.
+// file named as its argument; with --online the game server's stand-in runs on this machine,
+// with --test the editor's test scene is the first scene.
 using System;
 using System.IO;
 
@@ -11,8 +12,9 @@ namespace Host
         public static int Main(string[] args)
         {
             bool online = Array.IndexOf(args, "--online") >= 0;
-            string file = Array.Find(args, a => a != "--online");
-            Session.Boot(Session.FindProjectRoot(), null, online);
+            bool test = Array.IndexOf(args, "--test") >= 0;
+            string file = Array.Find(args, a => a != "--online" && a != "--test");
+            Session.Boot(Session.FindProjectRoot(), null, online, test ? Session.TestScene : Session.FirstScene);
             TextReader input = file != null ? File.OpenText(file) : Console.In;
             string line;
             while ((line = input.ReadLine()) != null)

@@ -18,6 +18,7 @@ namespace Host
             Engine.Scenes[Session.FirstScene] = StartScene;
             Engine.Scenes[SceneName.MenuScene.ToString()] = MenuScene;
             Engine.Scenes[SceneName.EmptyScene.ToString()] = () => Make("EmptyScene", null, typeof(EmptyScene));
+            Engine.Scenes[Session.TestScene] = TestScene;
             BattleScenes.Register();
         }
 
@@ -64,6 +65,22 @@ namespace Host
             Make(LoadType.LoadScene.ToString(), load, typeof(LoadScene)).SetActive(false);
             Make("HelpRoot", ui.transform, typeof(HelpRootController));
             MenuScene();
+        }
+
+        /// <summary>
+        /// The editor's test scene: the first scene with a GameTest, which once the client is
+        /// ready plays one wave on a map scene in test mode, with the hero and weapon chosen here.
+        /// </summary>
+        static void TestScene()
+        {
+            StartScene();
+            GameTest test = Make("GameTest", null, typeof(GameTest)).GetComponent<GameTest>();
+            test.scene = "Map1002";
+            test.hero = "Hero02";
+            test.WeaponIndex.Add(3005);
+            test.Level = Newtonsoft.Json.JsonConvert.DeserializeObject<Level>(
+                "{\"SpawnData\":[{\"Waves\":[{\"Monsters\":[{\"ID\":8103,\"Level\":5,\"Count\":2,\"Type\":100},"
+                + "{\"ID\":8104,\"Level\":5,\"Count\":3,\"Type\":100}]}]}],\"RoadLine\":\"1\"}");
         }
 
         /// <summary>The menu's background: the previews of heroes and weapons with their cameras.</summary>

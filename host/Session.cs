@@ -16,6 +16,7 @@ namespace Host
     {
         public const float Step = 0.02f;
         public const string FirstScene = "Start";
+        public const string TestScene = "Test";
 
         public static string FindProjectRoot()
         {
@@ -31,9 +32,10 @@ namespace Host
         /// <summary>
         /// Starts the engine on the project at root; the game's files go under runDir (root/run by
         /// default). Online, the game server's stand-in runs on this machine and the platform
-        /// reports the network as connected.
+        /// reports the network as connected. The first scene is the game's, or the editor's test
+        /// scene.
         /// </summary>
-        public static void Boot(string root, string runDir, bool online = false)
+        public static void Boot(string root, string runDir, bool online = false, string firstScene = FirstScene)
         {
             Engine.Reset();
             if (Server != null)
@@ -48,7 +50,7 @@ namespace Host
             Directory.CreateDirectory(Application.persistentDataPath);
             GameData.Install(Path.Combine(root, "data"));
             Scenes.Register();
-            Engine.LoadScene(FirstScene);
+            Engine.LoadScene(firstScene);
         }
 
         /// <summary>Carries out one command; false when the session ends.</summary>
