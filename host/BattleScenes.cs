@@ -19,18 +19,7 @@ namespace Host
         public static void Register()
         {
             foreach (string map in Maps)
-            {
-                string name = map;
-                Engine.Scenes[name] = () => Build(name);
-            }
-        }
-
-        static GameObject Spawn(string path, string name)
-        {
-            GameObject prefab = Resources.Load<GameObject>(path);
-            GameObject go = (GameObject)Object.Instantiate(prefab);
-            go.name = name;
-            return go;
+                Engine.Scenes[map] = () => Build(map);
         }
 
         static void Build(string map)
@@ -40,8 +29,8 @@ namespace Host
             hud.AddComponent<HUDRoot>();
 
             // Singletons first (TeleportTrigger and SavePointTrigger read GloabResource in Awake).
-            Spawn("Scenes/Battle", "Battle");
-            Spawn("Scenes/" + map, "SpawnAreas");
+            Scenes.Spawn("Scenes/Battle", "Battle");
+            Scenes.Spawn("Scenes/" + map, "SpawnAreas");
         }
     }
 }

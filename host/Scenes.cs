@@ -86,7 +86,15 @@ namespace Host
         /// <summary>The menu's background: the previews of heroes and weapons with their cameras.</summary>
         static void MenuScene()
         {
-            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scenes/MenuBackground")).name = "MenuBackground";
+            Spawn("Scenes/MenuBackground", "MenuBackground");
+        }
+
+        /// <summary>An instance of a scene part's prefab, named so.</summary>
+        internal static GameObject Spawn(string path, string name)
+        {
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path));
+            go.name = name;
+            return go;
         }
     }
 }

@@ -131,17 +131,24 @@ namespace Host
         /// </summary>
         public static GameObject FindActive(string nameOrPath)
         {
-            int hash = nameOrPath.LastIndexOf('#');
             int index;
-            if (hash < 0 || !int.TryParse(nameOrPath.Substring(hash + 1), out index))
-            {
-                index = 1;
-                hash = nameOrPath.Length;
-            }
+            string wanted = SplitIndex(nameOrPath, out index);
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject root in Engine.Roots())
-                FindActive(root, nameOrPath.Substring(0, hash), root.name, found);
+                FindActive(root, wanted, root.name, found);
             return index >= 1 && index <= found.Count ? found[index - 1] : null;
+        }
+
+        /// <summary>NAME#N split into NAME and N; a plain NAME is the first (N = 1).</summary>
+        static string SplitIndex(string name, out int index)
+        {
+            int hash = name.LastIndexOf('#');
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out index))
+            {
+                index = 1;
+                return name;
+            }
+            return name.Substring(0, hash);
         }
 
         static void FindActive(GameObject go, string wanted, string path, List<GameObject> found)
@@ -188,14 +195,10 @@ namespace Host
         }
 
         /// <summary>Presses an immediate-mode GUI button by its label (LABEL#N for the N-th of that label).</summary>
-        static void ClickGUI(string label)
+        static void ClickGUI(string name)
         {
-            int hash = label.LastIndexOf('#');
             int index;
-            if (hash < 0 || !int.TryParse(label.Substring(hash + 1), out index))
-                index = 1;
-            else
-                label = label.Substring(0, hash);
+            string label = SplitIndex(name, out index);
             IMGUI.Click(label, index);
             Engine.Tick(Step);
             if (IMGUI.Pending)
@@ -209,7 +212,8 @@ namespace Host
             foreach (GameObject root in Engine.Roots())
                 if (root.activeInHierarchy && root.GetComponent<Canvas>() != null)
                     foreach (Transform child in root.transform)
-                        Describe(child.gameObject, 0, sb);
+                        foreach (string line in Describe(child.gameObject))
+                            sb.AppendLine(line);
             foreach (string line in IMGUI.Screen)
                 sb.Append("[GUI] ").AppendLine(line);
             DescribeCharacters(sb);
@@ -243,11 +247,15 @@ namespace Host
                 sb.AppendLine(line);
         }
 
-        /// <summary>An object shows as a line when it has the game's components, a control or a visible text, or holds such objects.</summary>
-        static void Describe(GameObject go, int depth, StringBuilder sb)
+        /// <summary>
+        /// The lines an object shows, its children's indented under it: it has a line when it has
+        /// the game's components, a control or a visible text, or holds such objects.
+        /// </summary>
+        static List<string> Describe(GameObject go)
         {
+            List<string> lines = new List<string>();
             if (!go.activeInHierarchy)
-                return;
+                return lines;
             List<string> texts = new List<string>();
             bool shown = false;
             foreach (Component c in go.GetComponents<Component>())
@@ -257,19 +265,15 @@ namespace Host
                     texts.Add("\"" + text.text + "\"");
                 shown |= c is MonoBehaviour && c.GetType().Assembly != typeof(MonoBehaviour).Assembly || c is Selectable;
             }
-            StringBuilder inner = new StringBuilder();
+            List<string> inner = new List<string>();
             foreach (Transform child in go.transform)
-                Describe(child.gameObject, depth + 1, inner);
-            if (shown || texts.Count > 0 || inner.Length > 0 && go.transform is RectTransform)
-            {
-                sb.Append(new string(' ', depth * 2)).Append(go.name);
-                if (texts.Count > 0)
-                    sb.Append(": ").Append(string.Join(" ", texts));
-                sb.AppendLine();
-                sb.Append(inner);
-            }
-            else
-                sb.Append(inner.ToString().Replace("\n  ", "\n").Substring(inner.Length > 0 ? 2 : 0));
+                inner.AddRange(Describe(child.gameObject));
+            if (!shown && texts.Count == 0 && !(inner.Count > 0 && go.transform is RectTransform))
+                return inner;
+            lines.Add(texts.Count > 0 ? go.name + ": " + string.Join(" ", texts) : go.name);
+            foreach (string line in inner)
+                lines.Add("  " + line);
+            return lines;
         }
     }
 }

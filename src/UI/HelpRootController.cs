@@ -41,20 +41,11 @@ namespace UI
             foreach (HelpName name in NamesOf(type))
             {
                 Transform child = transform.FindChild(name.ToString());
-                if (child == null)
+                GameObject guide = child != null ? child.gameObject : MainUIController.MakeBoard(name.ToString(), transform);
+                if (guide != null)
                 {
-                    GameObject prefab = Resources.Load<GameObject>("UI/" + name);
-                    if (prefab == null)
-                    {
-                        Debug.LogError("[UI] Can Not Found UI/" + name);
-                        continue;
-                    }
-                    prefab.SetActive(false);
-                    child = Instantiate(prefab).transform;
-                    child.name = name.ToString();
-                    child.SetParent(transform, false);
+                    guide.SetActive(true);
                 }
-                child.gameObject.SetActive(true);
             }
         }
     }

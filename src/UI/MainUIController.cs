@@ -91,6 +91,20 @@ namespace UI
             {
                 return board;
             }
+            board = MakeBoard(name, parent);
+            if (board != null)
+            {
+                boards[name] = board;
+            }
+            return board;
+        }
+
+        /// <summary>
+        /// A new, inactive board (or dialog, or guide) from its prefab Resources/UI/<name>, under
+        /// parent; null if there is no such prefab.
+        /// </summary>
+        public static GameObject MakeBoard(string name, Transform parent)
+        {
             GameObject prefab = Resources.Load<GameObject>("UI/" + name);
             if (prefab == null)
             {
@@ -98,10 +112,9 @@ namespace UI
                 return null;
             }
             prefab.SetActive(false);
-            board = Instantiate(prefab);
+            GameObject board = Instantiate(prefab);
             board.name = name;
             board.transform.SetParent(parent, false);
-            boards[name] = board;
             return board;
         }
 
