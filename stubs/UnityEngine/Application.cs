@@ -29,11 +29,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
         public static int targetFrameRate = -1;
 
-        public static string loadedLevelName
-        {
-            get { return Engine.LoadedScene; }
-        }
-
         /// <summary>Loads the scene at the end of the frame, as Unity does.</summary>
         public static void LoadLevel(string name)
         {

@@ -55,18 +55,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-                Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             string v;
@@ -77,18 +65,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Set(key, value.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string v;
-            float n;
-            return Values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out n) ? n : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value.ToString("R", CultureInfo.InvariantCulture));
         }
 
         public static string GetString(string key, string defaultValue = "")

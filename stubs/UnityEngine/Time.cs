@@ -23,7 +23,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float dt)

@@ -31,7 +31,7 @@ namespace UnityEngine.Headless
         static readonly List<InvokeCall> invokes = new List<InvokeCall>();
         static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
         static readonly HashSet<MonoBehaviour> enabledState = new HashSet<MonoBehaviour>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly List<GameObject> pendingActivation = new List<GameObject>();
         static int suspended;
         static float fixedAccumulator;
@@ -87,7 +87,7 @@ namespace UnityEngine.Headless
 
         static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + ":" + name + ":" + parameters;
+            (Type, string, int) key = (type, name, parameters);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
                 return found;
@@ -425,11 +425,6 @@ namespace UnityEngine.Headless
             invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == owner && i.method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeCall call in invokes.ToArray())
@@ -447,15 +442,19 @@ namespace UnityEngine.Headless
 
         // ---- the frame ----
 
-        static IEnumerable<MonoBehaviour> Live()
+        static MonoBehaviour[] Live()
         {
             behaviours.RemoveAll(b => b.destroyed);
             return behaviours.ToArray();
         }
 
-        static void Each(string message)
+        /// <summary>
+        /// Sends a message to the started, enabled and active behaviours of the frame's list (one
+        /// added during the frame is not started before the next one).
+        /// </summary>
+        static void Each(MonoBehaviour[] live, string message)
         {
-            foreach (MonoBehaviour mb in Live())
+            foreach (MonoBehaviour mb in live)
                 if (mb.started && !mb.destroyed && mb.selfEnabled && mb.gameObject.activeInHierarchy)
                     Call(mb, message);
         }
@@ -467,7 +466,8 @@ namespace UnityEngine.Headless
             LoadPendingScene();
             Time.BeginFrame(dt);
             Input.BeginFrame();
-            foreach (MonoBehaviour mb in Live())
+            MonoBehaviour[] live = Live();
+            foreach (MonoBehaviour mb in live)
                 if (!mb.started && mb.awoken && !mb.destroyed && mb.selfEnabled && mb.gameObject.activeInHierarchy)
                 {
                     mb.started = true;
@@ -480,19 +480,19 @@ namespace UnityEngine.Headless
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
-                Each("FixedUpdate");
+                Each(live, "FixedUpdate");
                 foreach (Action hook in FixedStepHooks.ToArray())
                     hook();
                 Time.inFixedStep = false;
             }
-            Each("Update");
+            Each(live, "Update");
             foreach (Action hook in FrameHooks.ToArray())
                 hook();
             RunInvokes();
             RunCoroutines(false);
-            Each("LateUpdate");
+            Each(live, "LateUpdate");
             IMGUI.BeginFrame();
-            Each("OnGUI");
+            Each(live, "OnGUI");
             IMGUI.EndFrame();
             RunCoroutines(true);
             foreach (PendingDestroy d in destroys.ToArray())
