@@ -17,19 +17,23 @@ namespace GameClient
         public bool ShowBar = true;
 
         List<object> owners = new List<object>();
+        Dictionary<object, GUIWindow> windows = new Dictionary<object, GUIWindow>();
         List<object> opened = new List<object>();
 
         void Awake()
         {
             Ins = this;
-            foreach (ClientModule module in GetComponentsInChildren<ClientModule>(true))
+            List<object> candidates = new List<object>(GetComponentsInChildren<ClientModule>(true));
+            candidates.Add(new GMReset());
+            foreach (object owner in candidates)
             {
-                if (WindowOf(module) != null)
+                GUIWindow window = WindowOf(owner);
+                if (window != null)
                 {
-                    owners.Add(module);
+                    owners.Add(owner);
+                    windows[owner] = window;
                 }
             }
-            owners.Add(new GMReset());
         }
 
         static GUIWindow WindowOf(object owner)
@@ -46,8 +50,8 @@ namespace GameClient
 
         public void OpenWindow(object owner)
         {
-            GUIWindow window = WindowOf(owner);
-            if (opened.Contains(owner) || window == null)
+            GUIWindow window;
+            if (opened.Contains(owner) || !windows.TryGetValue(owner, out window))
             {
                 return;
             }
@@ -68,7 +72,7 @@ namespace GameClient
             {
                 return;
             }
-            GUIWindow window = WindowOf(owner);
+            GUIWindow window = windows[owner];
             if (window.OnWinClose != null)
             {
                 window.OnWinClose();
@@ -82,7 +86,7 @@ namespace GameClient
                 GUILayout.BeginHorizontal();
                 foreach (object owner in owners)
                 {
-                    if (GUILayout.Button(WindowOf(owner).WinTitle))
+                    if (GUILayout.Button(windows[owner].WinTitle))
                     {
                         OpenWindow(owner);
                     }
@@ -91,7 +95,7 @@ namespace GameClient
             }
             foreach (object owner in opened.ToArray())
             {
-                GUIWindow window = WindowOf(owner);
+                GUIWindow window = windows[owner];
                 GUILayout.BeginVertical();
                 GUILayout.Label(window.WinTitle);
                 window.WinFunc();
