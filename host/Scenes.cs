@@ -18,6 +18,7 @@ namespace Host
             Engine.Scenes[Session.FirstScene] = StartScene;
             Engine.Scenes[SceneName.MenuScene.ToString()] = MenuScene;
             Engine.Scenes[SceneName.EmptyScene.ToString()] = () => Make("EmptyScene", null, typeof(EmptyScene));
+            Engine.Scenes[SceneName.CGScene.ToString()] = () => Spawn("Scenes/CG", "CG");
             Engine.Scenes[Session.TestScene] = TestScene;
             BattleScenes.Register();
         }
@@ -74,6 +75,7 @@ namespace Host
         static void TestScene()
         {
             StartScene();
+            UnityEngine.Object.FindObjectOfType<Client>().PlayCG = false;
             GameTest test = Make("GameTest", null, typeof(GameTest)).GetComponent<GameTest>();
             test.scene = "Map1002";
             test.hero = "Hero02";

@@ -127,6 +127,14 @@ namespace GameClient
                 Spree.OnArriveShowPoint(ShowPoint.EnterGame);
                 MainBoard.Instance.isEnterGame = false;
                 UIInfo.HintDatas = Hint.GetAlllHintDatas();
+                // The cut-scene plays at the first launch, or at every one with AlwaysPlayCG, with
+                // the menu put away; its end (BackToGame, BtnJumpCG) shows the main menu again or
+                // starts the first level.
+                if (PlayCG && (AlwaysPlayCG || Player.PlayFirstTime))
+                {
+                    MainUIController.Instance.Show(MenuType.None);
+                    Application.LoadLevel(SceneName.CGScene.ToString());
+                }
             });
 
             yield return null;

@@ -17,6 +17,11 @@ namespace UI
 
         MenuBGScene,
 
-        EmptyScene
+        EmptyScene,
+
+        /// <summary>
+        /// The opening cut-scene, played once the client is ready (Client.PlayCG).
+        /// </summary>
+        CGScene
     }
 }

@@ -12,10 +12,15 @@ namespace Game.Tests
 {
     public class BootTests
     {
-        public static string BootToMainMenu(string run = null, bool online = false)
+        /// <summary>
+        /// Boots into a fresh folder (or run); the opening cut-scene is switched off, as in the
+        /// client's inspector, unless playCG.
+        /// </summary>
+        public static string BootToMainMenu(string run = null, bool online = false, bool playCG = false)
         {
             run = run ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
             Session.Boot(Session.FindProjectRoot(), run, online);
+            UnityEngine.Object.FindObjectOfType<Client>().PlayCG = playCG;
             Session.Execute("run 2");
             Assert.Empty(Engine.Exceptions);
             return run;

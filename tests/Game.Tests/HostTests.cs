@@ -24,7 +24,7 @@ namespace Game.Tests
             Session.Execute("run 2");
             Assert.True(Time.frameCount >= 99);
             Assert.Empty(Engine.Exceptions);
-            Assert.Contains("MainBoard", Session.Screen());
+            Assert.Contains("BtnJumpCG", Session.Screen());
 
             Engine.Scenes["Level"] = () => new GameObject("LevelRoot");
             Application.LoadLevel("Level");

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using GameClient;
 using Host;
 using UI;
@@ -178,26 +179,21 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        /// <summary>
-        /// The cut-scene of the first scene (assets/Resources/Scenes/CG), started now: one the host
-        /// built at the start gives way, so the times below count from this one's start.
-        /// </summary>
-        static GameObject StartCG()
+        /// <summary>The opening cut-scene, as the client starts it after the boot (about 1 s in).</summary>
+        static GameObject StartCG(string run)
         {
-            GameObject old = GameObject.Find("CG");
-            if (old != null)
-                Object.Destroy(old);
-            GameObject cg = Object.Instantiate(Resources.Load<GameObject>("Scenes/CG"));
-            cg.name = "CG";
-            Session.Execute("run 0.1");
+            BootTests.BootToMainMenu(run, playCG: true);
+            Assert.Equal(SceneName.CGScene.ToString(), Engine.LoadedScene);
+            Assert.Equal(MenuType.None, MainUIController.Instance.CurrentMenuType);
+            GameObject cg = GameObject.Find("CG");
             Assert.True(cg.transform.FindChild("Camera0").gameObject.activeSelf);
             Assert.False(cg.transform.FindChild("Camera1").gameObject.activeSelf);
             return cg;
         }
 
-        static GameObject PlayCG()
+        static GameObject PlayCG(string run = null)
         {
-            GameObject cg = StartCG();
+            GameObject cg = StartCG(run);
             Session.Execute("click BtnJumpCG");
             Session.Execute("click BtnJumpCG");
             Assert.True(cg.transform.FindChild("FadeOut").gameObject.activeSelf);
@@ -206,11 +202,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheCutSceneSkippedAtTheFirstLaunchStartsLevel7001()
+        public void TheCutSceneSkippedAtTheFirstLaunchStartsLevel7001AndIsNotPlayedAgain()
         {
-            BootTests.BootToMainMenu();
-            Assert.True(Client.Player.PlayFirstTime);
-            GameObject cg = PlayCG();
+            string run = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
+            GameObject cg = PlayCG(run);
             Session.Execute("run 4.5");
             Assert.True(cg == null);
             Assert.False(Client.Player.PlayFirstTime);
@@ -219,14 +214,17 @@ namespace Game.Tests
             Session.Execute("run 2");
             Assert.NotNull(Hero.MainHero);
             Assert.Empty(Engine.Exceptions);
+
+            BootTests.BootToMainMenu(run, playCG: true);
+            Assert.Null(GameObject.Find("CG"));
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
         }
 
         [Fact]
         public void TheCutSceneSkippedLaterGoesToTheMainMenu()
         {
-            BootTests.BootToMainMenu();
-            Client.Player.PlayFirstTime = false;
             GameObject cg = PlayCG();
+            Client.Player.PlayFirstTime = false;
             Session.Execute("run 4.5");
             Assert.True(cg == null);
             Assert.Equal(SceneName.MenuScene.ToString(), Engine.LoadedScene);
@@ -237,15 +235,14 @@ namespace Game.Tests
         [Fact]
         public void TheCutSceneLeftToPlayEndsByItself()
         {
-            BootTests.BootToMainMenu();
-            GameObject cg = StartCG();
-            Session.Execute("run 3.5");
+            GameObject cg = StartCG(null);
+            Session.Execute("run 3");
             Assert.False(cg.transform.FindChild("Camera0").gameObject.activeSelf);
             Assert.True(cg.transform.FindChild("Camera1").gameObject.activeSelf);
-            Session.Execute("run 6");
+            Session.Execute("run 5");
             Assert.Equal(new Vector3(23.08f, -2.74f, 39.1f), cg.transform.FindChild("Actor").position);
             Assert.True(cg.transform.FindChild("Camera2").gameObject.activeSelf);
-            Session.Execute("run 1");
+            Session.Execute("run 2");
             Assert.True(cg == null);
             Assert.Same(Client.Level[7001].MyLevelInfo, Client.Game.MapInfo);
             Assert.False(Client.Player.PlayFirstTime);
