@@ -349,6 +349,11 @@ namespace GameClient
             Client.EventMgr.SendEvent(EventEnum.Game_LevelEnd);
             if (Data.NextLevel == null)
             {
+                // The chapter's last level: its story stops here, as NextLevel stops the others'.
+                if (story != null)
+                {
+                    story.Disable();
+                }
                 return false;
             }
 

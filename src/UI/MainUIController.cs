@@ -65,6 +65,7 @@ namespace UI
         List<DialogType> dialogStack = new List<DialogType>();
         MenuType currentMenu = MenuType.None;
         MenuType gameEnteredFrom = MenuType.Main;
+        bool inGame;
 
         public MenuType CurrentMenuType
         {
@@ -157,6 +158,14 @@ namespace UI
             if (menu == MenuType.Main)
             {
                 menuHistory.Clear();
+                if (inGame)
+                {
+                    // From a game (pause, chapter over, clearance) the main menu leaves it, as
+                    // the failure board's give-up does.
+                    Client.Game.CloseGame();
+                    ExitGame(UIBackType.Main);
+                    return;
+                }
             }
             ShowMenu(menu);
         }
@@ -252,6 +261,7 @@ namespace UI
         public void EnterGameScene()
         {
             gameEnteredFrom = currentMenu == MenuType.None ? MenuType.Main : currentMenu;
+            inGame = true;
             CloseAllDialogs();
             menuHistory.Clear();
             ShowMenu(MenuType.Game);
@@ -275,6 +285,7 @@ namespace UI
         {
             CloseAllDialogs();
             Time.timeScale = 1;
+            inGame = false;
             StartCoroutine(LoadScene(SceneName.MenuScene.ToString(), () =>
             {
                 menuHistory.Clear();

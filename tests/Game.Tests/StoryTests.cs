@@ -179,6 +179,31 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        [Fact]
+        public void AFinishedChaptersStoryStopsListeningAndTheMainMenuButtonLeavesTheGame()
+        {
+            BootTests.BootToMainMenu();
+            Client.Player.SavePoint.CurrentLevel = Client.Level[7003];
+            Session.Execute("click BtnStartGame");
+            Session.Execute("run 3");
+            GameManager.Ins.GetGameMode<GameLevelMode>().OpenNextLevel();
+            Session.Execute("run 1.5");
+            Assert.Equal(MenuType.ChapterOver, MainUIController.Instance.CurrentMenuType);
+
+            Session.Execute("click BtnMainMenu");
+            Session.Execute("run 1");
+            Assert.Equal(SceneName.MenuScene.ToString(), Engine.LoadedScene);
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
+
+            System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+            Engine.LogHandler = log.Add;
+            Session.Execute("click BtnStartGame");
+            Session.Execute("run 3");
+            Engine.LogHandler = System.Console.WriteLine;
+            Assert.Same(Client.Level[7004].MyLevelInfo, Client.Game.MapInfo);
+            Assert.Single(log, line => line.Contains("Story on event Game_Start"));
+        }
+
         /// <summary>The opening cut-scene, as the client starts it after the boot (about 1 s in).</summary>
         static GameObject StartCG(string run)
         {
