@@ -123,7 +123,8 @@ CREATE TABLE MapData (ID INT, Name TEXT, Chapter TEXT, Description TEXT, Survive
 INSERT INTO MapData VALUES (1001, '都市废墟', '第一章', '丧尸占领了城市，杀出一条血路。', '都市求生', '在城市废墟中坚持尽可能多的波数。', 'Music_Game1');
 INSERT INTO MapData VALUES (1002, '冰封基地', '第二章', '深入冰封基地，消灭变异的源头。', '基地求生', '在冰封基地中抵御无尽的怪物。', 'Music_Game2');
 INSERT INTO MapData VALUES (1003, '冰窟突围', '第三章', '在限定时间内突破冰窟。', '冰窟求生', '在冰窟中坚持尽可能多的波数。', 'Music_Game2');
-INSERT INTO MapData VALUES (1004, '冰原猎杀', '第四章', '找到并消灭变异的首领。', '冰原求生', '在冰原上抵御无尽的怪物。', 'Music_Game2');
+INSERT INTO MapData VALUES (1004, '巨龙巢穴', '第四章', '闯入巨龙的巢穴，击败它。', '巢穴求生', '在巨龙巢穴中抵御无尽的怪物。', 'Music_Game2');
+INSERT INTO MapData VALUES (1005, '冰原猎杀', '第五章', '找到并消灭变异的首领。', '冰原求生', '在冰原上抵御无尽的怪物。', 'Music_Game2');
 
 -- ModLevel. Level mode plays one area per level: the first RoadLine entry is the scene's area
 -- (SpawnArea<N>) and SpawnData[0] its waves. A boss level keeps its boss in wave 0 (last in the
@@ -155,11 +156,15 @@ INSERT INTO LevelData VALUES (7005, 1.5, 0, '2-2|冰龙王座',
 INSERT INTO LevelData VALUES (7006, 1.3, 0, '2-3|冰窟猎杀',
   '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8104,"Level":5,"Count":3,"Type":100},{"ID":8103,"Level":6,"Count":1,"Type":103}]}],"CameraDistance":12.0}],"RoadLine":"1","Gatetype":3,"Args":8103}',
   '[]',
-  '3-2', 1004, 'Map1002', 0, 0);
+  '3-2', 1005, 'Map1002', 0, 0);
 INSERT INTO LevelData VALUES (7007, 1.3, 0, '2-4|限时突围',
   '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8103,"Level":6,"Count":3,"Type":100}]}],"CameraDistance":12.0}],"RoadLine":"2","Gatetype":4,"Args":20}',
   '[{"ID":1002,"Probability":4,"Min":1,"Max":2,"DropMonster":0},{"ID":1001,"Probability":65,"Min":10,"Max":30,"DropMonster":0}]',
   '4-2', 1003, 'Map1002', 0, 0);
+INSERT INTO LevelData VALUES (7011, 1.6, 0, '3-1|巨龙巢穴',
+  '{"SpawnData":[{"Waves":[{"Monsters":[{"ID":8104,"Level":6,"Count":2,"Type":100},{"ID":8202,"Level":8,"Count":1,"Type":104}]},{"Monsters":[{"ID":8103,"Level":6,"Count":2,"Type":100},{"ID":8104,"Level":6,"Count":2,"Type":100}]},{"Monsters":[{"ID":8105,"Level":6,"Count":3,"Type":100},{"ID":8102,"Level":6,"Count":2,"Type":102}]}],"CameraDistance":14.0}],"RoadLine":"2","Gatetype":0,"Args":0}',
+  '[{"ID":1002,"Probability":102,"Min":15,"Max":25,"DropMonster":8202},{"ID":1002,"Probability":5,"Min":1,"Max":2,"DropMonster":0},{"ID":1105,"Probability":15,"Min":1,"Max":1,"DropMonster":0},{"ID":1001,"Probability":70,"Min":20,"Max":40,"DropMonster":0}]',
+  '1-3', 1004, 'Map1002', 1, 0);
 
 -- ModSurvival: survival games (9001 for map 1001, 9021 for every other map), on the maps' scenes;
 -- one SpawnData area per scene area, "Gatetype" 1 = Survival.

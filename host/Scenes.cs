@@ -59,7 +59,7 @@ namespace Host
             Transform load = Make("LoadRoot", ui.transform, typeof(LoadRootController)).transform;
             Make(LoadType.LoadingBar.ToString(), load, typeof(LoadingBar));
             GameObject background = Make("LoadBackground", load, typeof(LoadBackground));
-            foreach (int map in new[] { 1001, 1002, 1003, 1004 })
+            foreach (int map in new[] { 1001, 1002, 1003, 1004, 1005 })
                 background.GetComponent<LoadBackground>().Sprites.Add(Resources.Load<Texture>("Textures/Background_Loading_" + map));
             background.SetActive(false);
             Make(LoadType.BlackScreen.ToString(), load, typeof(UnityEngine.UI.Image), typeof(BlackScreenFade)).SetActive(false);

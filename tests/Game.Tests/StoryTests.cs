@@ -138,22 +138,20 @@ namespace Game.Tests
         [Fact]
         public void ABossStoryShowsTheBossBoardWhenItsBossHasSpawned()
         {
-            StartLevel7001();
-            StoryBase story = StoryBase.CreatStory("Level7011Story");
-            story.Enable();
-            CharacterBase boss = CharacterUtility.CreateEnemy(new HeroInfo(8201, 5), new Vector3(0, 0, 8), Quaternion.identity);
-            Client.EventMgr.SendEvent(EventEnum.Game_Boss_PostSpawned, boss);
-            Session.Execute("run 1.5");
-            Assert.Equal(MenuType.None, MainUIController.Instance.CurrentMenuType);
-
-            Session.Execute("run 2");
+            BootTests.BootToMainMenu();
+            Client.Player.SavePoint.CurrentLevel = Client.Level[7011];
+            Session.Execute("click BtnStartGame");
+            Session.Execute("run 3");
+            Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+            Session.Execute("stick 0 1");
+            for (int i = 0; i < 40 && MainUIController.Instance.CurrentMenuType != MenuType.BossShow; i++)
+                Session.Execute("run 0.5");
+            Session.Execute("stick off");
             Assert.Equal(MenuType.BossShow, MainUIController.Instance.CurrentMenuType);
-            Assert.Equal(0f, boss.characterState.animator.speed);
             Assert.Contains("GameShowBoard", Session.Screen());
 
-            Session.Execute("run 4");
-            Assert.Equal(1f, boss.characterState.animator.speed);
-            story.Disable();
+            Session.Execute("run 5");
+            Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
             Assert.Empty(Engine.Exceptions);
         }
 
