@@ -84,7 +84,7 @@ INSERT INTO SkillData VALUES (6101, '冲撞', 'Charge', 1, '怪物', '向目标�
 INSERT INTO SkillData VALUES (6102, '毒液', 'PoisonSpit', 1, '怪物', '喷出毒液，持续造成伤害。', 5, -1, 2, '0|0', 0, 0, NULL, NULL, 0, '15|3', '3', '1', '', '');
 INSERT INTO SkillData VALUES (6103, '震地', 'Quake', 1, '首领', '重击地面，震伤周围。', 8, 0, 2, '0|0', 0, 0, NULL, NULL, 0, '80|10', '', '', '', '');
 INSERT INTO SkillData VALUES (6104, '召唤', 'Summon', 1, '首领', '召唤丧尸助战。', 20, 1, 2, '0|0', 0, 0, NULL, NULL, 0, '', '20', '', '', '');
-INSERT INTO SkillData VALUES (6105, '火焰吐息', 'FireBreath', 1, '首领', '向前方喷出火焰。', 8, 0, 2, '0|0', 0, 0, NULL, NULL, 0, '60|8', '3', '0.3', '', '');
+INSERT INTO SkillData VALUES (6105, '火焰吐息', 'FireBreath', 1, '首领', '向前方喷出火焰。', 8, 0, 2, '0|0', 0, 0, NULL, NULL, 0, '20|3', '3', '0.3', '', '');
 INSERT INTO SkillData VALUES (6106, '冰锥', 'IceSpike', 1, '首领', '召唤冰锥刺穿目标。', 10, 1, 2, '0|0', 0, 0, NULL, NULL, 0, '90|12', '', '', '', '');
 INSERT INTO SkillData VALUES (6201, '狂暴', 'EliteRage', 1, '精英', '精英怪暴怒，攻击速度提高。', 15, -1, 2, '0|0', 0, 0, NULL, NULL, 0, '', '5', '', '', '30');
 
