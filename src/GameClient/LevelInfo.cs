@@ -347,13 +347,13 @@ namespace GameClient
                 Debug.Log("[Client] Level + " + Data.ID + " end ");
             }
             Client.EventMgr.SendEvent(EventEnum.Game_LevelEnd);
+            // The level's story stops at its end, the chapter's last level's included.
+            if (story != null)
+            {
+                story.Disable();
+            }
             if (Data.NextLevel == null)
             {
-                // The chapter's last level: its story stops here, as NextLevel stops the others'.
-                if (story != null)
-                {
-                    story.Disable();
-                }
                 return false;
             }
 
@@ -379,10 +379,6 @@ namespace GameClient
                 Client.Player.CurrentLevelPassed = false;
             }
 
-            if (story != null)
-            {
-                story.Disable();
-            }
             // Reset points Client.Game at the next level and starts that level's story.
             nextLevel.MyLevelInfo.Reset();
         }
