@@ -34,6 +34,7 @@ public class MenuBackBtn : MonoBehaviour
                         break;
                     case MenuType.Game:
                         MainUIController.Instance.Show(DialogType.Pause);
+                        Game.GameManager.Ins.PauseGame();
                         break;
                     case MenuType.Shop:
                         ShopEquipBoard.instance.Back();

@@ -111,6 +111,7 @@ namespace Game
         public override void Start ()
         {
             CharacterManager.Ins.OnEnemyDead += OnEnemyDead;
+            GameClient.Client.EventMgr.RegisterListener (EventEnum.Player_LevelUp, OnHeroLevelUp);
             StartAudio ();
             SetLevelData ();
             CreateHero ();
@@ -178,6 +179,7 @@ namespace Game
 
         public override void OnDestroy ()
         {
+            GameClient.Client.EventMgr.RemoveListener (EventEnum.Player_LevelUp, OnHeroLevelUp);
         }
 
         public override void GameOver ()

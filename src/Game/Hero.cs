@@ -142,6 +142,7 @@ namespace Game
             if (!characterAttack.UseAi)
             {
                 UI.GamePlayBoard.Ins.SetGlobalHUDValue(characterHealth.MaxHP, characterHealth.GetHpFloatValue(), false);
+                UI.GamePlayBoard.Ins.ShowLessBlood();
             }
         }
 

@@ -45,8 +45,7 @@ namespace UI
 
         public void UpdateLevel()
         {
-            // Uses the first MainHero entry, so at least one hero of that type has to exist.
-            Lv.text = Client.Hero.GetHeroByType(HeroType.MainHero)[0].MyHeroInfo.Level.ToString();
+            Lv.text = Client.Player.Level.ToString();
             int Level = Client.Player.Level;
             // The fill is current Exp over the Exp of the next level's entry; for example, 50 /
             // 200 gives 0.25. This requires an entry for Level + 1.

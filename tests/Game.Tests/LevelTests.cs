@@ -91,5 +91,59 @@ namespace Game.Tests
             Session.Execute("run 1");
             Assert.True(CharacterManager.Enemies.Count > 1);
         }
+    
+
+        [Fact]
+        public void EscapePausesTheFightAndContinueResumesItWithThePauseDialogClosed()
+        {
+            StartLevel7001();
+            WalkIntoTheWaveTrigger();
+            Session.Execute("run 2");
+            Session.Execute("key Escape");
+            Session.Execute("run 0.1");
+            Assert.Equal(DialogType.Pause, MainUIController.Instance.CurrentDialogType);
+            int hp = Hero.MainHero.characterHealth.HP;
+            Session.Execute("run 2");
+            Assert.Equal(hp, Hero.MainHero.characterHealth.HP);
+
+            Session.Execute("click BtnContinueGame");
+            Session.Execute("run 2");
+            Assert.Equal(DialogType.None, MainUIController.Instance.CurrentDialogType);
+            Assert.True(Hero.MainHero.characterHealth.HP < hp);
+            Session.Execute("click BtnPauseGame");
+            Assert.Equal(DialogType.Pause, MainUIController.Instance.CurrentDialogType);
+        }
+
+        [Fact]
+        public void TheGameBoardsShopButtonOpensTheShopPausedAndItsBackReturnsToTheRunningGame()
+        {
+            StartLevel7001();
+            Session.Execute("click BtnShop");
+            Session.Execute("run 1");
+            Assert.Equal(MenuType.Shop, MainUIController.Instance.CurrentMenuType);
+            Assert.False(Game.GameManager.GameStarted);
+
+            Session.Execute("click BtnBack");
+            Session.Execute("run 1");
+            Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+            Assert.True(Game.GameManager.GameStarted);
+        }
+
+        [Fact]
+        public void ALevelUpInALevelRaisesTheHerosHealthLowHealthFlashesAndTheMainMenuShowsTheLevel()
+        {
+            string run = StartLevel7001();
+            CharacterHealth health = Hero.MainHero.characterHealth;
+            int maxHP = health.MaxHP;
+            Client.Player.LevelUp();
+            Assert.True(health.MaxHP > maxHP);
+
+            health.Hurt(Hero.MainHero, health.HP - 10, false, false);
+            Session.Execute("run 0.2");
+            Assert.True(GamePlayBoard.Ins.LessBlood.gameObject.activeSelf);
+
+            BootTests.BootToMainMenu(run);
+            Assert.Equal("2", Object.FindObjectOfType<MainMenuBoard>().Lv.text);
+        }
     }
 }

@@ -435,8 +435,8 @@ namespace UnityEngine.Headless
                     call.time += call.repeatRate;
                 else
                     invokes.Remove(call);
-                if (call.owner.gameObject.activeInHierarchy)
-                    Call(call.owner, call.method);
+                // As in Unity, an invoke fires on an inactive object too (unlike a coroutine).
+                Call(call.owner, call.method);
             }
         }
 
