@@ -53,10 +53,11 @@ namespace Game
         protected void AffectOverLapAtSpawn()
         {
             Debug.Log("[Game] Skil Affect All Enemy");
-            // This is the live list; Affect runs on each enemy in index order.
+            // This is the live list, which an enemy leaves when Affect kills it, so it is walked
+            // from the end.
             List<CharacterBase> enemys = CharacterManager.Enemies;
             
-            for (int i = 0; i < enemys.Count; i++)
+            for (int i = enemys.Count - 1; i >= 0; i--)
             {
                 skillBase.Affect(AffectIndex, enemys[i]);
             }

@@ -244,10 +244,14 @@ namespace Game.Tests
         public void AllEnemiesFrostHurtsAndFreezesEveryMonsterUntilItsTimeIsUp()
         {
             CharacterBase near = Monster(8101, new Vector3(3, 0, -3));
+            CharacterBase killed = Monster(8101, new Vector3(-3, 0, 3));
             CharacterBase far = Monster(8101, new Vector3(-30, 0, 20));
+            killed.characterHealth.HP = 50;
             Cast("Frost", hero, null, Args((SkillArgsType.Damage, 100), (SkillArgsType.ContinueTime, 1)));
             Assert.Equal(100, Lost(near));
+            Assert.False(killed.characterHealth.IsAlive);
             Assert.Equal(100, Lost(far));
+            Assert.True(near.characterBuff.buffFreeze.started);
             Assert.True(far.characterBuff.buffFreeze.started);
             Assert.Equal(0f, far.characterState.animator.speed);
             Session.Execute("run 1.2");
