@@ -249,7 +249,8 @@ namespace Host
 
         /// <summary>
         /// The lines an object shows, its children's indented under it: it has a line when it has
-        /// the game's components, a control or a visible text, or holds such objects.
+        /// the game's components, a control or a visible text, or holds such objects; a control
+        /// that is not interactable says so.
         /// </summary>
         static List<string> Describe(GameObject go)
         {
@@ -257,9 +258,10 @@ namespace Host
             if (!go.activeInHierarchy)
                 return lines;
             List<string> texts = new List<string>();
-            bool shown = false;
+            bool shown = false, off = false;
             foreach (Component c in go.GetComponents<Component>())
             {
+                off |= c is Selectable && !((Selectable)c).interactable;
                 Text text = c as Text;
                 if (text != null && text.enabled && text.text != "")
                     texts.Add("\"" + text.text + "\"");
@@ -270,7 +272,8 @@ namespace Host
                 inner.AddRange(Describe(child.gameObject));
             if (!shown && texts.Count == 0 && !(inner.Count > 0 && go.transform is RectTransform))
                 return inner;
-            lines.Add(texts.Count > 0 ? go.name + ": " + string.Join(" ", texts) : go.name);
+            string name = off ? go.name + " (not interactable)" : go.name;
+            lines.Add(texts.Count > 0 ? name + ": " + string.Join(" ", texts) : name);
             foreach (string line in inner)
                 lines.Add("  " + line);
             return lines;

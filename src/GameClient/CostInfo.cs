@@ -38,6 +38,8 @@ namespace GameClient
 
         public void CostFail()
         {
+            UI.CommonTipDialog.TipStr = "购买失败，请重新尝试购买";
+            UI.MainUIController.Instance.Show(UI.DialogType.CommonTip);
             if (_onDone != null)
                 _onDone(false);
             else
@@ -49,6 +51,8 @@ namespace GameClient
         /// </summary>
         public void CostCancel()
         {
+            UI.CommonTipDialog.TipStr = "购买失败，请重新尝试购买";
+            UI.MainUIController.Instance.Show(UI.DialogType.CommonTip);
             if (_onDone != null)
                 _onDone(false);
             else

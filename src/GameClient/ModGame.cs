@@ -95,6 +95,7 @@ namespace GameClient
 
         public void ResetGameToSavePoint()
         {
+            MapInfo.Reset();
             Game.GameManager.Ins.ResetGameToSavePoint();
         }
 

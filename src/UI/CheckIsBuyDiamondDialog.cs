@@ -31,7 +31,7 @@ namespace UI
             data = UIInfo.SelectBuyDiamond;
             if (data != null)
             {
-                price.text = data.Price + "元";
+                price.text = data.CostInfo.PayValue + "元";
                 Goods.text = "购买" + data.Name;
             }
 

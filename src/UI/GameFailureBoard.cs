@@ -76,7 +76,7 @@ namespace UI
 				// Suggests a pack sized for the shortfall. For example, with 40 needed and 15
 				// owned it asks for 25.
 				UIInfo.SelectBuyDiamond = Client.IAP.GetIAPDataByDiamond(needDiamond - (int)Client.Player.Diamond);
-				BuyTip.text = "花费" + UIInfo.SelectBuyDiamond.Price + "元购买" + UIInfo.SelectBuyDiamond.Amount + "钻石";
+				BuyTip.text = "花费" + UIInfo.SelectBuyDiamond.CostInfo.PayValue + "元购买" + UIInfo.SelectBuyDiamond.Amount + "钻石";
 			}
 			else
 			{	

@@ -260,7 +260,9 @@ namespace UI
         /// </summary>
         public void EnterGameScene()
         {
-            gameEnteredFrom = currentMenu == MenuType.None ? MenuType.Main : currentMenu;
+            // A restart or the next level, from inside the game, keeps the menu it was entered from.
+            if (!inGame)
+                gameEnteredFrom = currentMenu == MenuType.None ? MenuType.Main : currentMenu;
             inGame = true;
             CloseAllDialogs();
             menuHistory.Clear();

@@ -31,7 +31,7 @@ namespace UI
             Name.text = data.Name;
             Icon.sprite = AtlasManager.GetSprite("Atlas_Menu", data.Icon);
             // The price is shown followed by the yuan suffix.
-            Money.text = data.Price + "元";
+            Money.text = data.CostInfo.PayValue + "元";
             isHot.SetActive(data.IsHot);
         }
 

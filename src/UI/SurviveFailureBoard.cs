@@ -61,7 +61,7 @@ namespace UI
                 }
                
                 UIInfo.SelectBuyDiamond = GameClient.Client.IAP.GetIAPDataByDiamond(needDiamond - (int)GameClient.Client.Player.Diamond);
-                BuyTip.text = "花费" + UIInfo.SelectBuyDiamond.Price + "元购买" + UIInfo.SelectBuyDiamond.Amount + "钻石";
+                BuyTip.text = "花费" + UIInfo.SelectBuyDiamond.CostInfo.PayValue + "元购买" + UIInfo.SelectBuyDiamond.Amount + "钻石";
             }
             else
             {

@@ -3,6 +3,7 @@ using Host;
 using UI;
 using UnityEngine;
 using UnityEngine.Headless;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -144,6 +145,65 @@ namespace Game.Tests
 
             BootTests.BootToMainMenu(run);
             Assert.Equal("2", Object.FindObjectOfType<MainMenuBoard>().Lv.text);
+        }
+    
+
+        static void DieTwice()
+        {
+            CharacterBase hero = Hero.MainHero;
+            hero.characterHealth.Hurt(hero, 100000, false, false);
+            Session.Execute("run 1");
+            Session.Execute("click BtnRevive");
+            // The game resumes 2 s after the revive, and the hero is invincible for 5 s more.
+            Session.Execute("run 8");
+            hero.characterHealth.Hurt(hero, 100000, false, false);
+            Session.Execute("run 1");
+        }
+
+        [Fact]
+        public void AnUnpaidReviveShowsTheFailureTipAtTheBilledPriceAndTheCountdownRunsOnAfterIt()
+        {
+            StartLevel7001();
+            DieTwice();
+            Assert.Equal("花费6元购买60钻石", Session.FindActive("GameFailureBoard/BuyTip").GetComponent<Text>().text);
+            Session.Execute("click BtnRevive");
+            Session.Execute("run 0.5");
+            Assert.Equal(DialogType.CommonTip, MainUIController.Instance.CurrentDialogType);
+            Session.Execute("run 6");
+            Assert.Null(Session.FindActive("GameFailureBoard/BtnClose"));
+
+            Session.Execute("click CommonTipDialog/BtnClose");
+            Session.Execute("run 6");
+            Assert.NotNull(Session.FindActive("GameFailureBoard/BtnClose"));
+        }
+
+        [Fact]
+        public void TheSavePointReviveAfterTheLastWaveBringsBackTheAreasWavesAndTheLevelIsWon()
+        {
+            StartLevel7001();
+            int waves = 0;
+            Client.EventMgr.RegisterListener(EventEnum.Game_WaveStart, (e, args) => waves++);
+            WalkIntoTheWaveTrigger();
+            for (int i = 0; i < 6 && waves < 3; i++)
+            {
+                Session.Execute("key K");
+                Session.Execute("run 3");
+            }
+            DieTwice();
+            Session.Execute("key JoystickButton0");
+            Session.Execute("run 2");
+            Assert.Empty(CharacterManager.Enemies);
+
+            WalkIntoTheWaveTrigger();
+            Session.Execute("run 1");
+            Assert.NotEmpty(CharacterManager.Enemies);
+            for (int i = 0; i < 10 && Client.Game.MapInfo == Client.Level[7001].MyLevelInfo; i++)
+            {
+                Session.Execute("key K");
+                Session.Execute("run 3");
+            }
+            Assert.Same(Client.Level[7002].MyLevelInfo, Client.Game.MapInfo);
+            Assert.Empty(Engine.Exceptions);
         }
     }
 }

@@ -41,8 +41,11 @@ namespace Game.Tests
             Session.Execute("click AutoAttackToggle");
         }
 
+        /// <summary>Survival from the main board, at a player level that opens its entry.</summary>
         static void StartSurvival()
         {
+            while (Client.Player.Level <= 2)
+                Client.Player.LevelUp();
             Session.Execute("click BtnSurvival");
             Session.Execute("run 1");
             Session.Execute("click BtnSurvivalStart");
@@ -65,6 +68,30 @@ namespace Game.Tests
                 Session.Execute("run 3");
             }
             Assert.Equal(wave + 1, Client.Game.Info.WaveCount);
+        }
+
+        [Fact]
+        public void TheSurvivalEntryOpensAboveItsLevelAndAfterARestartBackGoesToTheMainMenu()
+        {
+            BootTests.BootToMainMenu();
+            Session.Execute("click BtnSurvival");
+            Session.Execute("run 1");
+            Session.Execute("click BtnSurvivalStart");
+            Session.Execute("run 3");
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
+
+            Session.Execute("click BtnAdventure");
+            StartSurvival();
+            for (int i = 0; i < 2; i++)
+            {
+                Kill(Hero.MainHero);
+                Session.Execute("run 9");
+                Assert.Equal(MenuType.SurviveAccount, MainUIController.Instance.CurrentMenuType);
+                Session.Execute(i == 0 ? "click BtnRestartGame" : "click BtnBackToLevel");
+                Session.Execute("run 3");
+            }
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
+            Assert.Equal("MenuScene", Engine.LoadedScene);
         }
 
         [Fact]

@@ -30,8 +30,11 @@ namespace Game.Tests
             Session.Execute("run 0.5");
             Assert.Equal(500, (int)Client.Player.Coin);
             Assert.Equal(0, (int)Client.Player.Diamond);
+            Assert.Equal(DialogType.CommonTip, MainUIController.Instance.CurrentDialogType);
 
+            // Closing the failure tip closes the offer too.
             Session.Execute("key Escape");
+            Session.Execute("run 0.5");
             Assert.Equal(DialogType.None, MainUIController.Instance.CurrentDialogType);
             Client.Spree.OnArriveShowPoint(ShowPoint.EnterGame);
             BillingManager.instance.AnswerNextPaid();
