@@ -147,6 +147,7 @@ namespace UI
 				{
 					MainUIController.Instance.Show(TipType.Notice, "购买成功，获得 " + Data.Name);
 					UpdateInfo(Data);
+					ShopTopBoard.Ins.UpdateInfo();
 
 
 				}

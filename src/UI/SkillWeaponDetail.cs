@@ -168,9 +168,9 @@ public class SkillWeaponDetail : MonoBehaviour
             });
         }
 
-        if (TopBoard.Ins != null)
+        if (ShopTopBoard.Ins != null)
         {
-            TopBoard.Ins.UpdateInfo();
+            ShopTopBoard.Ins.UpdateInfo();
         }
         UpdateInfo();
     }

@@ -158,9 +158,9 @@ public class SubWeaponDetail : MonoBehaviour
         {
             OnBuyCallBack(IsBuySuccess);
         }
-        if (TopBoard.Ins!=null)
+        if (ShopTopBoard.Ins!=null)
 		{
-			TopBoard.Ins.UpdateInfo();
+			ShopTopBoard.Ins.UpdateInfo();
 		}
     }
 

@@ -222,9 +222,9 @@ namespace UI
                     OnBuyCallBack(b);
                 });
             }
-            if (TopBoard.Ins != null)
+            if (ShopTopBoard.Ins != null)
             {
-                TopBoard.Ins.UpdateInfo();
+                ShopTopBoard.Ins.UpdateInfo();
             }
             UpdateInfo();
         }

@@ -2,6 +2,7 @@ using System.Linq;
 using GameClient;
 using Host;
 using UnityEngine.Headless;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -69,6 +70,23 @@ namespace Game.Tests
             int equipped = Client.Player.MainHeroInfo.Skills.Count(s => s.Data.Type == SkillType.HeroSubWeapon);
             Assert.Equal(3, equipped);
             Assert.Contains("最多装备三种副武器", Session.Screen());
+        }
+
+        static string TopBarDiamonds()
+        {
+            return Session.FindActive("TopBar/Diamond").GetComponent<Text>().text;
+        }
+
+        [Fact]
+        public void ABoughtHeroHasNoBuyButtonAndTheTopBarShowsTheDiamondsLeft()
+        {
+            OpenShop();
+            Client.Player.GetDiamond(1000);
+            Do("click TabHero", "click SelectHeroListItem(Clone)#3", "click BtnBuy");
+            Assert.True(Client.Player.MyHeros.ContainsKey(8003));
+            Assert.Equal("700", TopBarDiamonds());
+            Assert.Null(Session.FindActive("BtnBuy"));
+            Assert.Empty(Engine.Exceptions);
         }
     }
 }
