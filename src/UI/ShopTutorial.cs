@@ -51,6 +51,9 @@ public class ShopTutorial : MonoBehaviour {
 
             SkillWeaponDetial.OnBuyClick += OnSkillBuyClick;
             SkillWeaponDetial.OnEquipeBtnClick += OnSkillEquipeClick;
+            SkillWeaponDetial.OnSkillSelected += OnSkillItemSelected;
+            SkillWeaponDetial.OnSkillBuy += OnSkillItemBuy;
+            SkillWeaponDetial.OnSkillEquip += OnSkillItemEquip;
 
             SubWeaponDetailBoard.OnEuqipeCallBack += OnSubWeapnonEquipeClick;
             SubWeaponDetailBoard.OnBuyCallBack += OnSubWeapinBuyClick;
@@ -251,10 +254,6 @@ public class ShopTutorial : MonoBehaviour {
         SubWeaponStepsDic[2002](false);
     }
     
-    /// <summary>
-    /// Neither skill handler is subscribed in Awake, so nothing in this class advances the skill
-    /// steps past 3002.
-    /// </summary>
     void OnSkillItemSelected(SkillData data)
     {
         int step = Client.Player.SkillWeaponStep;

@@ -88,5 +88,22 @@ namespace Game.Tests
             Assert.Null(Session.FindActive("BtnBuy"));
             Assert.Empty(Engine.Exceptions);
         }
+
+        [Fact]
+        public void TheMagicPropHintsGoThroughBuyAndEquipAndAreSaved()
+        {
+            string run = OpenShop();
+            Client.Player.GetDiamond(1000);
+            Do("click TabMagicWeapon", "click SelectSkillWeaponListItem(Clone)#2");
+            Assert.NotNull(Session.FindActive("SkillWeapon/Buy"));
+            Do("click SkillWeaponDetail/BtnEquip");
+            Assert.NotNull(Session.FindActive("SkillWeapon/Equip"));
+            Assert.Equal("900", TopBarDiamonds());
+            Do("click SkillWeaponDetail/BtnEquip");
+            Assert.Null(Session.FindActive("SkillWeapon/Equip"));
+
+            BootTests.BootToMainMenu(run);
+            Assert.Equal(3004, Client.Player.SkillWeaponStep);
+        }
     }
 }
