@@ -95,6 +95,10 @@ namespace GameClient
                 }
             }
             Client.Save(true);
+            if (TopBoard.Ins != null)
+            {
+                TopBoard.Ins.UpdateInfo();
+            }
             MainUIController.Instance.Show(DialogType.BuySpreeSuccess);
         }
 

@@ -1,6 +1,7 @@
 using GameClient;
 using Host;
 using UI;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -59,6 +60,7 @@ namespace Game.Tests
                 MainUIController.Instance.MenuBackButton();
             }
             Assert.Equal(50, (int)Client.Player.Diamond);
+            Assert.Equal("50", Session.FindActive("TopBoard/Diamond").GetComponent<Text>().text);
         }
     }
 }
