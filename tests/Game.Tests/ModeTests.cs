@@ -11,7 +11,7 @@ namespace Game.Tests
 {
     public class ModeTests
     {
-        static void WalkForward(float seconds)
+        internal static void WalkForward(float seconds)
         {
             Session.Execute("stick 0 1");
             Session.Execute("run " + seconds);
@@ -41,7 +41,7 @@ namespace Game.Tests
             Session.Execute("click AutoAttackToggle");
         }
 
-        static void StartSurvival()
+        internal static void StartSurvival()
         {
             Session.Execute("click BtnSurvival");
             Session.Execute("run 1");
@@ -56,7 +56,7 @@ namespace Game.Tests
         /// Clears the survival round of the hero's area with the debug key: the area's waves come
         /// one after another until none is left.
         /// </summary>
-        static void ClearRound()
+        internal static void ClearRound()
         {
             int wave = Client.Game.Info.WaveCount;
             for (int i = 0; i < 8 && Client.Game.Info.WaveCount == wave; i++)

@@ -1,3 +1,4 @@
+using Game;
 using GameClient;
 using Host;
 using UI;
@@ -61,6 +62,36 @@ namespace Game.Tests
             }
             Assert.Equal(50, (int)Client.Player.Diamond);
             Assert.Equal("50", Session.FindActive("TopBoard/Diamond").GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void PacksAreOfferedInTheShopAtAGamesStartAndAtEveryThirdSurvivalWave()
+        {
+            BootTests.BootToMainMenu(online: true);
+            MainUIController.Instance.CloseDialogButton();
+            Session.Execute("click BtnShop");
+            Session.Execute("run 1");
+            Assert.Equal(DialogType.Spree, MainUIController.Instance.CurrentDialogType);
+            MainUIController.Instance.CloseDialogButton();
+            Session.Execute("click TopBar/BtnBack");
+            MainUIController.Instance.CloseDialogButton();
+
+            ModeTests.StartSurvival();
+            Assert.Equal(DialogType.Spree, MainUIController.Instance.CurrentDialogType);
+            Session.Execute("click BtnCancel");
+            Session.Execute("run 0.5");
+            ModeTests.WalkForward(1.5f);
+            ModeTests.ClearRound();
+            ModeTests.WalkForward(3f);
+            Session.Execute("run 1");
+            ModeTests.WalkForward(1.5f);
+            Session.Execute("run 2");
+            ModeTests.ClearRound();
+            Assert.Equal(DialogType.Spree, MainUIController.Instance.CurrentDialogType);
+            Assert.False(GameManager.GameStarted);
+            Session.Execute("click BtnCancel");
+            Session.Execute("run 0.5");
+            Assert.True(GameManager.GameStarted);
         }
     }
 }
