@@ -1,7 +1,8 @@
 // The start: a headless player that does Unity's part. It builds the first scene, runs the
 // frame loop and takes the player's input as typed commands, from standard input or from the
 // file named as its argument; with --online the game server's stand-in runs on this machine,
-// with --test the editor's test scene is the first scene.
+// with --test the editor's test scene is the first scene, with --gm the GM bar shows and with
+// --review the platform reports the build as under review.
 using System;
 using System.IO;
 
@@ -13,7 +14,9 @@ namespace Host
         {
             bool online = Array.IndexOf(args, "--online") >= 0;
             bool test = Array.IndexOf(args, "--test") >= 0;
-            string file = Array.Find(args, a => a != "--online" && a != "--test");
+            Session.Gm = Array.IndexOf(args, "--gm") >= 0;
+            SDKManager.ReviewGame = Array.IndexOf(args, "--review") >= 0;
+            string file = Array.Find(args, a => !a.StartsWith("--"));
             Session.Boot(Session.FindProjectRoot(), null, online, test ? Session.TestScene : Session.FirstScene);
             TextReader input = file != null ? File.OpenText(file) : Console.In;
             string line;

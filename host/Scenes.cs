@@ -34,8 +34,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The first scene: the client with its modules, the platform bridges, and the UI root
-        /// with the loading screen up.
+        /// The first scene: the client with its modules and GM windows (their bar shown only with
+        /// Session.Gm), the platform bridges, and the UI root with the loading screen up.
         /// </summary>
         static void StartScene()
         {
@@ -45,7 +45,7 @@ namespace Host
                 typeof(ModEventManager), typeof(ModPlayer), typeof(ModWeapon), typeof(ModSkill), typeof(ModMap), typeof(ModLevel),
                 typeof(ModHero), typeof(ModGame), typeof(ModElite), typeof(ModDribble) })
                 Make(module.Name, client.transform, module);
-            client.AddComponent<ClientGUI>();
+            client.AddComponent<ClientGUI>().ShowBar = Session.Gm;
 
             GameObject platform = Make("Platform", null, typeof(Interface), typeof(WebManager), typeof(BillingManager), typeof(TalkingDataAnalytics), typeof(DonotDestroy));
             if (Session.Server != null)

@@ -29,6 +29,9 @@ namespace Host
         /// <summary>The game server's stand-in, when the session runs online.</summary>
         public static GameServer Server { get; private set; }
 
+        /// <summary>Whether the first scene shows the GM windows' bar (the start's --gm); off for players.</summary>
+        public static bool Gm;
+
         /// <summary>
         /// Starts the engine on the project at root; the game's files go under runDir (root/run by
         /// default). Online, the game server's stand-in runs on this machine and the platform

@@ -10,6 +10,7 @@ namespace Game.Tests
         public void ThePlayerWindowAddsCoins()
         {
             BootTests.BootToMainMenu();
+            ClientGUI.Ins.ShowBar = true;
             Session.Execute("click 玩家");
             Session.Execute("click +1k");
             Assert.Equal(1500, (int)Client.Player.Coin);
@@ -21,6 +22,7 @@ namespace Game.Tests
         public void TheResetWindowRestoresTheFirstSave()
         {
             BootTests.BootToMainMenu();
+            ClientGUI.Ins.ShowBar = true;
             Client.Player.GetCoin(700);
             Client.Player.GetExp(10);
             Session.Execute("click 重置");
