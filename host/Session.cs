@@ -56,12 +56,27 @@ namespace Host
             Engine.LoadScene(firstScene);
         }
 
-        /// <summary>Carries out one command; false when the session ends.</summary>
+        const string Commands = "commands: run SECONDS | click NAME | type NAME TEXT | key NAME [SECONDS] | stick X Y | stick off | screen | quit";
+
+        /// <summary>Carries out one command; false when the session ends. A wrong number prints the commands line.</summary>
         public static bool Execute(string line)
         {
             string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
                 return true;
+            try
+            {
+                return Execute(words, line);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine(Commands);
+                return true;
+            }
+        }
+
+        static bool Execute(string[] words, string line)
+        {
             switch (words[0].ToLowerInvariant())
             {
                 case "run":
@@ -85,7 +100,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: run SECONDS | click NAME | type NAME TEXT | key NAME [SECONDS] | stick X Y | stick off | screen | quit");
+                    Console.WriteLine(Commands);
                     break;
             }
             return true;
@@ -104,8 +119,9 @@ namespace Host
                 Console.WriteLine("no such key");
                 return;
             }
+            float seconds = words.Length > 2 ? Number(words[2]) : Step;
             Input.SetKey(key, true);
-            Engine.Run(words.Length > 2 ? Number(words[2]) : Step, Step);
+            Engine.Run(seconds, Step);
             Input.SetKey(key, false);
             Engine.Tick(Step);
         }
@@ -164,17 +180,24 @@ namespace Host
                 FindActive(child.gameObject, wanted, path + "/" + child.name, found);
         }
 
-        /// <summary>Types text into the input field of that name, as the player's keyboard would.</summary>
+        /// <summary>
+        /// Types text into the input field of that name, as the player's keyboard would, or sets
+        /// the slider of that name to the number, through its value-changed event as a drag would.
+        /// </summary>
         static void Type(string name, string text)
         {
             GameObject target = FindActive(name);
             InputField field = target == null ? null : target.GetComponent<InputField>();
-            if (field == null)
+            Slider slider = target == null ? null : target.GetComponent<Slider>();
+            if (field == null && slider == null)
             {
-                Console.WriteLine("no input field " + name);
+                Console.WriteLine("no input field or slider " + name);
                 return;
             }
-            field.text = text;
+            if (slider != null)
+                slider.value = Number(text);
+            else
+                field.text = text;
             Engine.Tick(Step);
         }
 

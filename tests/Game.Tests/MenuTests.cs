@@ -62,5 +62,16 @@ namespace Game.Tests
             Assert.True(AudioController.Instance.MusicSource.isPlaying);
             Assert.Contains("Label: \"关\"", Session.Screen());
         }
+
+        [Fact]
+        public void TheMusicSliderSetsTheVolumeKeptAtTheNextStart()
+        {
+            string run = BootTests.BootToMainMenu();
+            Session.Execute("click BtnSetting");
+            Session.Execute("type MusicVolume 0.3");
+            Assert.Equal(0.3f, AudioController.Instance.MusicSource.volume);
+            BootTests.BootToMainMenu(run);
+            Assert.Equal(0.3f, AudioController.Instance.MusicSource.volume);
+        }
     }
 }
