@@ -1,6 +1,7 @@
 // Stand-in for Unity's WWW: file:// and jar:file://A!/B (read as the file A/B) are read at once;
 // an http(s) request (a POST when a form is given) is waited for when isDone is first asked, so
-// its answer comes within the frame, whatever pace the headless frame loop runs at.
+// its answer comes within the frame, whatever pace the headless frame loop runs at; a failed one
+// fills error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,7 +75,7 @@ namespace UnityEngine
         {
             if (request == null || body != null || failure != null)
                 return;
-            request.Wait();
+            Task.WhenAny(request).Wait();
             if (request.IsFaulted)
                 failure = request.Exception.GetBaseException().Message;
             else if (!request.Result.IsSuccessStatusCode)

@@ -60,5 +60,18 @@ namespace Game.Tests
             }
             Assert.Equal(50, (int)Client.Player.Diamond);
         }
+
+        [Fact]
+        public void AnExchangeCodeWhileTheServerIsDownAsksToTryAgain()
+        {
+            BootTests.BootToMainMenu(online: true);
+            MainUIController.Instance.CloseDialogButton();
+            Session.Server.Dispose();
+            Session.Execute("click BtnReward");
+            Session.Execute("type Code WELCOME");
+            Session.Execute("click BtnGetExChange");
+            Session.Execute("run 0.5");
+            Assert.Contains("请求失败，请重新尝试", Session.Screen());
+        }
     }
 }
