@@ -28,22 +28,9 @@ namespace Mono.Data.Sqlite
             connection.AddReader(this);
         }
 
-        public int FieldCount
-        {
-            get
-            {
-                return Inner.FieldCount;
-            }
-        }
-
         public bool Read()
         {
             return Inner.Read();
-        }
-
-        public string GetName(int i)
-        {
-            return Inner.GetName(i);
         }
 
         /// <summary>

@@ -13,12 +13,6 @@ public abstract class UITweener : MonoBehaviour
     float factor;
     bool playing;
 
-    /// <summary>Progress, 0 (from) to 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return factor; }
-    }
-
     public bool isPlaying
     {
         get { return playing; }

@@ -10,13 +10,9 @@ namespace PigeonCoopToolkit.Effects.Trails
         /// <summary>Whether the trail lays down new points; a pooled effect turns it off while despawned.</summary>
         public bool Emit = true;
 
-        /// <summary>Times ClearSystem has run (there are no points to drop: nothing is drawn).</summary>
-        public int ClearCount { get; private set; }
-
         /// <summary>Drops the points drawn so far; the argument is the emit state the trail keeps afterwards.</summary>
         public void ClearSystem(bool emitState)
         {
-            ClearCount++;
             Emit = emitState;
         }
     }

@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         float m_Alpha = 1f;
         bool m_Interactable = true;
-        bool m_BlocksRaycasts = true;
 
         public float alpha
         {
@@ -44,12 +43,6 @@ namespace UnityEngine
         {
             get { return m_Interactable; }
             set { m_Interactable = value; }
-        }
-
-        public bool blocksRaycasts
-        {
-            get { return m_BlocksRaycasts; }
-            set { m_BlocksRaycasts = value; }
         }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's Input: key, mouse button and axis states that the start or a test sets;
-// a change takes effect at the next frame, where GetKeyDown/GetKeyUp are true for that one frame.
+// Stand-in for Unity's Input: key and mouse button states that the start or a test sets (the axes
+// stay at 0); a change takes effect at the next frame, where GetKeyDown/GetKeyUp are true for that
+// one frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,7 +31,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition;
         public static string[] joystickNames = new string[0];
@@ -42,11 +42,6 @@ namespace UnityEngine
                 requested.Add(key);
             else
                 requested.Remove(key);
-        }
-
-        public static void SetAxis(string axisName, float value)
-        {
-            axes[axisName] = value;
         }
 
         internal static void BeginFrame()
@@ -69,7 +64,6 @@ namespace UnityEngine
             held.Clear();
             down.Clear();
             up.Clear();
-            axes.Clear();
             mousePosition = Vector3.zero;
             joystickNames = new string[0];
         }
@@ -106,8 +100,7 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName)
         {
-            float v;
-            return axes.TryGetValue(axisName, out v) ? v : 0f;
+            return 0f;
         }
 
         public static string[] GetJoystickNames()

@@ -111,10 +111,5 @@ namespace UnityEngine
         {
             Engine.CancelInvokes(this, methodName);
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 }

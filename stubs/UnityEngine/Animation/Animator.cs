@@ -151,19 +151,12 @@ namespace UnityEngine
                 p.boolValue = value;
         }
 
-        /// <summary>Sets a trigger; it stays set until a transition using it is taken or ResetTrigger.</summary>
+        /// <summary>Sets a trigger; it stays set until a transition using it is taken.</summary>
         public void SetTrigger(string name)
         {
             Parameter p = Find(name, AnimatorControllerParameterType.Trigger);
             if (p != null)
                 p.boolValue = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            Parameter p = Find(name, AnimatorControllerParameterType.Trigger);
-            if (p != null)
-                p.boolValue = false;
         }
 
         // Bool and trigger parameters answer to each other's accessors; float and int only to their own.
@@ -189,12 +182,6 @@ namespace UnityEngine
         }
 
         // ---- layers and states ----
-
-        public float GetLayerWeight(int layerIndex)
-        {
-            Layer l = LayerAt(layerIndex);
-            return l == null ? 0f : l.weight;
-        }
 
         public void SetLayerWeight(int layerIndex, float weight)
         {
@@ -259,35 +246,10 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>The layer's current state (before the first step: its default state at time 0).</summary>
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            Layer l = LayerAt(layerIndex);
-            if (l == null)
-                return new AnimatorStateInfo();
-            int state = l.current >= 0 ? l.current : l.data.defaultState;
-            if (state < 0)
-                return new AnimatorStateInfo { layerName = l.data.name };
-            return Info(l, state, l.current >= 0 ? l.time : 0.0);
-        }
-
-        /// <summary>The clip the layer's current state plays (after overrides), with weight 1; empty when it has none.</summary>
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
-        {
-            Layer l = LayerAt(layerIndex);
-            if (l == null)
-                return new AnimatorClipInfo[0];
-            int state = l.current >= 0 ? l.current : l.data.defaultState;
-            AnimationClip clip = state < 0 ? null : ClipOf(l.data.states[state]);
-            if (ReferenceEquals(clip, null))
-                return new AnimatorClipInfo[0];
-            return new[] { new AnimatorClipInfo { clipPlayed = clip, clipWeight = 1f } };
-        }
-
         AnimatorStateInfo Info(Layer l, int state, double time)
         {
             AnimatorStateData s = l.data.states[state];
-            return new AnimatorStateInfo { layerName = l.data.name, stateName = s.name, time = (float)time, duration = Duration(ClipOf(s)) };
+            return new AnimatorStateInfo { time = (float)time, duration = Duration(ClipOf(s)) };
         }
 
         AnimationClip ClipOf(AnimatorStateData s)

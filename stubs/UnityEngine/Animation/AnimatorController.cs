@@ -30,22 +30,6 @@ namespace UnityEngine
         {
             get { return Definition == null ? 0 : Definition.clips.Count; }
         }
-
-        /// <summary>The clips the controller's states play (after overrides), each once.</summary>
-        public AnimationClip[] animationClips
-        {
-            get
-            {
-                List<AnimationClip> found = new List<AnimationClip>();
-                for (int i = 0; i < SlotCount; i++)
-                {
-                    AnimationClip c = SlotClip(i);
-                    if (!ReferenceEquals(c, null) && !found.Contains(c))
-                        found.Add(c);
-                }
-                return found.ToArray();
-            }
-        }
     }
 
     public sealed class AnimationClipPair

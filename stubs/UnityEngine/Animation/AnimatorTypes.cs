@@ -1,4 +1,4 @@
-// Stand-in for Unity's AnimatorControllerParameterType, AnimatorControllerParameter, AnimatorStateInfo and AnimatorClipInfo: plain data describing an Animator's parameters, states and clips.
+// Stand-in for Unity's AnimatorControllerParameterType, AnimatorControllerParameter and AnimatorStateInfo: plain data describing an Animator's parameters and states.
 namespace UnityEngine
 {
     public enum AnimatorControllerParameterType
@@ -25,16 +25,8 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string layerName;
-        internal string stateName;
         internal float time;
         internal float duration;
-
-        /// <summary>True for the state's name or its full path "Layer.State".</summary>
-        public bool IsName(string name)
-        {
-            return stateName != null && (name == stateName || name == layerName + "." + stateName);
-        }
 
         /// <summary>Time in the state over the clip's length: the integer part counts the loops done.</summary>
         public float normalizedTime
@@ -46,22 +38,6 @@ namespace UnityEngine
         public float length
         {
             get { return duration; }
-        }
-    }
-
-    public struct AnimatorClipInfo
-    {
-        internal AnimationClip clipPlayed;
-        internal float clipWeight;
-
-        public AnimationClip clip
-        {
-            get { return clipPlayed; }
-        }
-
-        public float weight
-        {
-            get { return clipWeight; }
         }
     }
 }

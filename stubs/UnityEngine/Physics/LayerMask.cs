@@ -1,6 +1,6 @@
 // Stand-in for Unity's LayerMask: layer masks from layer names. The names are Unity's built-in
 // layers (0 Default, 1 TransparentFX, 2 Ignore Raycast, 4 Water, 5 UI) plus the game's own, which
-// the project settings would hold: 11 "11_SelectHero". SetLayerName adds or changes one.
+// the project settings would hold: 11 "11_SelectHero".
 using System;
 
 namespace UnityEngine
@@ -34,14 +34,6 @@ namespace UnityEngine
                     mask |= 1 << layer;
             }
             return mask;
-        }
-
-        /// <summary>Stand-in only (Unity reads names from the project settings): names a layer, null clears it.</summary>
-        public static void SetLayerName(int layer, string name)
-        {
-            if (layer < 0 || layer > 31)
-                throw new ArgumentOutOfRangeException("layer");
-            names[layer] = name;
         }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         float m_OrthographicSize = 5f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         float m_Depth;
-        int m_CullingMask = -1;
         RenderTexture m_TargetTexture;
 
         public Camera()
@@ -72,12 +71,6 @@ namespace UnityEngine
         {
             get { return m_Depth; }
             set { m_Depth = value; }
-        }
-
-        public int cullingMask
-        {
-            get { return m_CullingMask; }
-            set { m_CullingMask = value; }
         }
 
         public RenderTexture targetTexture
