@@ -42,8 +42,8 @@ namespace UI
 		//保证每次都选中一个，防止遥控器和摇杆不同步，这样会出错
 		void Update()
 		{
-			// The board takes selection back only while it is the current dialog, so another open
-			// dialog keeps its own focus.
+			// The board takes selection back only while no dialog is open, so an open dialog keeps
+			// its own focus.
 			if(!EventSystem.current.alreadySelecting&&EventSystem.current.currentSelectedGameObject!=this.gameObject&&MainUIController.Instance.CurrentDialogType==DialogType.None){
 				EventSystem.current.SetSelectedGameObject(this.gameObject);
 			}

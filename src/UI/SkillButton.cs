@@ -38,7 +38,7 @@ namespace UI
 			if(Game.Hero.MainHero != null && !Game.Hero.MainHero.characterState.IsCurrentState(FSM.State.Rolling)
 				&& !slot.isCD && !Game.Hero.MainHero.characterSkill.UsingSkill)
 			{
-				// 如果技能执行时机为立即执行
+				// 如果技能是英雄的副武器（HeroSubWeapon）
 				if (slot.SkillInfo.Data.Type == GameClient.SkillType.HeroSubWeapon)
 				{
 					// OnButton fires for every accepted press of an immediate skill, even when the
