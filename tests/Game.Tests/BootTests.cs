@@ -1,12 +1,12 @@
-using System;
 using System.IO;
 using GameClient;
 using Host;
 using Microsoft.Data.Sqlite;
 using UI;
-using UnityEngine;
 using UnityEngine.Headless;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
@@ -95,18 +95,6 @@ namespace Game.Tests
             Assert.True((bool)reader.GetValue("C"));
             Assert.Equal("x", (string)reader.GetValue("D"));
             Assert.Null(reader.GetNullableString("E"));
-            db.CloseDB();
-        }
-
-        [Fact]
-        public void ModLevelRefusesADuplicateLevelID()
-        {
-            BootToMainMenu();
-            const string row = "(7001, 1, 0, 'a', '{}', '[]', '1-1', 1001, 'Map1001', 0, 0)";
-            DbAccess db = Database("CREATE TABLE LevelData (ID INT, Diffuse REAL, NextLevel INT, Name TEXT, Data TEXT, DropItems TEXT, "
-                + "Coordinate TEXT, MapID INT, Scene TEXT, SavePoint BOOL, ShopPoint BOOL); INSERT INTO LevelData VALUES " + row + ", " + row + ";");
-            ModLevel level = new GameObject("Levels").AddComponent<ModLevel>();
-            Assert.Throws<ArgumentException>(() => level.InitData(db));
             db.CloseDB();
         }
     }

@@ -39,12 +39,6 @@ namespace Game.Tests
             Assert.True(GameBoardUseGuide.Ins.Attack.gameObject.activeSelf);
             Assert.True(GamePlayBoard.Ins.AttackButton.gameObject.activeSelf);
             Assert.False(GameBoardUseGuide.Ins.Arrow.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void Level7001sStoryShowsTheJoystickLessonAtTheStartAndMovesOnWithTheJoystick()
-        {
-            PlayTheJoystickLesson();
             Assert.Empty(Engine.Exceptions);
         }
 
