@@ -76,7 +76,9 @@ namespace UnityEngine
             if (request == null || body != null || failure != null)
                 return;
             Task.WhenAny(request).Wait();
-            if (request.IsFaulted)
+            if (request.IsCanceled)
+                failure = "Request timeout";
+            else if (request.IsFaulted)
                 failure = request.Exception.GetBaseException().Message;
             else if (!request.Result.IsSuccessStatusCode)
                 failure = (int)request.Result.StatusCode + " " + request.Result.ReasonPhrase;
