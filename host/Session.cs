@@ -227,7 +227,7 @@ namespace Host
             string label = SplitIndex(name, out index);
             IMGUI.Click(label, index);
             Engine.Tick(Step);
-            if (IMGUI.Pending)
+            if (IMGUI.Missed)
                 Console.WriteLine("no active object " + label);
         }
 

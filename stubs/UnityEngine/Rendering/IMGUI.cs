@@ -26,11 +26,8 @@ namespace UnityEngine.Headless
             clickIndex = index;
         }
 
-        /// <summary>True while a click waits for its button.</summary>
-        public static bool Pending
-        {
-            get { return clickLabel != null; }
-        }
+        /// <summary>True when the last frame's OnGUI pass had no button for the click.</summary>
+        public static bool Missed { get; private set; }
 
         internal static void BeginFrame()
         {
@@ -44,6 +41,7 @@ namespace UnityEngine.Headless
         {
             Flush();
             Screen = new List<string>(lines);
+            Missed = clickLabel != null;
             clickLabel = null;
         }
 
