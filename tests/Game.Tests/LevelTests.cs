@@ -181,6 +181,8 @@ namespace Game.Tests
         public void TheSavePointReviveAfterTheLastWaveBringsBackTheAreasWavesAndTheLevelIsWon()
         {
             StartLevel7001();
+            // The hero fires only when told, so the last wave is still there when he dies.
+            Session.Execute("click AutoAttackToggle");
             int waves = 0;
             Client.EventMgr.RegisterListener(EventEnum.Game_WaveStart, (e, args) => waves++);
             WalkIntoTheWaveTrigger();
