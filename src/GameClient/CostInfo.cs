@@ -47,16 +47,11 @@ namespace GameClient
         }
 
         /// <summary>
-        /// A cancel reports false, the same as a failure.
+        /// A cancel is a failure: the same tip, and false reported.
         /// </summary>
         public void CostCancel()
         {
-            UI.CommonTipDialog.TipStr = "购买失败，请重新尝试购买";
-            UI.MainUIController.Instance.Show(UI.DialogType.CommonTip);
-            if (_onDone != null)
-                _onDone(false);
-            else
-                Debug.LogError("==>CostInfo onDone is null");
+            CostFail();
         }
     }
 }
