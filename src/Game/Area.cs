@@ -18,9 +18,6 @@ namespace Game
 
         public Vector3 GetRandomPos()
         {
-            // Reseeds from the clock's millisecond, so calls made within the same millisecond
-            // return the same position.
-            UnityEngine.Random.seed = System.DateTime.Now.Millisecond;
             Vector3 pos = transform.position;
             // Range is (-Width/2, Width/2). For example, Width 10 gives an x offset from -5 to 5,
             // and y keeps the transform height.

@@ -53,8 +53,6 @@ namespace Game
             }
             CharacterBase c = null;
             CharacterManager.FindNearestEnemyOnLockRange(this, out c);
-            // The random state is reseeded each frame from the current millisecond.
-            UnityEngine.Random.seed = System.DateTime.Now.Millisecond;
             if (c != null)
             {
                 // The chance of switching target: always (2 > 1) with no target, 5% beyond lock
@@ -100,7 +98,6 @@ namespace Game
                             characterSkill.Skills.FindAll(s => s.isCD == false);
                         if (avaliableSkills.Count > 0)
                         {
-                            UnityEngine.Random.seed = System.DateTime.Now.Millisecond;
                             var index = UnityEngine.Random.Range(0, avaliableSkills.Count);
                             characterSkill.UseSkill(avaliableSkills[index].SkillUseIndex);
                         }

@@ -136,7 +136,6 @@ namespace Game {
 
 				if (slots.Count > 0) {
 
-					UnityEngine.Random.seed = DateTime.Now.Millisecond;
 					int index = UnityEngine.Random.Range (0, slots.Count);
 					CharacterSkillSlot slot = slots [index];
 					SkillBase skillBase = slot.Skill;

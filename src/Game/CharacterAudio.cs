@@ -47,7 +47,6 @@ namespace Game {
 			if (!hurted) {
 				// With no hurt clips nothing plays, but the throttle still starts.
 				if (HurtAudioClips.Count > 0) {
-					UnityEngine.Random.seed = DateTime.Now.Millisecond;
 					int index = UnityEngine.Random.Range (0, HurtAudioClips.Count);
 					audioSource.PlayOneShot (HurtAudioClips [index]);
 				}

@@ -14,9 +14,6 @@ namespace Game
         /// </summary>
         public static int CaluateNormalAttackDamage(float baseDamage,float baseCritRate, int heroLevel, int enemyLevel, out bool isCrit)
         {
-            // Reseeding from the current millisecond changes the global Unity random state for
-            // every caller.
-            UnityEngine.Random.seed = System.DateTime.Now.Millisecond;
             float floatingPoint = UnityEngine.Random.Range(-0.05f, 0.05f);
             float finalDamage = baseDamage * (1 + floatingPoint);
             float RandomCritical = UnityEngine.Random.Range(0f, 1f);

@@ -486,9 +486,6 @@ namespace Game
             GameReward reward = GameClient.Client.Game.OnKillEnemy (enemy.characterHealth.HeroInfo, mutilKillCount);
             if (reward != null) {
                 Vector3 rot = Vector3.zero;
-                // Reseeding from the clock's millisecond before each drop means two drops in the
-                // same millisecond get the same spin.
-                UnityEngine.Random.seed = System.DateTime.Now.Millisecond;
                 rot.y = UnityEngine.Random.Range (0, 360);
                 Transform dropObject = Pool.SpawnEffect (reward.Item.Go, enemy.Position, Quaternion.Euler (rot));
                 DropItem item = dropObject.GetComponent<DropItem> ();

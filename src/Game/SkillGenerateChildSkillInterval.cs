@@ -108,9 +108,6 @@ namespace Game
                             startCenter = skillBase.skillInfo.Target.Position;
                         }
 
-                        // Reseeding from the current millisecond makes children in the same frame
-                        // draw the same random values.
-                        Random.seed = DateTime.Now.Millisecond;
                         if (RandomPosition && !UseSpecificOffsets)
                         {
                             startCenter.x = startCenter.x + Random.Range(MinPosition.x, MaxPosition.x);

@@ -54,9 +54,6 @@ namespace Game
         /// </summary>
         public Vector3 GetRandomPos()
         {
-            // Reseeding from the current millisecond makes calls within the same millisecond
-            // return the same point.
-            Random.seed = System.DateTime.Now.Millisecond;
             var ram = Random.Range(0, EnemySpawnPoint.Count);
             return EnemySpawnPoint[ram].transform.position;
         }

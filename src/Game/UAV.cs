@@ -31,7 +31,6 @@ namespace Game
             {
                 if (characterAttack.Target == null)
                 {
-                    UnityEngine.Random.seed = DateTime.Now.Millisecond;
                     // Random.Range with int bounds excludes the maximum, so the index stays within
                     // 0 to Count-1.
                     characterAttack.Target = enemies[UnityEngine.Random.Range(0, enemies.Count)];

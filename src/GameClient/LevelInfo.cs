@@ -244,7 +244,6 @@ namespace GameClient
             // Experience is granted on every kill, whether or not anything drops.
             Client.Player.GetExp(info.Exp);
 
-            UnityEngine.Random.seed = DateTime.Now.Millisecond;
             // The roll is a float from 0 to 101. An entry drops when its Probability exceeds the
             // roll, so Probability 30 drops about 30 times in 101.
             float random = UnityEngine.Random.Range(0.0f, 101.0f);

@@ -101,7 +101,6 @@ namespace GameClient
         {
             Client.Player.GetExp(info.Exp);
 
-            UnityEngine.Random.seed = DateTime.Now.Millisecond;
             float random = UnityEngine.Random.Range(0.0f, 101.0f);
             DropItem find = Data.DropItems.Find(d => d.DropMonster == info.Data.ID && d.Probability > random);
             if (find == null)

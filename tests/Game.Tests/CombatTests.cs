@@ -93,7 +93,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFormulaVariesByFivePercentAndDoublesOnACritWhoseRateFollowsTheLevels()
+        public void TheFormulaVariesByFivePercentAndDoublesOnACritWhoseRateFollowsTheLevelsAndRollsDifferInOneFrame()
         {
             bool crit;
             for (int i = 0; i < 20; i++)
@@ -116,6 +116,10 @@ namespace Game.Tests
             Assert.False(GameFormula.CaluateHit(50, 100, 50, FSM.State.Idle, BodyType.Soul));
             Assert.True(GameFormula.CaluateHit(50, 100, 50, FSM.State.Idle, BodyType.Soul, true));
             Assert.False(GameFormula.CaluateHit(50, 100, 50, FSM.State.Skill, BodyType.Animal));
+            // Rolls and a wave's spawn points drawn in one frame still differ.
+            Area area = new GameObject("Area").AddComponent<Area>();
+            Assert.True(Enumerable.Range(0, 20).Select(i => GameFormula.CaluateNormalAttackDamage(100, -1, 3, 3, out crit)).Distinct().Count() > 5);
+            Assert.Equal(20, Enumerable.Range(0, 20).Select(i => area.GetRandomPos()).Distinct().Count());
         }
 
         [Fact]

@@ -82,8 +82,6 @@ namespace Game.AI
             
             if (characterAttack.IsAttacking)
             {
-                // Reseeds the global random state every frame while attacking.
-                UnityEngine.Random.seed = DateTime.Now.Millisecond;
                 float turnChance = UnityEngine.Random.Range(0f, 1f);
                 float sign = 0f;
 
