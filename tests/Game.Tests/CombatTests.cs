@@ -120,6 +120,8 @@ namespace Game.Tests
             Area area = new GameObject("Area").AddComponent<Area>();
             Assert.True(Enumerable.Range(0, 20).Select(i => GameFormula.CaluateNormalAttackDamage(100, -1, 3, 3, out crit)).Distinct().Count() > 5);
             Assert.Equal(20, Enumerable.Range(0, 20).Select(i => area.GetRandomPos()).Distinct().Count());
+            SpawnArea spawn = UnityEngine.Object.FindObjectsOfType<SpawnArea>().First(a => a.EnemySpawnPoint.Count > 2);
+            Assert.True(Enumerable.Range(0, 40).Select(i => spawn.GetRandomPos()).Distinct().Count() > 3);
         }
 
         [Fact]
