@@ -121,9 +121,7 @@ namespace Game
 
         void OnTriggerEnter(Collider collider)
         {
-            // New characters are tracked only while an allied hero is inside.
-            if (collider.CompareTag("Character")
-                && heroCount > 0)
+            if (collider.CompareTag("Character"))
             {
 
                 CharacterBase c = collider.GetComponent<CharacterBase>();
@@ -132,7 +130,8 @@ namespace Game
                 {
                     if (c.characterHealth.RoleType != RoleType.Hero)
                     {
-                        if (!affectCharacterList.Contains(c))
+                        // New characters are tracked only while an allied hero is inside.
+                        if (heroCount > 0 && !affectCharacterList.Contains(c))
                         {
                             affectCharacterList.Add(c);
                         }

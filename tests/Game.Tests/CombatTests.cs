@@ -374,12 +374,14 @@ namespace Game.Tests
         public void CreateObstacleShieldMakesTheHeroInvincibleAndPushesMonstersOut()
         {
             CharacterBase zombie = Monster(8101, new Vector3(1, 0, -9));
-            Cast("Shield", hero, null, Args((SkillArgsType.ContinueTime, 1)));
+            SkillBase shield = Cast("Shield", hero, null, Args((SkillArgsType.ContinueTime, 1)));
             Assert.True(hero.characterHealth.IsInvincible);
             hero.characterHealth.Hurt(zombie, 100, false, false);
             Assert.Equal(0, Lost(hero));
             Session.Execute("run 0.5");
             Assert.True(Vector3.Distance(zombie.Position, new Vector3(0, 0, -9)) > 1.5f);
+            // The hero inside turns the obstacle's agent off.
+            Assert.False(shield.GetComponent<NavMeshAgent>().enabled);
             Session.Execute("run 0.7");
             Assert.False(hero.characterHealth.IsInvincible);
         }
