@@ -54,7 +54,7 @@ namespace Game
             // Interval arrives as a rate and is stored as its reciprocal, the time between shots.
             // The damage is divided by that same rate. For example, a value of 4 gives an interval
             // of 0.25 and divides the damage by 4.
-            float attackSpeed = 0;
+            float attackSpeed = 1;
             if (Args.Contains(SkillArgsType.Interval))
             {
                 attackSpeed = Args.GetArgs(SkillArgsType.Interval);
@@ -63,7 +63,7 @@ namespace Game
             if (Args.Contains(SkillArgsType.Damage))
             {
                 float damage = Args.GetArgs(SkillArgsType.Damage);
-                // If Interval is absent, attackSpeed is still 0 when it reaches this division.
+                // If Interval is absent, attackSpeed stays 1 and the damage is kept as given.
                 Args.SetArgs(SkillArgsType.Damage, damage / attackSpeed);
             }
 
@@ -112,7 +112,7 @@ namespace Game
                         {
                             // Skips a tower that already links back to this one, to avoid two-way
                             // links, and skips towers already being targeted.
-                            if (t.nextTower == null || (t.nextTower.transform != transform && !t.shooted))
+                            if ((t.nextTower == null || t.nextTower.transform != transform) && !t.shooted)
                             {
                                 nextTower = t;
                             }
