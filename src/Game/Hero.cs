@@ -130,7 +130,10 @@ namespace Game
 
         private void OnRevive(CharacterBase saver)
         {
-            UI.GamePlayBoard.Ins.SetGlobalHUDValue(characterHealth.MaxHP, characterHealth.GetHpFloatValue(), false);
+            if (!characterAttack.UseAi)
+            {
+                UI.GamePlayBoard.Ins.SetGlobalHUDValue(characterHealth.MaxHP, characterHealth.GetHpFloatValue(), false);
+            }
         }
 
         /// <summary>
