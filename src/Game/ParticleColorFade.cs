@@ -26,6 +26,8 @@ namespace Game
 
         public override void FadeIn()
         {
+            fading = false;
+            timer = 0;
             gameObject.SetActive(true);
         }
 
