@@ -59,6 +59,7 @@ namespace Game
 
         public override void Disable()
         {
+            StopAllCoroutines();
             base.Disable();
             if (effect != null)
             {
@@ -70,7 +71,7 @@ namespace Game
         {
             // The effect fades in at once, but the collider turns on only after 2 seconds, so a
             // hero already standing on the spot is not triggered instantly. A Disable within those
-            // 2 seconds is overridden when the delayed coroutine finishes.
+            // 2 seconds stops the delayed coroutine.
             StartCoroutine(EnableTriggerDelay(2f));
             if (effect != null)
             {
