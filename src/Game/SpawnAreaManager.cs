@@ -67,9 +67,7 @@ namespace Game
             for (int i = 0; i < intArray.Length; i++)
             {
                 var index = intArray[i] - 1;
-                // Only the upper bound is checked; an entry of 0 or less gives a negative index
-                // and throws.
-                if (index < Areas.Count)
+                if (index >= 0 && index < Areas.Count)
                 {
                     roadLine.Add(Areas[index]);
                     if (Client.ShowLog)
