@@ -24,6 +24,7 @@ namespace Game
             {
                 timer = 0;
                 started = true;
+                paused = false;
                 BuffTime = buffTime;
                 return true;
             }
