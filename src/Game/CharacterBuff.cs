@@ -139,8 +139,7 @@ namespace Game {
 				Gizmos.color = Color.green;
 
 
-				// The cure circle is drawn with the move-speed buff's range.
-				float r = buffMoveSpeedAround.Range;
+				float r = buffCureAround.Range;
 				Gizmos.DrawWireSphere (transform.position, r);
 			}
 		}
