@@ -87,7 +87,10 @@ namespace Game
                 float ms = 1000.0f / Mathf.Max(fps, 0.00001f);
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 sb.Append(ms.ToString("f1")).Append("ms").Append(fps.ToString("f2")).Append("FPS");
-                gui.text = sb.ToString();
+                if (gui)
+                {
+                    gui.text = sb.ToString();
+                }
 
                 // The counter and window restart only after a reading is shown.
                 frames = 0;
