@@ -88,8 +88,8 @@ namespace Game
         {
             if (!started)
                 return;
-            // The count is checked once per wave, not per child, so the last wave can overshoot.
-            // Example: ChildSkillCount 5 with OnceCount 2 spawns 6.
+            // The last wave stops at the total. Example: ChildSkillCount 5 with OnceCount 2
+            // spawns 2, 2 and 1.
             if (generatedCount < ChildSkillCount)
             {
                 invervalTimer += Time.deltaTime;
@@ -98,7 +98,7 @@ namespace Game
                 if (invervalTimer > GenerateInverval)
                 {
                     invervalTimer = 0;
-                    for (int i = 0; i < OnceCount; i++)
+                    for (int i = 0; i < OnceCount && generatedCount < ChildSkillCount; i++)
                     {
                         // The center is recomputed for every child, so offsets and randomness
                         // never accumulate between children.
