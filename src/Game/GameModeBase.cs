@@ -132,8 +132,6 @@ namespace Game
             {
                 Debug.Log("[Game] Spawned End");
             }
-            // spawning is cleared only when the coroutine runs to the end; stopping it through
-            // StopSpawnWave leaves the flag set.
             spawning = false;
         }
 
@@ -146,16 +144,17 @@ namespace Game
             return GameManager.Ins.StartCoroutine(routine);
         }
 
-        protected void StopCoroutine(string method)
+        protected void StopCoroutine(UnityEngine.Coroutine routine)
         {
-            GameManager.Ins.StopCoroutine(method);
+            GameManager.Ins.StopCoroutine(routine);
         }
 
         protected void StopSpawnWave()
         {
-            // StopCoroutine by name stops only coroutines that were started by name, and SpawnWave
-            // starts this one from an IEnumerator.
-            StopCoroutine("SpawnEnemy");
+            // SpawnWave starts the wave from an IEnumerator, which cannot be stopped by name, so it
+            // keeps the Coroutine to stop here.
+            StopCoroutine(spawnRoutine);
+            spawning = false;
         }
 
         protected CharacterBase InitMainHero(HeroInfo info, Vector3 pos, Quaternion rot)
@@ -224,6 +223,7 @@ namespace Game
         public virtual void GetDropItem(GameReward reward){}
 
         protected bool spawning = false;
+        UnityEngine.Coroutine spawnRoutine;
         protected virtual void SpawnWave(SpawnArea area, CharacterBase hero, float delay = 0)
         {
             // Set before the coroutine starts, so a death during the first delay cannot start a
@@ -233,7 +233,7 @@ namespace Game
             {
                 Debug.Log("[Game] Start Sapwn Enemy");
             }
-            StartCoroutine(SpawnEnemy(area, hero, delay));
+            spawnRoutine = StartCoroutine(SpawnEnemy(area, hero, delay));
         }
 
         public void AddHeroWalkMask(int doorMask)

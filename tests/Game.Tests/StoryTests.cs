@@ -146,6 +146,18 @@ namespace Game.Tests
 
             Session.Execute("run 5");
             Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
+
+            // The boss dies while a top-up wave is on its way: the wave stops and, with no enemy
+            // left, the level is cleared.
+            CharacterBase boss = CharacterManager.Enemies.Find(e => e.characterHealth.RoleType == RoleType.Boss);
+            foreach (CharacterBase ghost in CharacterManager.Enemies.FindAll(e => e != boss))
+                ghost.characterHealth.Hurt(Hero.MainHero, 100000000, false, false);
+            GameManager.Ins.GetGameMode<GameLevelMode>().SpawnEnemy();
+            Session.Execute("run 0.1");
+            boss.characterHealth.Hurt(Hero.MainHero, 100000000, false, false);
+            Session.Execute("run 3");
+            Assert.Empty(CharacterManager.Enemies);
+            Assert.True(GamePlayBoard.Ins.LevelClear.gameObject.activeSelf);
             Assert.Empty(Engine.Exceptions);
         }
 
