@@ -12,7 +12,15 @@ namespace Game
         float timer;
 
         /// <summary>
-        /// Time counts only while this component updates and is kept across disables.
+        /// Each enable counts DelayTime again, so a reused object shows for the whole time.
+        /// </summary>
+        void OnEnable()
+        {
+            timer = 0;
+        }
+
+        /// <summary>
+        /// Time counts only while this component updates.
         /// </summary>
         private void Update()
         {

@@ -61,23 +61,5 @@ namespace Game
                 enemy.characterAttack.AttackPower = originDamage;
             }
         }
-
-        /// <summary>
-        /// On resume the current value is taken as the new baseline. If the buff is still applied
-        /// at that moment, the boosted value becomes the "original".
-        /// </summary>
-        public override void BuffResume()
-        {
-            base.BuffResume();
-            if (hero != null)
-            {
-                Weapon weapon = character.characterWeapon.CurrentWeapon;
-                originDamage = weapon.Damage;
-            }
-            if (enemy != null)
-            {
-                originDamage = enemy.characterAttack.AttackPower;
-            }
-        }
     }
 }

@@ -31,8 +31,8 @@ namespace Game
             }
             else
             {
-                // delayTimer is never reset in this class, so a later spawn reuses the time
-                // already accumulated.
+                // Each spawn waits the whole DelayTime again, also on a reused pooled instance.
+                delayTimer = 0;
                 timerStarted = true;
             }
         }

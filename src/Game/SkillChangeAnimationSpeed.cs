@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using HeavyDutyInspector;
 
 namespace Game
@@ -15,8 +16,7 @@ namespace Game
 
         float timer;
         bool started;
-        CharacterBase character;
-        float originSpeed;
+        Dictionary<CharacterBase, float> originSpeeds = new Dictionary<CharacterBase, float>();
 
         void Awake()
         {
@@ -27,35 +27,52 @@ namespace Game
         {
             started = true;
             timer = 0;
-            character = c;
-            // The animator speed is captured at the moment of the hit and restored when the change
-            // ends.
-            originSpeed = character.characterState.animator.speed;
+            // Every character hit is kept with the animator speed it had at its first hit, and
+            // each is restored when the change ends; a second hit during the change keeps the
+            // speed from before the first.
+            if (!originSpeeds.ContainsKey(c))
+            {
+                originSpeeds.Add(c, c.characterState.animator.speed);
+            }
         }
 
         void Update()
         {
-            if (started && character != null)
+            if (started)
             {
                 timer += Time.deltaTime;
 
-                if (!UseCurve)
+                foreach (KeyValuePair<CharacterBase, float> origin in originSpeeds)
                 {
-                    character.characterState.animator.speed = Speed;
-                }
-                else
-                {
-                    // The curve is sampled over 0 to 1. For example, with ChangeTime 2 and timer
-                    // 0.5 it is sampled at 0.25.
-                    character.characterState.animator.speed = SpeedCurve.Evaluate(timer / ChangeTime);
+                    CharacterBase character = origin.Key;
+                    if (character == null)
+                    {
+                        continue;
+                    }
+
+                    if (!UseCurve)
+                    {
+                        character.characterState.animator.speed = Speed;
+                    }
+                    else
+                    {
+                        // The curve is sampled over 0 to 1. For example, with ChangeTime 2 and timer
+                        // 0.5 it is sampled at 0.25.
+                        character.characterState.animator.speed = SpeedCurve.Evaluate(timer / ChangeTime);
+                    }
+
+                    // Restores the captured speed once the time has passed.
+                    if (timer > ChangeTime)
+                    {
+                        character.characterState.animator.speed = origin.Value;
+                    }
                 }
 
-                // Restores the captured speed once the time has passed.
                 if (timer > ChangeTime)
                 {
                     started = false;
                     timer = 0;
-                    character.characterState.animator.speed = originSpeed;
+                    originSpeeds.Clear();
                 }
             }
         }

@@ -16,23 +16,23 @@ namespace Game
         void HandleSkillAffect(CharacterBase character)
         {
             int cure = 0;
+            float power = CurePower;
 
             if (skillBase.skillInfo.Args != null && skillBase.skillInfo.Args.Contains(SkillArgsType.Damage))
             {
-                // The Damage argument is used as the cure power and stays on this pooled component
-                // afterward.
-                CurePower = skillBase.skillInfo.Args.GetArgs(SkillArgsType.Damage);
+                // The Damage argument is used as the cure power of this cast only; the pooled
+                // component keeps its inspector CurePower for later casts.
+                power = skillBase.skillInfo.Args.GetArgs(SkillArgsType.Damage);
             }
 
             if (Precentage)
             {
-                // Percentage of max HP, rounded down. For example, MaxHP 850 and CurePower 10
-                // gives 85.
-                cure = Mathf.FloorToInt(character.characterHealth.MaxHP * CurePower / 100);
+                // Percentage of max HP, rounded down. For example, MaxHP 850 and power 10 gives 85.
+                cure = Mathf.FloorToInt(character.characterHealth.MaxHP * power / 100);
             }
             else
             {
-                cure = Mathf.FloorToInt(CurePower);
+                cure = Mathf.FloorToInt(power);
             }
 
             character.characterHealth.Cure(cure, false);

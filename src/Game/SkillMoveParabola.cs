@@ -65,8 +65,11 @@ namespace Game
                 // t = 1, so a distance of 8 needs a forward speed of 8.
                 moveTime = Mathf.Sqrt((heightMin * 2) / Gravity);
                 // When the skill is not above its target, heightMin is zero or negative and the
-                // fall time is zero or not a number, so the speed is not finite.
-                velocity.z = dis / moveTime;
+                // fall time is zero or not a number; the skill then keeps flying at MoveSpeed.
+                if (moveTime > 0)
+                {
+                    velocity.z = dis / moveTime;
+                }
             }
         }
 

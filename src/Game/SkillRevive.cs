@@ -24,8 +24,10 @@ namespace Game
 
         protected void HandleSkillAffect(CharacterBase character)
         {
-            // Living characters are skipped, so reviving twice has no effect.
-            if (!character.characterHealth.IsAlive)
+            // Living characters are skipped, so reviving twice has no effect. A character of
+            // another team than the caster's is revived only with AffectEnemy set.
+            if (!character.characterHealth.IsAlive
+                && (AffectEnemy || character.characterHealth.Team == skillBase.skillInfo.User.characterHealth.Team))
             {
                 // The suffix is appended on every revive, so a character revived several times
                 // carries several copies.

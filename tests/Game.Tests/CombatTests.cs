@@ -126,19 +126,41 @@ namespace Game.Tests
         public void ASpeedBuffStartsAndEndsOnTime()
         {
             float run = hero.characterMove.RunSpeed;
-            Cast("BuffSpeed", hero, null, Args((SkillArgsType.ContinueTime, 1), (SkillArgsType.BuffValue, 50)));
+            SkillBase buff = Cast("BuffSpeed", hero, null, Args((SkillArgsType.ContinueTime, 1), (SkillArgsType.BuffValue, 20)));
             Assert.True(hero.characterBuff.buffMoveSpeedUp.started);
-            Assert.Equal(run * 1.5f, hero.characterMove.RunSpeed, 3);
+            Assert.Equal(run * 1.2f, hero.characterMove.RunSpeed, 3);
             Session.Execute("run 0.8");
             Assert.True(hero.characterBuff.buffMoveSpeedUp.started);
             Session.Execute("run 0.4");
             Assert.False(hero.characterBuff.buffMoveSpeedUp.started);
             Assert.Equal(run, hero.characterMove.RunSpeed, 3);
+            // Cast again without Args, the same pooled skill gives its own 50% for its own 10 s.
+            Assert.Same(buff, Cast("BuffSpeed", hero, null, Args()));
+            Assert.Equal(run * 1.5f, hero.characterMove.RunSpeed, 3);
+            Session.Execute("run 1.2");
+            Assert.True(hero.characterBuff.buffMoveSpeedUp.started);
+        }
+
+        [Fact]
+        public void AMonstersAttackPowerBuffPausedWithTheGameEndsAtItsFormerPower()
+        {
+            CharacterBase zombie = Monster(8101, new Vector3(0, 0, 5));
+            float power = zombie.characterAttack.AttackPower;
+            Cast("BuffPower", zombie, null, Args((SkillArgsType.ContinueTime, 1), (SkillArgsType.BuffValue, 50)));
+            Assert.Equal(Mathf.CeilToInt(power * 1.5f), zombie.characterAttack.AttackPower);
+            Session.Execute("key Escape");
+            Session.Execute("run 0.1");
+            Session.Execute("click BtnContinueGame");
+            Session.Execute("run 1.2");
+            Assert.False(zombie.characterBuff.buffAttackPowerUp.started);
+            Assert.Equal(power, zombie.characterAttack.AttackPower);
         }
 
         [Fact]
         public void OverlapAtSpawnQuakeHurtsAfterItsDelayKicksBackSlowsAndDropsChildRocks()
         {
+            CharacterBase mate = CharacterUtility.CreateHero(new HeroInfo(8001, 1), new Vector3(2, 0, -9), Quaternion.identity);
+            mate.characterHealth.InitHud(true);
             CharacterBase boss = Monster(8201, new Vector3(0, 0, -6));
             Cast("Quake", boss, hero, Args((SkillArgsType.Damage, 80)));
             Session.Execute("run 0.2");
@@ -147,10 +169,13 @@ namespace Game.Tests
             Assert.Equal(80, Lost(hero));
             Assert.True(hero.Position.z < -9.5f);
             Assert.Equal(0.3f, hero.characterState.animator.speed, 3);
+            Assert.Equal(0.3f, mate.characterState.animator.speed, 3);
             int rocks = UnityEngine.Object.FindObjectsOfType<SkillBase>().Count(s => s.name.StartsWith("QuakeRock"));
             Assert.True(rocks >= 1);
             Session.Execute("run 1.5");
             Assert.Equal(1f, hero.characterState.animator.speed, 3);
+            Assert.Equal(1f, mate.characterState.animator.speed, 3);
+            UnityEngine.Object.Destroy(mate.gameObject);
         }
 
         [Fact]
@@ -230,7 +255,7 @@ namespace Game.Tests
             Assert.False(mate.characterHealth.IsAlive);
             Assert.DoesNotContain(mate, CharacterManager.Heros);
             hero.characterHealth.HP = 100;
-            Cast("Heal", hero, null, Args((SkillArgsType.ContinueTime, 3), (SkillArgsType.BuffValue, 30)));
+            SkillBase heal = Cast("Heal", hero, null, Args((SkillArgsType.ContinueTime, 3), (SkillArgsType.BuffValue, 30)));
             Assert.True(mate.characterHealth.IsAlive);
             Assert.True(mate.characterHealth.IsInvincible);
             Assert.Contains(mate.GetComponent<Hero>(), CharacterManager.Heros);
@@ -242,6 +267,25 @@ namespace Game.Tests
             Assert.DoesNotContain(mate.characterHealth, CharacterManager.Heros.Cast<object>());
             Assert.DoesNotContain(mate.GetComponent<Hero>(), CharacterManager.Heros);
             UnityEngine.Object.Destroy(mate.gameObject);
+            // The revive leaves a dead monster that the heal reaches, its AffectEnemy being off.
+            CharacterBase zombie = Monster(8101, new Vector3(-2, 0, -9));
+            zombie.characterHealth.Hurt(hero, 100000, false, false);
+            SkillAffectOverlapAtSpawned overlap = heal.GetComponent<SkillAffectOverlapAtSpawned>();
+            overlap.AffectEnemy = true;
+            Assert.Same(heal, Cast("Heal", hero, null, Args((SkillArgsType.ContinueTime, 3), (SkillArgsType.BuffValue, 30))));
+            overlap.AffectEnemy = false;
+            Assert.False(zombie.characterHealth.IsAlive);
+            Assert.Equal(CharacterTeam.Team2, zombie.characterHealth.Team);
+            // A Damage argument sets the cure of its own cast only: cast again without it, the
+            // same pooled skill cures by its own 30%.
+            hero.characterHealth.HP = 100;
+            SkillBase cure = Cast("BuffHeal", hero, null, Args((SkillArgsType.Damage, 10)));
+            Assert.Equal(100 + hero.characterHealth.MaxHP / 10, hero.characterHealth.HP);
+            cure.DespawnImmediately();
+            Session.Execute("run 0.1");
+            hero.characterHealth.HP = 100;
+            Assert.Same(cure, Cast("BuffHeal", hero, null, Args()));
+            Assert.Equal(100 + hero.characterHealth.MaxHP * 3 / 10, hero.characterHealth.HP);
         }
 
         [Fact]
@@ -251,7 +295,7 @@ namespace Game.Tests
             CharacterBase killed = Monster(8101, new Vector3(-3, 0, 3));
             CharacterBase far = Monster(8101, new Vector3(-30, 0, 20));
             killed.characterHealth.HP = 50;
-            Cast("Frost", hero, null, Args((SkillArgsType.Damage, 100), (SkillArgsType.ContinueTime, 1)));
+            SkillBase frost = Cast("Frost", hero, null, Args((SkillArgsType.Damage, 100), (SkillArgsType.ContinueTime, 1)));
             Assert.Equal(100, Lost(near));
             Assert.False(killed.characterHealth.IsAlive);
             Assert.Equal(100, Lost(far));
@@ -260,6 +304,21 @@ namespace Game.Tests
             Assert.Equal(0f, far.characterState.animator.speed);
             Session.Execute("run 1.2");
             Assert.False(far.characterBuff.buffFreeze.started);
+            // With a delay set, each cast of the pooled skill waits the whole delay again.
+            SkillAffectAllEnemyAtSpawned all = frost.GetComponent<SkillAffectAllEnemyAtSpawned>();
+            all.Delay = true;
+            all.DelayTime = 0.3f;
+            for (int i = 1; i <= 2; i++)
+            {
+                Assert.Same(frost, Cast("Frost", hero, null, Args((SkillArgsType.Damage, 5))));
+                Session.Execute("run 0.2");
+                Assert.Equal(100 + 5 * (i - 1), Lost(far));
+                Session.Execute("run 0.2");
+                Assert.Equal(100 + 5 * i, Lost(far));
+                frost.DespawnImmediately();
+                Session.Execute("run 0.1");
+            }
+            all.Delay = false;
         }
 
         [Fact]
@@ -312,6 +371,11 @@ namespace Game.Tests
             Assert.False(grenade.gameObject.activeSelf);
             Assert.Equal(300, Lost(zombie));
             Assert.True(zombie.Position.z > -4);
+            // At a monster on higher ground, which no fall can reach, it flies on at its own speed.
+            zombie.transform.position = new Vector3(0, 3, -4);
+            grenade = Cast("Grenade", hero, zombie, Args((SkillArgsType.Damage, 300)));
+            Session.Execute("run 0.1");
+            Assert.InRange(grenade.transform.position.z, -9f, -7f);
             UnityEngine.Object.Destroy(ground);
         }
 
