@@ -23,7 +23,7 @@ namespace UI
         {
 
             // A new render texture is made on every enable, sized from sizeDelta truncated to
-            // integers.
+            // integers; the disable destroys it.
             Texture = CreateTexture(Convert.ToInt32(showUITexture.rectTransform.sizeDelta.x), Convert.ToInt32(showUITexture.rectTransform.sizeDelta.y));
             if (type == CameraType.characterCamera)
             {
@@ -56,6 +56,7 @@ namespace UI
         void OnDisable()
         {
             camera.gameObject.SetActive(false);
+            Destroy(Texture);
         }
 
         /// <summary>

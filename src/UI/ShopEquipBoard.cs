@@ -94,8 +94,8 @@ namespace UI
 			if(!EventSystem.current.alreadySelecting && EventSystem.current.currentSelectedGameObject != this.gameObject)
 				EventSystem.current.SetSelectedGameObject(this.gameObject);
 
-			// Gamepad button 0 equips the item, while OnSubmit upgrades or buys it. Both can fire
-			// on the same press.
+			// Gamepad button 0 equips the item, while the other confirm keys reach OnSubmit, which
+			// upgrades or buys it.
 			if (Input.GetKeyDown(KeyCode.JoystickButton0))
 			{
 				if (SelectWeaponType == WeaponType.MainWeapon )
@@ -464,8 +464,6 @@ namespace UI
 				SetShopType((WeaponType)type);
 		    }
 
-			// Left and Right in the Hero type leave panelLength at 0. Right then gives index 0,
-			// but Left gives -1.
 			int index = SelectIndex;
 			int panelLength = 0;
 			if (eventData.moveDir == MoveDirection.Left)
@@ -481,6 +479,10 @@ namespace UI
 				else if (SelectWeaponType == WeaponType.Implement)
 				{
 					panelLength = SkillListItem.Count;
+				}
+				else if (SelectWeaponType == WeaponType.Hero)
+				{
+					panelLength = HeroListItem.Count;
 				}
 				index = index - 1;
 				if (index < 0)
@@ -501,6 +503,10 @@ namespace UI
 				else if (SelectWeaponType == WeaponType.Implement)
 				{
 					panelLength = SkillListItem.Count;
+				}
+				else if (SelectWeaponType == WeaponType.Hero)
+				{
+					panelLength = HeroListItem.Count;
 				}
 				index = (index + 1);
 				if (index >= panelLength)
@@ -568,11 +574,15 @@ namespace UI
 
 
 		/// <summary>
-		/// The confirm action upgrades main weapons and buys everything else. Hero and Implement
-		/// both fall to SkillWeaponDetail.
+		/// The confirm action upgrades main weapons and buys everything else; a hero only while it
+		/// is not unlocked. In the two weapon tabs gamepad button 0 is left to Update's equip.
 		/// </summary>
 		public void OnSubmit(BaseEventData eventData)
 		{
+			if (Input.GetKeyDown(KeyCode.JoystickButton0) && (SelectWeaponType == WeaponType.MainWeapon || SelectWeaponType == WeaponType.SecondaryWeapans))
+			{
+				return;
+			}
 			if (SelectWeaponType == WeaponType.MainWeapon)
 			{
 				WeaponDetail.OnUpgrade();
@@ -580,6 +590,11 @@ namespace UI
 			else if (SelectWeaponType == WeaponType.SecondaryWeapans)
 			{
 				SubWeaponDetail.OnBuy();
+			}
+			else if (SelectWeaponType == WeaponType.Hero)
+			{
+				if (!Client.Hero.CheckHeroUnlock(Hero[SelectIndex]))
+					HeroDetail.OnBuy();
 			}
 			else
 			{

@@ -98,7 +98,7 @@ namespace UI
                 CommonEnemys = Mathf.Lerp(CommonEnemys, AccountCommonEnemys + 1, 5 * UnityEngine.Time.deltaTime);
                 CommonEnemy.text = ((int)CommonEnemys).ToString();
             }
-            // Joystick button 0 jumps straight to the shop.
+            // Joystick button 0 jumps straight to the shop; OnSubmit leaves it to this.
             if (Input.GetKeyDown(KeyCode.JoystickButton0))
             {
                 UIManager.Show(MenuType.Shop);
@@ -167,7 +167,7 @@ namespace UI
         public void OnSubmit(BaseEventData eventData)
         {
 
-            if (Client.Game.Mode == GameMode.Survival)
+            if (Client.Game.Mode == GameMode.Survival && !Input.GetKeyDown(KeyCode.JoystickButton0))
             {
                 // The finished game is closed before the new map data is set.
                 Client.Game.CloseGame();

@@ -128,7 +128,13 @@ namespace Game.Tests
             Assert.Equal("0波", Text("SurviveAccountBoard/BestRecord"));
             Assert.Equal(Vector3.one, Session.FindActive("SurviveAccountBoard/Record").transform.localScale);
 
-            // Submit plays again.
+            // The gamepad's button 0 opens the shop, whose back returns to the account; submit plays again.
+            Session.Execute("key JoystickButton0");
+            Session.Execute("run 1");
+            Assert.Equal(MenuType.Shop, MainUIController.Instance.CurrentMenuType);
+            Session.Execute("click TopBar/BtnBack");
+            Session.Execute("run 1");
+            Assert.Equal(MenuType.SurviveAccount, MainUIController.Instance.CurrentMenuType);
             Session.Execute("key Return");
             Session.Execute("run 3");
             Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);

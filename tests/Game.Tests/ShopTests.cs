@@ -48,11 +48,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnUpgradeCostsItsPriceAndRaisesTheWeapon()
+        public void AnUpgradeCostsItsPriceAndRaisesTheWeaponButTheGamepadsEquipButtonDoesNotUpgrade()
         {
             OpenShop();
             WeaponInfo rifle = Client.Weapon[3005].MyWeaponInfo;
             int price = rifle.UpgradePrice, damage = rifle.Damge;
+            Do("key JoystickButton0");
+            Assert.Equal(500, (int)Client.Player.Coin);
+            Assert.Equal(1, rifle.Level);
             Do("click BtnUpgrade");
             Assert.Equal(500 - price, (int)Client.Player.Coin);
             Assert.Equal(2, rifle.Level);
@@ -87,6 +90,30 @@ namespace Game.Tests
             Assert.Equal("700", TopBarDiamonds());
             Assert.Null(Session.FindActive("BtnBuy"));
             Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheArrowKeysWrapAroundTheHeroListAndConfirmBuysTheSelectedHeroOnce()
+        {
+            OpenShop();
+            Client.Player.GetDiamond(1000);
+            Do("click TabMagicWeapon", "click TabHero", "key LeftArrow");
+            Assert.Contains("幽灵", Session.Screen());
+            Do("key LeftArrow", "key LeftArrow", "key Return", "key Return");
+            Assert.True(Client.Player.MyHeros.ContainsKey(8003));
+            Assert.Equal("700", TopBarDiamonds());
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ClosingTheShopDestroysThePreviewsRenderTexture()
+        {
+            OpenShop();
+            RawImage preview = Session.FindActive("ShopBoard/Preview").GetComponent<RawImage>();
+            UnityEngine.Texture first = preview.texture;
+            Do("click TopBar/BtnBack", "click BtnShop");
+            Assert.True(first == null);
+            Assert.True(preview.texture != null);
         }
 
         [Fact]
