@@ -27,6 +27,9 @@ namespace UI
 
         public void OnSelect(BaseEventData eventData)
         {
+            // A press selects the button on its way to the click, which goes back on its own.
+            if (eventData is PointerEventData)
+                return;
             AudioController.Instance.SetAudio(AudioName.Audio_CommonButton, AudioState.Play);
             if (type == MenuType.Back)
             {

@@ -17,7 +17,7 @@ namespace Game.Tests
             ui.Show(DialogType.Setting);
             Assert.Equal(DialogType.Setting, ui.CurrentDialogType);
 
-            ui.MenuBackButton();
+            Session.Execute("click TopBoard/BtnBack");
             Assert.Equal(DialogType.About, ui.CurrentDialogType);
             Assert.Equal(MenuType.Top, ui.CurrentMenuType);
             ui.MenuBackButton();
