@@ -29,10 +29,11 @@ public class Melt: MonoBehaviour {
         if (CallByBroadcast)
             Duration = 0;
 
-        gradient = Rend.materials[MeltIndex].GetFloat("_Gradient");
         // A slot index that is out of range switches off that half of the effect.
         hasMat[0] = Rend.materials.Length > MeltIndex && MeltIndex >= 0;
         hasMat[1] = Rend.materials.Length > TransrimIndex && TransrimIndex >= 0;
+        if (hasMat[0])
+            gradient = Rend.materials[MeltIndex].GetFloat("_Gradient");
     }
 
     void OnDisable()

@@ -41,12 +41,12 @@ namespace UI
 
         public void UpdateContent(int batter)
         {
-            // Shows a tip only at multiples of 10 up to 50. Content 10 maps to sprite 0 and 50 to
-            // sprite 4. A count of 0 gives index -1.
+            // Shows a tip only at multiples of 10 from 10 up to 50. Content 10 maps to sprite 0 and
+            // 50 to sprite 4.
             int index = batter % 10;
             int content = batter / 10 - 1;
 
-            if ((index == 0) && batter <= 50)
+            if ((index == 0) && batter > 0 && batter <= 50)
             {
                 gameObject.SetActive(true);
                 image.sprite = Contents[content];

@@ -27,7 +27,7 @@ namespace UI
         {
             WeaponEffect = Instantiate(EffectPrefab);
             WeaponEffect.transform.SetParent(EffectPosition);
-            WeaponEffect.transform.position = Vector3.zero;
+            WeaponEffect.transform.localPosition = Vector3.zero;
             WeaponEffect.transform.localScale = Vector3.one;
             WeaponEffect.SetActive(false);
         }
@@ -52,6 +52,7 @@ namespace UI
             weapon = null;
             if (Data != null)
             {
+                CacheGos.TryGetValue(Data.ID, out weapon);
                 switch (Data.Type)
                 {
                     case ItemType.MainWeapon:

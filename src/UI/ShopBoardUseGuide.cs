@@ -124,6 +124,7 @@ namespace UI
         public void ClearSlide()
         {
             SelectWeaponUseGuide.ClearAll();
+            SelectSubweaponUseGuide.ClearAll();
         }
 
         public void ClearAll()
@@ -140,6 +141,7 @@ namespace UI
             Subweapon.DisableAll();
             skillWeapon.DisableAll();
             SelectWeaponUseGuide.DisableAll();
+            SelectSubweaponUseGuide.DisableAll();
         }
 
     }

@@ -49,7 +49,7 @@ namespace UI
                             {
                                 SubWeaponEffect = Instantiate(EffectPrefab);
                                 SubWeaponEffect.transform.SetParent(EffectPosition);
-                                SubWeaponEffect.transform.position = Vector3.zero;
+                                SubWeaponEffect.transform.localPosition = Vector3.zero;
                                 SubWeaponEffect.transform.localScale = Vector3.one;
                             }
                         }

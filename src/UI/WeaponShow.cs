@@ -24,6 +24,8 @@ namespace UI
         public void Show(GameObject SkillWeaponGo)
         {
             OpenCamera();
+            if (showGo != null && showGo != SkillWeaponGo)
+                showGo.SetActive(false);
             showGo = SkillWeaponGo;
             showGo.SetActive(true);
             // Reparenting happens before zeroing, so the zeros are local to weaponPos.
