@@ -61,8 +61,7 @@ namespace UI
                 B = Screen.currentResolution.height / 2f * 0.6f;
 
                 timer += Time.deltaTime;
-                // The curve fade-in is overwritten below by the distance alpha on the same frame,
-                // so only the distance alpha is visible.
+                // During the fade-in the curve alpha scales the distance alpha set below.
                 if (timer <= AlphaTime)
                 {
                     float alpha = AlphaCurve.Evaluate(timer / AlphaTime);
@@ -75,7 +74,7 @@ namespace UI
                 // at Show and 20 now gives 0.125. If the hero is on the target, the division by
                 // zero gives infinity or NaN before the clamp.
                 currentAlpha = Mathf.Pow(Mathf.Clamp01(distance / currentDistance), 3);
-                canvasGroup.alpha = currentAlpha;
+                canvasGroup.alpha = timer <= AlphaTime ? canvasGroup.alpha * currentAlpha : currentAlpha;
 
                 pos = Target.position;
                 // Flattening the target to the hero's height keeps the direction horizontal.

@@ -16,8 +16,9 @@ namespace UI
 
         public void Check()
         {
-            // int.Parse throws on empty or non-numeric text, and nothing after it then runs.
-            coinNumber = int.Parse(Text.text);
+            // Empty or non-numeric text grants nothing and leaves the board open.
+            if (!int.TryParse(Text.text, out coinNumber))
+                return;
             GameClient.Client.Player.GetCoin(coinNumber, false);
             GameTopBoard.Instance.UpdateCoinNumber();
             MainUIController.Instance.MenuBackButton();

@@ -65,9 +65,8 @@ namespace UI
 					weapon.color = new Color(1f, 0.65f, 0.11f);
 					Select.gameObject.SetActive(true);
 					UnSelect.gameObject.SetActive(false);
-					// The selected-state sprite is loaded but never assigned to the image, so the
-					// normal sprite stays visible.
 					sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_ShopBoard_MainWeaponSelect_" + WeaponID);
+					weapon.sprite = sprite;
 
                     weapon.transform.localScale = Vector3.one * 1.2f;
 					if (data.MyWeaponInfo.Equiped)

@@ -349,7 +349,7 @@ public class ShopTutorial : MonoBehaviour {
             ShopBoardUseGuide.Ins.ClearAll();
             if(IsSuccess==false)
             {
-                StartCoroutine(ShowWeaponCoin());
+                StartCoroutine(ShowWeaponBuy());
             }
             else
             {

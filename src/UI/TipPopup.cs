@@ -19,8 +19,7 @@ namespace UI
 		
 		private void OnEnable()
 		{
-			// The wait is always 5 seconds here; ShowTime is not read.
-			showingTime = 5.0f;
+			showingTime = ShowTime;
 			movingBack = false;
 			// Resetting to the position cached in Awake keeps the relative moves from drifting if
 			// the popup is shown again.
