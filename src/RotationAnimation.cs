@@ -6,7 +6,7 @@ using UnityEngine;
 public class RotationAnimation : MonoBehaviour
 {
     public AxisnType axisnType;//旋转轴
-    public float animationSpeed=1;//旋转速度（度/秒）
+    public float animationSpeed=1;//旋转速度
     private Vector3 tempAngle;//缓存值
 
     void Update()
@@ -28,6 +28,6 @@ public class RotationAnimation : MonoBehaviour
             default:
                 break;
         }
-        transform.Rotate(tempAngle * Time.deltaTime);
+        transform.Rotate(tempAngle);
     }
 }
