@@ -155,6 +155,11 @@ namespace GameClient
             {
                 Debug.Log(ex);
                 Debug.Log(path);
+                // An unreadable save is replaced by the first save from the package, as a missing
+                // one is; the encrypted prefs then give back the balances.
+                File.Delete(path);
+                ExtratJsonBase();
+                json = DESFileUtil.ReadAllText(path, DESKey.DefaultKey, DESKey.DefaultIV);
             }
 
             JObject data = JObject.Parse(json);
@@ -244,7 +249,9 @@ namespace GameClient
                 WWW www = new WWW("jar:file://" + Application.dataPath + "!/assets/" + fileName);
                 while (!www.isDone) { }
 
-                File.WriteAllBytes(filePath, www.bytes);
+                // A package file that cannot be read is not copied, so the next start tries again.
+                if (www.error == null)
+                    File.WriteAllBytes(filePath, www.bytes);
             }
         }
 
@@ -256,7 +263,8 @@ namespace GameClient
             {
                 WWW www = new WWW("jar:file://" + Application.dataPath + "!/assets/" + fileName);
                 while (!www.isDone) { }
-                File.WriteAllBytes(jsonPath, www.bytes);
+                if (www.error == null)
+                    File.WriteAllBytes(jsonPath, www.bytes);
             }
         }
 

@@ -69,6 +69,18 @@ namespace Game.Tests
             Assert.False(Client.Player.SavePoint.Passed);
         }
 
+        [Fact]
+        public void AnUnreadableSaveIsReplacedByTheFirstSaveAndThePrefsBalances()
+        {
+            string run = BootToMainMenu();
+            Client.Player.GetCoin(50);
+            File.WriteAllText(Path.Combine(run, "Persistent", "Cache"), "");
+
+            BootToMainMenu(run);
+            Assert.Equal(MenuType.Main, MainUIController.Instance.CurrentMenuType);
+            Assert.Equal(550, (int)Client.Player.Coin);
+        }
+
         static DbAccess Database(string sql)
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db");
