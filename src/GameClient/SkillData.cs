@@ -1,6 +1,7 @@
 namespace GameClient
 {
     using System;
+    using System.Globalization;
     using Game;
     using Mono.Data.Sqlite;
     using Newtonsoft.Json.Linq;
@@ -106,19 +107,20 @@ namespace GameClient
 
         /// <summary>
         /// "a|b" sets the base value a and the per-level growth b. A single value means no growth.
-        /// float.Parse uses the current culture and throws on malformed text.
+        /// The table writes a point for the decimals, whatever the device's culture; malformed text
+        /// throws.
         /// </summary>
         void SetArgs(SkillArgsType type, string args)
         {
             if (args.Contains("|"))
             {
                 string[] arr = args.Split('|');
-                Args_a.SetArgs(type, float.Parse(arr[0]));
-                Args_b.SetArgs(type, float.Parse(arr[1]));
+                Args_a.SetArgs(type, float.Parse(arr[0], CultureInfo.InvariantCulture));
+                Args_b.SetArgs(type, float.Parse(arr[1], CultureInfo.InvariantCulture));
             }
             else
             {
-                Args_a.SetArgs(type, float.Parse(args));
+                Args_a.SetArgs(type, float.Parse(args, CultureInfo.InvariantCulture));
                 Args_b.SetArgs(type, 0);
             }
         }

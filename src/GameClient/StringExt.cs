@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GameClient
 {
@@ -18,9 +19,9 @@ namespace GameClient
         public static void TryGet2FloatValue(this string str, out float a, out float b)
         {
             string[] strs = str.Split('|');
-            // float.Parse follows the current culture's decimal separator.
-            a = float.Parse(strs[0]);
-            b = float.Parse(strs[1]);
+            // The tables write a point for the decimals, whatever the device's culture.
+            a = float.Parse(strs[0], CultureInfo.InvariantCulture);
+            b = float.Parse(strs[1], CultureInfo.InvariantCulture);
         }
     }
 }

@@ -81,6 +81,24 @@ namespace Game.Tests
             Assert.Equal(550, (int)Client.Player.Coin);
         }
 
+        [Fact]
+        public void TheTablesDecimalsAreReadTheSameWhereTheDeviceWritesACommaForThePoint()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                BootToMainMenu();
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(0.05f, Client.Weapon[3005].FireRate_b);
+            Assert.Equal(0.1f, Client.Hero[8002].CritRate_b);
+            Assert.Equal(0.3f, Client.Skill[4001].Args_a.GetArgs(Game.SkillArgsType.Interval));
+        }
+
         static DbAccess Database(string sql)
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db");
