@@ -6,8 +6,8 @@ namespace GameClient
     using Newtonsoft.Json.Linq;
     using UnityEngine;
     /// <summary>
-    /// Registers every playable hero and monster from the HeroData table and keeps one prefab per
-    /// entry loaded for the life of the module.
+    /// Registers every playable hero and monster from the HeroData table and keeps each entry's
+    /// prefab loaded for the life of the module.
     /// </summary>
     public class ModHero : ClientModule
     {
@@ -122,9 +122,9 @@ namespace GameClient
                 this.heros.Add(data.ID, data);
                 path = path + data.Prefab;
                 GameObject item = Resources.Load<GameObject>(path);
-                // The key is the full resource path, such as "Hero/" plus the prefab name. Two
-                // heroes sharing a prefab would throw on Add here.
-                this.preLoadGos.Add(path, item);
+                // The key is the full resource path, such as "Hero/" plus the prefab name; heroes
+                // sharing a prefab share its entry.
+                this.preLoadGos[path] = item;
             }
         }
 

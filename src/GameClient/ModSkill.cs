@@ -92,8 +92,8 @@ namespace GameClient
         }
 
         /// <summary>
-        /// Every row is preloaded under the key "skill/" plus its prefab name, so two skills
-        /// sharing a prefab throw on Add.
+        /// Every row is preloaded under the key "skill/" plus its prefab name; skills sharing a
+        /// prefab share its entry.
         /// </summary>
         public override void InitData(DbAccess db)
         {
@@ -104,7 +104,7 @@ namespace GameClient
             {
                 SkillData data = new SkillData(reader);
                 SkillBase item = Resources.Load<SkillBase>("skill/" + data.Prefab);
-                this.preloadSkill.Add("skill/" + data.Prefab, item);
+                this.preloadSkill["skill/" + data.Prefab] = item;
                 // Every skill gets a level 1 SkillInfo, so MySkillInfo is never null after
                 // loading.
                 SkillInfo info = new SkillInfo(data, 1);

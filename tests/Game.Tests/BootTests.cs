@@ -115,6 +115,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TableRowsThatShareAPrefabAreAllLoaded()
+        {
+            BootToMainMenu();
+            DbAccess db = Database(
+                "CREATE TABLE HeroData (ID INT, Name TEXT, DisplayScale TEXT, Prefab TEXT, Type INT, BodyType INT, DeadWord TEXT," +
+                " Abstract TEXT, UnlockType INT, UnlockValue INT, UnlockDesc TEXT, Exp TEXT, Skills TEXT, Weapon TEXT," +
+                " Life TEXT, AttackPower TEXT, AttackSpeed TEXT, CritRate TEXT, RunSpeed REAL, WalkSpeed REAL, AttackRange REAL);" +
+                "INSERT INTO HeroData VALUES (8101, 'a', '1', 'Zombie', 1, 0, '', '', 0, 0, '', '10|2', NULL, NULL, '120|20', '10|2', '1|0', '0|0', 3.5, 1.5, 1.5);" +
+                "INSERT INTO HeroData VALUES (8106, 'b', '1', 'Zombie', 1, 0, '', '', 0, 0, '', '20|2', NULL, NULL, '240|20', '20|2', '1|0', '0|0', 3.5, 1.5, 1.5);" +
+                "CREATE TABLE SkillData (ID INT, Name TEXT, Prefab TEXT, UnlockLevel INT, WeaponProfile TEXT, Introduce TEXT," +
+                " CDTime INT, AnimationIndex INT, Type INT, UpgradePrice TEXT, MaxCount INT, MoveAble BOOL, Display TEXT," +
+                " UnLockEffect TEXT, IsPassive BOOL, Arg1 TEXT, Arg2 TEXT, Arg3 TEXT, Arg4 TEXT, Arg5 TEXT);" +
+                "INSERT INTO SkillData VALUES (4002, 'a', 'Grenade', 1, '', '', 3, 0, 0, '50|10', 10, 1, 'Grenade', NULL, 0, '300|30', '', '', '', '');" +
+                "INSERT INTO SkillData VALUES (4012, 'b', 'Grenade', 1, '', '', 3, 0, 0, '50|10', 10, 1, 'Grenade', NULL, 0, '600|30', '', '', '', '');");
+            ModHero heroes = new UnityEngine.GameObject("ModHero").AddComponent<ModHero>();
+            ModSkill skills = new UnityEngine.GameObject("ModSkill").AddComponent<ModSkill>();
+            heroes.InitData(db);
+            skills.InitData(db);
+            db.CloseDB();
+            Assert.NotNull(heroes[8106]);
+            Assert.NotNull(skills[4012]);
+        }
+
+        [Fact]
         public void TheReaderGivesValuesByTheDeclaredColumnType()
         {
             DbAccess db = Database("CREATE TABLE T (A INT, B REAL, C BOOL, D TEXT, E TEXT); INSERT INTO T VALUES (7, 1.5, 1, 'x', NULL);");
