@@ -209,12 +209,12 @@ namespace GameClient
             if (index == 0)
             {
                 // Anyone below OtherInfo restarts at AttackButton, because the start hid all three
-                // buttons and steps 2 to 4 reveal them again.
+                // buttons and steps 2 to 4 reveal them again. A finished tutorial is not shown.
                 if (Client.Player.GameStep < (int)GameGuideStep.OtherInfo)
                 {
                     this.ShowGuideAtStep(GameGuideStep.AttackButton);
                 }
-                else
+                else if (Client.Player.GameStep < (int)GameGuideStep.Done)
                 {
                     this.ShowGuideAtStep(GameGuideStep.OtherInfo);
                 }

@@ -96,6 +96,20 @@ namespace Game.Tests
             Assert.False(ShopBoardUseGuide.Ins.Subweapon.Coin.activeSelf);
         }
 
+        [Fact]
+        public void AFinishedTutorialIsNotShownAgainWhenLevel7001IsReplayed()
+        {
+            BootTests.BootToMainMenu();
+            Client.Player.GameStep = 6;
+            Session.Execute("click BtnStartGame");
+            Session.Execute("run 2");
+            ModeTests.WalkForward(1.5f);
+            Session.Execute("run 3.5");
+            Assert.Equal(6, Client.Player.GameStep);
+            Assert.True(GamePlayBoard.Ins.AttackButton.gameObject.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+        }
+
         class BossWatch : StoryBase
         {
             public HeroInfo Info;
