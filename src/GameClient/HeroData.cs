@@ -57,10 +57,25 @@ namespace GameClient
 			this.AttackRange = data.AttackRange;
 			this.Life_a = data.Life_a;
 			this.Life_b = data.Life_b;
-			// The clone starts with empty skill and weapon lists and leaves type, unlock, crit,
-			// attack and exp fields at their defaults.
-			this.Skills = new List<SkillData> ();
-			this.Weapons = new List<WeaponData>();
+			this.Type = data.Type;
+			this.AttackPower_a = data.AttackPower_a;
+			this.AttackPower_b = data.AttackPower_b;
+			this.AttackSpeed_a = data.AttackSpeed_a;
+			this.AttackSpeed_b = data.AttackSpeed_b;
+			this.HurtTime = data.HurtTime;
+			this.BodyType = data.BodyType;
+			this.CritRate_a = data.CritRate_a;
+			this.CritRate_b = data.CritRate_b;
+			this.DeadWord = data.DeadWord;
+			this.Abstract = data.Abstract;
+			this.UnlockType = data.UnlockType;
+			this.UnlockValue = data.UnlockValue;
+			this.UnlockDesc = data.UnlockDesc;
+			this.Exp_a = data.Exp_a;
+			this.Exp_b = data.Exp_b;
+			// The clone has its own skill and weapon lists, so clearing them leaves the source's.
+			this.Skills = new List<SkillData> (data.Skills);
+			this.Weapons = new List<WeaponData>(data.Weapons);
 		}
 
 		/// <summary>

@@ -193,17 +193,23 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        [Fact]
-        public void TestModeStartsItsMapWithTheChosenHeroAndOneWave()
+        /// <summary>The editor's GameTest: the hero's prefab with the SMG on Map1002, with level 7004's waves.</summary>
+        static void PlayTestMode(string hero)
         {
-            BootTests.BootToMainMenu();
             GameTest test = new GameObject("GameTest").AddComponent<GameTest>();
             test.scene = "Map1002";
-            test.hero = "Hero02";
+            test.hero = hero;
             test.WeaponIndex = new List<int> { 3001 };
             test.SkillIndex = new List<int>();
             test.Level = Client.Level[7004].Level;
             Session.Execute("run 3");
+        }
+
+        [Fact]
+        public void TestModeStartsItsMapWithTheChosenHeroAndOneWave()
+        {
+            BootTests.BootToMainMenu();
+            PlayTestMode("Hero02");
 
             Assert.Equal("Map1002", Engine.LoadedScene);
             Assert.Equal(GameMode.Test, Client.Game.Mode);
@@ -215,6 +221,23 @@ namespace Game.Tests
             Session.Execute("click AutoAttackToggle");
             Session.Execute("run 3");
             Assert.Equal(5, CharacterManager.Enemies.Count);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TestModeGivesAHeroPrefabMissingFromTheTableTheStatsOfHero8001()
+        {
+            BootTests.BootToMainMenu();
+            // Hero 8004's row names a newer model, so the table has no row for Hero04.
+            Client.Hero[8004].Prefab = "Hero04b";
+            PlayTestMode("Hero04");
+
+            HeroInfo hero = Hero.MainHero.characterHealth.HeroInfo;
+            HeroInfo lily = new HeroInfo(Client.Hero[8001], 1);
+            Assert.Equal("Hero04", hero.Data.Prefab);
+            Assert.Equal(lily.AttackPower, hero.AttackPower);
+            Assert.Equal(lily.Critical, hero.Critical);
+            Assert.Equal(lily.AttackSpeed, hero.AttackSpeed);
             Assert.Empty(Engine.Exceptions);
         }
     }
