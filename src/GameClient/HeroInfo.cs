@@ -108,11 +108,11 @@ namespace GameClient
 		public HeroInfo(JObject json, int playerLevel){
 			int heroId = (int)json["HeroID"];
 			this.Data = Client.Hero [heroId];
-			// The main hero's level follows the player's level. Other heroes keep Level at 0 here,
-			// so their skills, weapons and attributes are built at level 0.
+			// The main hero's level follows the player's level; other heroes keep their own.
 			if (Data.Type == HeroType.MainHero) {
 				this.Level = playerLevel;
 			} else {
+				this.Level = (int)json ["Level"];
 				this.inTeam = (bool)json ["InTeam"];
 				for (int i = 0; i < Data.Skills.Count; i++) {
 					var skillData = Data.Skills [i];
@@ -245,9 +245,10 @@ namespace GameClient
 		{
 			JObject json = new JObject ();
 			json ["HeroID"] = Data.ID;
-			// InTeam is omitted for the main hero, matching the JSON constructor, which does not
-			// read it then.
+			// Level and InTeam are omitted for the main hero, matching the JSON constructor, which
+			// does not read them then.
 			if (Data.Type != HeroType.MainHero) {
+				json ["Level"] = Level;
 				json ["InTeam"] = inTeam;
 			}
 			json ["Equiped"] = Equiped;
