@@ -39,10 +39,14 @@ namespace GameClient
         public List<ShopData> GetLuckyDraw(int currentLevel, int showCount)
         {
             showItems.Clear();
+            // Only items open at the player's level are offered, and the draw ends when none of
+            // them can match the roll of 0 to 98.
+            var openItems = new List<ShopData>(shopDatas.Values);
+            openItems.RemoveAll(obj => currentLevel < obj.OpenLevel || currentLevel > obj.CloseLevel);
 
-            while (showItems.Count < showCount)
+            while (showItems.Count < showCount && openItems.Exists(obj => obj.Probability >= 0 && obj.Probability < 99))
             {
-                var allPossibleItems = new List<ShopData>(shopDatas.Values);
+                var allPossibleItems = new List<ShopData>(openItems);
                 var probability = UnityEngine.Random.Range(0, 99);
                 allPossibleItems.RemoveAll(obj => obj.Probability != probability);
 
