@@ -87,6 +87,7 @@ namespace GameClient
             }
             currentAreaIndex = 0;
             currentWaveIndex = 0;
+            bossLevel = false;
         }
 
 
@@ -181,8 +182,9 @@ namespace GameClient
                         if(hero.EliteType ==  EliteType.Boss)
                         {
                             // Spawning any boss switches the game into boss mode, so the wave
-                            // cursor below stops advancing.
+                            // cursor below stops advancing and the boss stage is the last wave.
                             Client.Game.Info.BossLevel = true;
+                            bossLevel = true;
                         }
                         heroes.Add(hero);
                     }
@@ -333,7 +335,7 @@ namespace GameClient
         public override bool LastWave()
         {
             // This becomes true once the cursor has moved past the last wave, meaning every wave
-            // has been spawned.
+            // has been spawned, or once the boss has spawned.
             return currentWaveIndex == CurrentAreaData.EnemyWaves.Count || bossLevel;
         }
 
