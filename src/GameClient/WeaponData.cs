@@ -283,6 +283,10 @@ namespace GameClient
             equiped = true;
             heros.Add(this);
             Client.Save(true);
+            if (onDone != null)
+            {
+                onDone(true);
+            }
         }
 
         /// <summary>
