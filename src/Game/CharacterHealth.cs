@@ -160,7 +160,8 @@ namespace Game {
 				characterDespawn.Despawn (isCritDamage);
 			}
 
-			characterAudio.PlayDeadAudio ();
+			if (characterAudio != null)
+				characterAudio.PlayDeadAudio ();
 		}
 
 		void Hit (bool causeHit) {

@@ -112,9 +112,9 @@ namespace Game
         /// </summary>
         public void InitSkillWithInfo(List<GameClient.SkillInfo> skillInfos)
         {
-            Skills.Clear();
             if (skillInfos.Count > 0)
             {
+                Skills.Clear();
                 Skills = new List<CharacterSkillSlot>();
                 int buttonIndex = 0;
                 for (int i = 0; i < skillInfos.Count; i++)

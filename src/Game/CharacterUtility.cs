@@ -10,7 +10,7 @@ namespace Game
         {
             // Returns the CharacterBase on the new instance's root; that is null when the prefab
             // has none.
-            GameObject g = Object.Instantiate(obj, pos, Quaternion.identity) as GameObject;
+            GameObject g = Object.Instantiate(obj, pos, rot) as GameObject;
             CharacterBase c = g.GetComponent<CharacterBase>();
             
             return c;

@@ -59,7 +59,7 @@ namespace Game
 
             collider.enabled = true;
 
-            characterHealth.IsAlive = false;
+            characterHealth.IsAlive = true;
 
         }
     }

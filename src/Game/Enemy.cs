@@ -125,7 +125,7 @@ namespace Game
             //and make sure enters atteck state if it reaches a target's attacking range
             if (characterState.IsCurrentState(State.Attack))
             {
-                if (!characterAttack.IsTargetOnAttackRange() && !characterAttack.IsAttacking)
+                if (characterAttack.Target != null && !characterAttack.IsTargetOnAttackRange() && !characterAttack.IsAttacking)
                 {
                     //needs to move to a position if we have a target but not in the range of attck
                     characterState.ProcessEvent(Event.Run_To_Pos, characterAttack.Target.Position);

@@ -245,6 +245,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACompanionSpawnsFacingAsToldJoinsItsLeadersFightAndSideStepsWhileItShoots()
+        {
+            CharacterBase zombie = Monster(8101, new Vector3(0, 0, 4));
+            zombie.characterHealth.MaxHP = zombie.characterHealth.HP = 100000;
+            HeroInfo rifleman = new HeroInfo(8001, 1);
+            rifleman.Weapons.Add(new WeaponInfo(Client.Weapon[3005], 1));
+            CharacterBase mate = CharacterUtility.CreateHero(rifleman, new Vector3(0, 0, -20), Quaternion.Euler(0, 90, 0));
+            Assert.Equal(90f, mate.transform.eulerAngles.y, 1);
+            mate.characterHealth.InitHud(true);
+            mate.characterMove.FollowTarget = hero;
+            mate.characterAttack.UseAi = true;
+            // The zombie is in the hero's lock range, not in the companion's: it takes the hero's
+            // target, runs into range and shoots, side-stepping (this seed's first roll) beside the
+            // hero for the whole turn instead of walking at the zombie.
+            GameManager.Ins.AutoFire = true;
+            UnityEngine.Random.seed = 0;
+            Session.Execute("run 3");
+            Assert.Same(zombie, mate.characterAttack.Target);
+            Assert.Equal(AI.StateName.Attack, mate.GetComponent<Hero>().AIState);
+            Assert.True(Vector3.Distance(mate.Position, zombie.Position) > 10);
+            UnityEngine.Object.Destroy(mate.gameObject);
+        }
+
+        [Fact]
+        public void ACharacterGivenNoSkillsKeepsTheSkillSlotsItHas()
+        {
+            CharacterSkill boss = Monster(8201, new Vector3(0, 0, 5)).characterSkill;
+            boss.InitSkillWithInfo(new System.Collections.Generic.List<GameClient.SkillInfo> {
+                new GameClient.SkillInfo(Client.Skill[6103], 1), new GameClient.SkillInfo(Client.Skill[6105], 1) });
+            boss.InitSkillWithInfo(new System.Collections.Generic.List<GameClient.SkillInfo>());
+            Assert.Equal(new[] { 6103, 6105 }, boss.Skills.Select(s => s.SkillInfo.Data.ID));
+            Assert.Equal(new[] { 1, 2 }, boss.Skills.Select(s => s.SkillUseIndex));
+        }
+
+        [Fact]
         public void AllEnemiesFrostHurtsAndFreezesEveryMonsterUntilItsTimeIsUp()
         {
             CharacterBase near = Monster(8101, new Vector3(3, 0, -3));

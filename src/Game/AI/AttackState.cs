@@ -16,6 +16,7 @@ namespace Game.AI
         /// </summary>
         float turnLeftChance = 0.4f;
         float turnRightChance = 0.6f;
+        float sign = 0f;
 
         float turnTime = 3f;
 
@@ -83,12 +84,12 @@ namespace Game.AI
             if (characterAttack.IsAttacking)
             {
                 float turnChance = UnityEngine.Random.Range(0f, 1f);
-                float sign = 0f;
 
                 if (!isTurning)
                 {
                     isTurning = true;
                     timer = 0f;
+                    sign = 0f;
                     if(turnChance < turnLeftChance)
                     {
                         sign = -1f;

@@ -32,11 +32,15 @@ namespace Game.AI
         {
             HeroAI ai = parent as HeroAI;
             // An existing target is kept even when it is no longer the nearest. Only a null target
-            // is refilled.
+            // is refilled, from the nearest enemy or else the leader's target.
             if (character.characterAttack.Target == null)
             {
                 //find nearest enemy
                 character.characterAttack.Target = ai.nearestEnemy;
+            }
+            if (character.characterAttack.Target == null && characterMove.FollowTarget != null)
+            {
+                character.characterAttack.Target = characterMove.FollowTarget.characterAttack.Target;
             }
             if (character.characterAttack.Target == null)
             {
