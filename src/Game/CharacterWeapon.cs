@@ -218,7 +218,7 @@ namespace Game
             }
 
             Weapon pre = CurrentWeapon;
-            // Uses the field UsingWeapIndex; the index argument is ignored.
+            UsingWeapIndex = index;
             CurrentWeapon = equipedWeapons[UsingWeapIndex];
             CurrentWeapon.gameObject.SetActive(true);
 

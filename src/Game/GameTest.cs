@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameClient;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Game
 {
@@ -69,8 +70,6 @@ namespace Game
                     heroData.Skills.Clear();
                 }
                 HeroInfo info = new HeroInfo(heroData, 1);
-                // Skills are cleared only when indices are given, but no skill is added back from
-                // SkillIndex.
                 if (SkillIndex.Count > 0)
                 {
                     info.Skills.Clear();
@@ -84,6 +83,13 @@ namespace Game
                 {
                     WeaponInfo weapon = new WeaponInfo(GameClient.Client.Weapon[index], 1);
                     info.Weapons.Add(weapon);
+                }
+                // Each chosen skill is read as a saved one: equipped, at level 1, with its full
+                // stock. A skill index missing from the client table throws here.
+                foreach (var index in SkillIndex)
+                {
+                    info.Skills.Add(new GameClient.SkillInfo(new JObject { { "SkillID", index }, { "Level", 1 },
+                        { "Number", GameClient.Client.Skill[index].MaxCount }, { "Equiped", true }, { "ShowIndex", 0 } }));
                 }
 
                 TestMapData data = new TestMapData();

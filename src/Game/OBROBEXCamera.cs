@@ -326,6 +326,7 @@ namespace Game
         public void SetBossDead()
         {
             bossDead = true;
+            bossDeadTimer = 0f;
         }
 
         /// <summary>

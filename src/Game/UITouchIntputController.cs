@@ -26,10 +26,19 @@ namespace Game
             joystick.onMove.AddListener(OnJoystickMove);
             joystick.onTouchUp.AddListener(OnJoystickUp);
 
-            // These handlers are added on every enable.
+            // These handlers are added on every enable and removed on every disable.
             GamePlayBoard.Ins.AttackButton.OnAttackDown += OnUIAttackButtonDown;
             GamePlayBoard.Ins.AttackButton.OnAttackUp += OnUIAttackButtonUp;
             GamePlayBoard.Ins.OnReset += Reset;
+        }
+
+        private void OnDisable()
+        {
+            joystick.onMove.RemoveListener(OnJoystickMove);
+            joystick.onTouchUp.RemoveListener(OnJoystickUp);
+            GamePlayBoard.Ins.AttackButton.OnAttackDown -= OnUIAttackButtonDown;
+            GamePlayBoard.Ins.AttackButton.OnAttackUp -= OnUIAttackButtonUp;
+            GamePlayBoard.Ins.OnReset -= Reset;
         }
 
         //player move

@@ -115,10 +115,21 @@ namespace Game.Tests
             Assert.Equal(DialogType.Pause, MainUIController.Instance.CurrentDialogType);
         }
 
+        /// <summary>How far the hero turns from facing ahead in one frame of the stick pushed right.</summary>
+        static float OneFrameTurn()
+        {
+            Hero.MainHero.transform.rotation = Quaternion.identity;
+            Session.Execute("stick 1 0");
+            Session.Execute("run 0.02");
+            Session.Execute("stick off");
+            return Hero.MainHero.transform.eulerAngles.y;
+        }
+
         [Fact]
         public void TheGameBoardsShopButtonOpensTheShopPausedAndItsBackReturnsToTheRunningGame()
         {
             StartLevel7001();
+            float turn = OneFrameTurn();
             Session.Execute("click BtnShop");
             Session.Execute("run 1");
             Assert.Equal(MenuType.Shop, MainUIController.Instance.CurrentMenuType);
@@ -128,6 +139,48 @@ namespace Game.Tests
             Session.Execute("run 1");
             Assert.Equal(MenuType.Game, MainUIController.Instance.CurrentMenuType);
             Assert.True(Game.GameManager.GameStarted);
+            // The stick drives the hero once per push, as before the shop.
+            Assert.Equal(turn, OneFrameTurn(), 3);
+        }
+
+        [Fact]
+        public void TheWeaponKeySwitchesToTheNextWeaponAndAWeaponPickedByIndexIsTheOneUsed()
+        {
+            StartLevel7001();
+            CharacterWeapon weapons = Hero.MainHero.characterWeapon;
+            weapons.InitWeaponWithWeaponInfo(new System.Collections.Generic.List<WeaponInfo> {
+                new WeaponInfo(Client.Weapon[3005], 1), new WeaponInfo(Client.Weapon[3001], 1) });
+            Assert.StartsWith("Rifle", weapons.CurrentWeapon.name);
+            Session.Execute("key C");
+            Assert.StartsWith("SMG", weapons.CurrentWeapon.name);
+            weapons.UseWeapon(0);
+            Assert.StartsWith("Rifle", weapons.CurrentWeapon.name);
+            Session.Execute("key C");
+            Assert.StartsWith("SMG", weapons.CurrentWeapon.name);
+        }
+
+        [Fact]
+        public void EveryBossDeathPlaysTheSlowMotion()
+        {
+            StartLevel7001();
+            // A monster left standing keeps the area open after each boss.
+            CharacterUtility.CreateEnemy(new HeroInfo(8101, 1), Hero.MainHero.Position + Vector3.forward * 30, Quaternion.identity);
+            for (int i = 0; i < 2; i++)
+            {
+                Client.Game.Info.BossLevel = true;
+                HeroInfo info = new HeroInfo(8201, 1);
+                info.EliteType = EliteType.Boss;
+                CharacterBase boss = CharacterUtility.CreateEnemy(info, Hero.MainHero.Position + Vector3.forward * 30, Quaternion.identity);
+                boss.characterHealth.InitHud(false);
+                Session.Execute("run 0.1");
+                boss.characterHealth.Hurt(Hero.MainHero, 1000000, false, false);
+                Session.Execute("run 0.1");
+                Assert.True(Time.timeScale < 0.5f);
+                // Two seconds of slowed game time.
+                Session.Execute("run 4.5");
+                Assert.Equal(1f, Time.timeScale);
+            }
+            Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]

@@ -201,7 +201,7 @@ namespace Game.Tests
             test.scene = "Map1002";
             test.hero = "Hero02";
             test.WeaponIndex = new List<int> { 3001 };
-            test.SkillIndex = new List<int>();
+            test.SkillIndex = new List<int> { 4002 };
             test.Level = Client.Level[7004].Level;
             Session.Execute("run 3");
 
@@ -211,6 +211,7 @@ namespace Game.Tests
             HeroInfo hero = Hero.MainHero.characterHealth.HeroInfo;
             Assert.Equal(8002, hero.Data.ID);
             Assert.Equal(3001, Assert.Single(hero.Weapons).Data.ID);
+            Assert.Equal(4002, Assert.Single(Hero.MainHero.characterSkill.Skills).SkillInfo.Data.ID);
             // The first wave of the level (two golems, three ghosts), without a wave trigger.
             Session.Execute("click AutoAttackToggle");
             Session.Execute("run 3");
