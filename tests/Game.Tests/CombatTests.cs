@@ -29,6 +29,9 @@ namespace Game.Tests
 
         public CombatTests(CombatLevel level)
         {
+            // A monster killed by the test before may have started the level's next wave: it is
+            // let spawn, then cleared with the rest.
+            Session.Execute("run 1");
             foreach (CharacterBase enemy in CharacterManager.Enemies.ToList())
                 UnityEngine.Object.Destroy(enemy.gameObject);
             foreach (SkillCallCharacter call in UnityEngine.Object.FindObjectsOfType<SkillCallCharacter>())
