@@ -39,12 +39,13 @@ namespace GameClient
         public List<ShopData> GetLuckyDraw(int currentLevel, int showCount)
         {
             showItems.Clear();
-            // Only items open at the player's level are offered, and the draw ends when none of
-            // them can match the roll of 0 to 98.
+            // Only items open at the player's level that the roll of 0 to 98 can match are
+            // offered, and the draw ends when there are none.
             var openItems = new List<ShopData>(shopDatas.Values);
-            openItems.RemoveAll(obj => currentLevel < obj.OpenLevel || currentLevel > obj.CloseLevel);
+            openItems.RemoveAll(obj => currentLevel < obj.OpenLevel || currentLevel > obj.CloseLevel
+                || obj.Probability < 0 || obj.Probability >= 99);
 
-            while (showItems.Count < showCount && openItems.Exists(obj => obj.Probability >= 0 && obj.Probability < 99))
+            while (showItems.Count < showCount && openItems.Count > 0)
             {
                 var allPossibleItems = new List<ShopData>(openItems);
                 var probability = UnityEngine.Random.Range(0, 99);
