@@ -1,5 +1,3 @@
-global using WebCallBackType = CallBackTypeEnum;
-
 /// <summary>
 /// How a request to the game server ended; WebItem.CallBackType holds it.
 /// </summary>

@@ -18,7 +18,7 @@ public class WebItem
     [JsonIgnore]
     public bool Success;
     [JsonIgnore]
-    public WebCallBackType CallBackType;
+    public CallBackTypeEnum CallBackType;
     [JsonIgnore]
     public string content;
     [JsonIgnore]
