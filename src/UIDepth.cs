@@ -10,20 +10,20 @@ public class UIDepth : MonoBehaviour {
     {
         if (isUI)
         {
-            Canvas com = GetComponent<Canvas>();
-            if (com == null)
+            Canvas canvas = GetComponent<Canvas>();
+            if (canvas == null)
             {
-                com = gameObject.AddComponent<Canvas>();
+                canvas = gameObject.AddComponent<Canvas>();
             }
-            com.overrideSorting = true;
-            com.sortingOrder = order;
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = order;
         }
         else
         {
-            Renderer[] temp = GetComponentsInChildren<Renderer>();
-            foreach (var tr in temp)
+            Renderer[] renderers = GetComponentsInChildren<Renderer>();
+            foreach (var renderer in renderers)
             {
-                tr.sortingOrder = order;
+                renderer.sortingOrder = order;
             }
         }
     }    
