@@ -115,19 +115,19 @@ public class SuckerTrail : MonoBehaviour
             }
 
             Vector2[] uvs = new Vector2[Vertexs.Count]; ;
-            int num = Vertexs.Count / 2;
+            int sampleCount = Vertexs.Count / 2;
             // U runs from 1 at the oldest sample to 0 at the newest. With 3 samples U is 1, 0.5
-            // and 0. The guard above keeps num-1 at least 1.
-            float onetime = 1.0f / (num - 1);
-            for (int i = 0; i < num; i++)
+            // and 0. The guard above keeps sampleCount-1 at least 1.
+            float onetime = 1.0f / (sampleCount - 1);
+            for (int i = 0; i < sampleCount; i++)
             {
-                uvs[i * 2] = new Vector2((num - i - 1) * onetime, 0);
-                uvs[i * 2 + 1] = new Vector2((num - i - 1) * onetime, 1);
+                uvs[i * 2] = new Vector2((sampleCount - i - 1) * onetime, 0);
+                uvs[i * 2 + 1] = new Vector2((sampleCount - i - 1) * onetime, 1);
             }
             MeshTrail.Clear();
             Color[] colors = new Color[Vertexs.Count];
-            // Width and colour are read at 1 - i/num: oldest at 1, newest at 1/num, never 0. With
-            // 4 samples they are 1, 0.75, 0.5 and 0.25.
+            // Width and colour are read at 1 - i/sampleCount: oldest at 1, newest at 1/sampleCount,
+            // never 0. With 4 samples they are 1, 0.75, 0.5 and 0.25.
             onetime = 1.0f / (Vertexs.Count / 2);
             for (int i = 0; i < Vertexs.Count / 2; i++)
             {
