@@ -64,8 +64,7 @@ namespace UI
                 // During the fade-in the curve alpha scales the distance alpha set below.
                 if (timer <= AlphaTime)
                 {
-                    float alpha = AlphaCurve.Evaluate(timer / AlphaTime);
-                    currentAlpha = alpha;
+                    currentAlpha = AlphaCurve.Evaluate(timer / AlphaTime);
                     canvasGroup.alpha = currentAlpha;
                 }
                 var currentDistance = Vector3.Distance(Hero.MainHero.Position, Target.position);
@@ -97,9 +96,9 @@ namespace UI
 
                 transform.localEulerAngles = new Vector3(0, 0, angle);
 
-                // 0.0174532925 is pi/180, converting degrees to radians, so the arrow sits on the
-                // ellipse at that angle.
-                transform.rectTransform().localPosition = new Vector3(A * Mathf.Cos(angle * 0.0174532925f), B * Mathf.Sin(angle * 0.0174532925f), 0);
+                // Mathf.Deg2Rad converts degrees to radians, so the arrow sits on the ellipse at
+                // that angle.
+                transform.rectTransform().localPosition = new Vector3(A * Mathf.Cos(angle * Mathf.Deg2Rad), B * Mathf.Sin(angle * Mathf.Deg2Rad), 0);
 
                 float zAngle = transform.localEulerAngles.z;
                 // Unity reports localEulerAngles.z in 0-360. Between 90 and 270 the arrow points
@@ -120,8 +119,7 @@ namespace UI
                 timer -= Time.deltaTime;
                 if (timer > 0)
                 {
-                    float alpha = currentAlpha * AlphaCurve.Evaluate(timer / AlphaTime);
-                    canvasGroup.alpha = alpha;
+                    canvasGroup.alpha = currentAlpha * AlphaCurve.Evaluate(timer / AlphaTime);
                 }
                 else
                 {
