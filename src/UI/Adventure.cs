@@ -55,9 +55,8 @@ namespace UI {
 			CurrentMap = map.ID;	// 当前地图
 			// Throws if the current map has no texture entry.
 			show.texture = MapSpriteDic[CurrentMap];	// 当前主题图
-			MapData data = map;
-			Chapter.text = data.Chapter.ToString() + "　" + data.Name;
-			Description.text = data.Description;
+			Chapter.text = map.Chapter.ToString() + "　" + map.Name;
+			Description.text = map.Description;
 		}
 
 		public void ActiveButton()

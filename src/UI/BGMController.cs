@@ -25,8 +25,7 @@ namespace UI
 
 		public void OnValueChanged()
 		{
-			var a = BMGslider.value;
-			AudioController.Instance.ChangeBGVolumn(a);
+			AudioController.Instance.ChangeBGVolumn(BMGslider.value);
 		}
 
 		public void PauseAudio()

@@ -43,9 +43,8 @@ namespace UI
                 else if (ret == 0)
                 {
                     labError.text = string.Empty;
-                    var dialogController = MainUIController.Instance;
                     // The dialog is closed before the rewards are granted.
-                    dialogController.CloseDialogButton();
+                    MainUIController.Instance.CloseDialogButton();
                     Client.Spree.GetAllReward(UIInfo.RewardItems);
                 }
                 else if (ret == 10001)

@@ -57,8 +57,7 @@ namespace UI
         /// </summary>
         public void ChangeVolumValue()
         {
-            float value = slider.value;
-            AudioController.Instance.ChangeBGVolumn(value);
+            AudioController.Instance.ChangeBGVolumn(slider.value);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace UI
 
 		public void UpdateInfo(HeroData data)
 		{
-			Sprite s = AtlasManager.GetSprite("Atlas_Menu", "Label_BossShowBoard_" + data.ID);
-			BossName.sprite = s;
+			BossName.sprite = AtlasManager.GetSprite("Atlas_Menu", "Label_BossShowBoard_" + data.ID);
 		}
 	}
 }

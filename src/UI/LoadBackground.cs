@@ -17,8 +17,7 @@ namespace UI
 		public void OnEnable()
 		{
 			Index = 0;
-			MapData data = Client.Game.MapData;
-			string name = "Background_Loading_" + data.ID;
+			string name = "Background_Loading_" + Client.Game.MapData.ID;
 			for(int i = 0; i < Sprites.Count; i++)
 			{
 				if(name.Equals(Sprites[i].name))

@@ -101,8 +101,7 @@ namespace UI
                     AudioController.Instance.SetAudio(AudioName.Audio_CommonButton, AudioState.Play);
                     // The save point becomes the MapInfo to start, and HP is set to full (1) after
                     // entering the scene.
-                    var savePoint = GameClient.Client.Level.GetSavePoint();
-                    GameClient.Client.Game.MapInfo = savePoint;
+                    GameClient.Client.Game.MapInfo = GameClient.Client.Level.GetSavePoint();
 
                     GameClient.Client.Game.MapInfo.StartGame();                    
                     MainUIController.Instance.EnterGameScene(); 

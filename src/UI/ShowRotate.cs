@@ -48,8 +48,7 @@ namespace UI
             if (IsPress && ClickSelectHero)
             {
                 HeroRotateY = (HeroRotateX - Input.mousePosition.x) / 2;
-                float angle = 0;
-                angle = Mathf.SmoothDampAngle(TargetRotate.localEulerAngles.y, HeroRotation.y + HeroRotateY, ref currentSpeed, 0.1f);
+                float angle = Mathf.SmoothDampAngle(TargetRotate.localEulerAngles.y, HeroRotation.y + HeroRotateY, ref currentSpeed, 0.1f);
                 HeroRotateY = (HeroRotateX - Input.mousePosition.x) / 2;
                 TargetRotate.localEulerAngles = new Vector3(HeroRotation.x, angle, HeroRotation.z);
             }

@@ -45,8 +45,7 @@ public class SkillWeaponDetail : MonoBehaviour
             OnSkillSelected(data);
         }
         Data = data;
-        var sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_Skill_" + data.ID);
-        weapon.sprite = sprite;
+        weapon.sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_Skill_" + data.ID);
         Name.text = data.Name;
         proile.text ="　　" + data.Introduce;
         // A purchase effect left over from the previously shown skill is removed when the

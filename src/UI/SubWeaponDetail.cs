@@ -45,8 +45,7 @@ public class SubWeaponDetail : MonoBehaviour
             OnSubWeaponSelected(data);
         }
         Data = data;
-        var sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_Skill_" + data.ID);
-        weapon.sprite = sprite;
+        weapon.sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_Skill_" + data.ID);
         Name.text = data.Name;
         proile.text = "　　" + data.Introduce;
         MaxCount.text = "/" + data.MaxCount;
@@ -85,8 +84,7 @@ public class SubWeaponDetail : MonoBehaviour
             }
             else
             {
-                var tempSkills = Client.Player.MainHeroInfo.Skills;
-                int count = tempSkills.Count(s => s.Data.Type == SkillType.HeroSubWeapon);
+                int count = Client.Player.MainHeroInfo.Skills.Count(s => s.Data.Type == SkillType.HeroSubWeapon);
                 // The tip shows the number of slots left after this equip: count 0 leaves two, 1
                 // leaves one, and 2 fills all slots.
                 if (count<3)

@@ -154,8 +154,7 @@ namespace UI
         {
             // Normal kills are worth 1 coin, elites 10 and bosses 100. For example, 40, 3 and 1
             // give 40 + 30 + 100 = 170.
-            var ValueAll = normalEnmey + 10 * SpecialEnemy + 100 * Boss;
-            return ValueAll;
+            return normalEnmey + 10 * SpecialEnemy + 100 * Boss;
         }
 
 
