@@ -49,7 +49,7 @@ namespace UI
             int Level = Client.Player.Level;
             // The fill is current Exp over the Exp of the next level's entry; for example, 50 /
             // 200 gives 0.25. This requires an entry for Level + 1.
-            LvPro.fillAmount = (float)Client.Player.Exp / Client.PlayerLevel[(int)(Level+1)].Exp;
+            LvPro.fillAmount = (float)Client.Player.Exp / Client.PlayerLevel[Level+1].Exp;
         }
 
         void OnDisable()

@@ -13,7 +13,7 @@ namespace UI
         public override BaseListItem AddListItem(object obj, int index)
         {
             CashData Data = (CashData)obj;
-            GameObject gametop = (GameObject)Instantiate(Prefab);
+            GameObject gametop = Instantiate(Prefab);
             gametop.transform.SetParent(ScrollRect.content.transform);
             gametop.transform.localPosition = new Vector3(0, 0, 0);
             // The scale is reset to 1 after SetParent to keep item size consistent.

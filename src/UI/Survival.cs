@@ -113,7 +113,7 @@ namespace UI
         public void ActiveButton()
         {
             EventSystem.current.firstSelectedGameObject = mainButton.gameObject;
-            (mainButton as Selectable).Select();
+            mainButton.Select();
             Debug.LogError("1");
         }
     }
