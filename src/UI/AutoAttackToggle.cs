@@ -8,8 +8,8 @@ namespace UI
     {
         void Start()
         {
-            Toggle t = gameObject.GetComponent<Toggle>();
-            t.onValueChanged.AddListener((value) =>
+            Toggle toggle = gameObject.GetComponent<Toggle>();
+            toggle.onValueChanged.AddListener((value) =>
             {
                 OnValueChanged(value);
             });

@@ -19,7 +19,7 @@ namespace UI
 		private bool		started = false;
 		private Image		image;	
 		private float		timer = 0;
-		private Color		c;
+		private Color		color;
 		
 		private void Awake()
 		{
@@ -45,10 +45,10 @@ namespace UI
 			if ( started )
 			{
 				timer += Time.deltaTime;
-				c.r = c.g = c.b = 0;
+				color.r = color.g = color.b = 0;
 				// 透明度插值模式
-				c.a = AlphaCure.Evaluate(timer/FadeTime);
-				image.color = c;
+				color.a = AlphaCure.Evaluate(timer/FadeTime);
+				image.color = color;
 				if ( timer > FadeTime && AutoDisable)
 				{
 					started = false;

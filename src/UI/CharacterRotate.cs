@@ -30,14 +30,14 @@ namespace UI
         {
         }
 
-        bool flag;
+        bool canDrag;
 
         /// <summary>
         /// Pointer down and up on this object decide whether the mouse is read in Update.
         /// </summary>
         void Start()
         {
-            flag = false;
+            canDrag = false;
             iniRotation = BackgroundRoot.instance.characterShow.characterPos.localEulerAngles;
             EventTriggerListener.GetListener(this.gameObject).onPointerDown = OnPress;
             EventTriggerListener.GetListener(this.gameObject).onPointerUp = OnPressOut;
@@ -45,7 +45,7 @@ namespace UI
 
         void Update()
         {
-            if (flag)
+            if (canDrag)
             {
                 if (Input.GetMouseButtonUp(0))
                     isPress = false;
@@ -68,9 +68,9 @@ namespace UI
 
         void OnPress(GameObject go)
         {
-            // flag gates Update, so dragging only works after the press began on this object.
+            // canDrag gates Update, so dragging only works after the press began on this object.
             isPress = true;
-            flag = true;
+            canDrag = true;
         }
 
         void OnPressOut(GameObject go)
@@ -78,7 +78,7 @@ namespace UI
 
             isPress = false;
 
-            flag = false;
+            canDrag = false;
         }
 
         void OnClick()

@@ -61,9 +61,9 @@ namespace UI
                         {
 
                             weapon = CharacterUtility.GetMainWeapon(GameClient.Client.Weapon[Data.ID].Prefab);
-                            var childGOs = weapon.GetComponentInChildren<MeshRenderer>().gameObject;
-                            var r = childGOs.AddComponent<Game.RotateLoop>();
-                            r.Speed = new Vector3(0, 30, 0);
+                            var childGO = weapon.GetComponentInChildren<MeshRenderer>().gameObject;
+                            var rot = childGO.AddComponent<Game.RotateLoop>();
+                            rot.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(Data.ID, weapon);
                         }
                         Debug.Log("主武器被创建");
@@ -76,9 +76,9 @@ namespace UI
                         if (weapon == null)
                         {
                             weapon = CharacterUtility.GetDisplaySubWeapon(GameClient.Client.Skill[Data.ID].DisplayModel);
-                            var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            var r = childGOs.AddComponent<Game.RotateLoop>();
-                            r.Speed = new Vector3(0, 30, 0);
+                            var childGO = weapon.GetComponentInChildren<Renderer>().gameObject;
+                            var rot = childGO.AddComponent<Game.RotateLoop>();
+                            rot.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(Data.ID, weapon);
                         }
                         Debug.Log("副武器被创建");
@@ -94,11 +94,11 @@ namespace UI
                         if (weapon == null)
                         {
                             weapon = CharacterUtility.GetDisplayMagicWeapon(GameClient.Client.Skill[Data.ID].DisplayModel);
-                            var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            if (childGOs != null)
+                            var childGO = weapon.GetComponentInChildren<Renderer>().gameObject;
+                            if (childGO != null)
                             {
-                                var r = childGOs.AddComponent<Game.RotateLoop>();
-                                r.Speed = new Vector3(0, 30, 0);
+                                var rot = childGO.AddComponent<Game.RotateLoop>();
+                                rot.Speed = new Vector3(0, 30, 0);
                             }
                             CacheGos.Add(Data.ID, weapon);
                         }

@@ -8,14 +8,14 @@ namespace UI
     {
         public MenuType Type;
         public Sprite sprite;
-        private Sprite tempSprite;
+        private Sprite originSprite;
         private Button button;
         private Color originColor;
 
         void Awake()
         {
             button = GetComponent<Button>();
-            tempSprite = GetComponent<Image>().sprite;
+            originSprite = GetComponent<Image>().sprite;
         }
 
         public void OnPointerClick(PointerEventData eventData)
@@ -35,7 +35,7 @@ namespace UI
             }
             else
             {
-                GetComponent<Image>().sprite = tempSprite;
+                GetComponent<Image>().sprite = originSprite;
             }
         }
     }

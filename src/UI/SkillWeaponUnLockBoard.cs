@@ -38,9 +38,9 @@ namespace UI
                         else
                         {
                             weapon = CharacterUtility.GetDisplaySubWeapon(data.DisplayModel);
-                            var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            var r = childGOs.AddComponent<Game.RotateLoop>();
-                            r.Speed = new Vector3(0, 30, 0);
+                            var childGO = weapon.GetComponentInChildren<Renderer>().gameObject;
+                            var rot = childGO.AddComponent<Game.RotateLoop>();
+                            rot.Speed = new Vector3(0, 30, 0);
                             CacheGos.Add(data.ID, weapon);
                         }
                         if (SubWeaponEffect == null)
@@ -72,11 +72,11 @@ namespace UI
                         else
                         {
                             weapon = CharacterUtility.GetDisplayMagicWeapon(data.DisplayModel);
-                            var childGOs = weapon.GetComponentInChildren<Renderer>().gameObject;
-                            if (childGOs != null)
+                            var childGO = weapon.GetComponentInChildren<Renderer>().gameObject;
+                            if (childGO != null)
                             {
-                                var r = childGOs.AddComponent<Game.RotateLoop>();
-                                r.Speed = new Vector3(0, 30, 0);
+                                var rot = childGO.AddComponent<Game.RotateLoop>();
+                                rot.Speed = new Vector3(0, 30, 0);
                             }
                             CacheGos.Add(data.ID, weapon);
                         }

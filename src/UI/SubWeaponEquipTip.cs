@@ -34,11 +34,11 @@ public class SubWeaponEquipTip : MonoBehaviour {
         {
             timer -= Time.deltaTime;
             // Alpha stays at 1 until the last second and then fades linearly to 0; the upward
-            // drift of 2*a per frame slows as it fades.
-            float a = Mathf.Clamp01(timer);
-            color.a = a;
+            // drift of 2*alpha per frame slows as it fades.
+            float alpha = Mathf.Clamp01(timer);
+            color.a = alpha;
             Tip.color = color;
-            Tip.rectTransform.anchoredPosition += new Vector2(0, 2 * a);
+            Tip.rectTransform.anchoredPosition += new Vector2(0, 2 * alpha);
         }
         else
         {
