@@ -226,11 +226,11 @@ namespace UI
 				{
 					// The hero preview is always armed with the main hero's weapons, whichever
 					// hero is selected. Weapons must be non-empty because element 0 is read.
-					var hero = weapon.GetComponent<CharacterWeapon>();
+					var characterWeapon = weapon.GetComponent<CharacterWeapon>();
                     Debug.Log(Client.Player.MainHeroInfo.Weapons.Count);
                     Debug.Log(Client.Player.MainHeroInfo.Weapons[0].Data.ID);
-                    hero.InitWeaponWithWeaponInfo(Client.Player.MainHeroInfo.Weapons);
-					hero.UseWeapon(0);
+                    characterWeapon.InitWeaponWithWeaponInfo(Client.Player.MainHeroInfo.Weapons);
+					characterWeapon.UseWeapon(0);
 				}
 
 				for (int i = 0; i < HeroListItem.Count; i++)
@@ -307,8 +307,7 @@ namespace UI
 						// Built from DisplayModel but cached under Prefab. A later item with the
 						// same Prefab reuses this model even if its DisplayModel differs.
 						weapon = CharacterUtility.GetDisplaySubWeapon(data.DisplayModel);
-						var modelObj = weapon;
-                        var rot = modelObj.AddComponent<Game.RotateLoop>();
+                        var rot = weapon.AddComponent<Game.RotateLoop>();
                         rot.Speed = new Vector3(0, 30, 0);
 						cacheGos.Add(data.Prefab, weapon);
 					}
