@@ -76,8 +76,7 @@ namespace UI
             }
             Data = data;
             info = Data.MyWeaponInfo;
-            Sprite mysprite = AtlasManager.GetSprite("Atlas_Game", "Icon_ShopBoard_MainWeapon_" + data.ID);
-            Weapon.sprite = mysprite;
+            Weapon.sprite = AtlasManager.GetSprite("Atlas_Game", "Icon_ShopBoard_MainWeapon_" + data.ID);
             stars = data.Stars;
             foreach (Image image in Stars)
             {
@@ -105,8 +104,7 @@ namespace UI
 
             // The sprite name ends with the star count, e.g. 3 stars gives
             // "Icon_MainWeapon_Fragment3".
-            Sprite sprite = AtlasManager.GetSprite("Atlas_Menu", "Icon_MainWeapon_Fragment" + stars);
-            Fragment.sprite = sprite;
+            Fragment.sprite = AtlasManager.GetSprite("Atlas_Menu", "Icon_MainWeapon_Fragment" + stars);
             UpdateInfo();
         }
 
@@ -116,10 +114,10 @@ namespace UI
         public void UpdateInfo()
         {
             name.text = Data.Name;
-            var keyValuePairs = new List<Fragment>(Client.Player.Fragments.Values);
+            var fragments = new List<Fragment>(Client.Player.Fragments.Values);
             // The fragment kind is picked by position in Fragments.Values, using star count minus
             // one. So stars must be at least 1 and no more than the number of fragment kinds.
-            ItemType itemType = keyValuePairs[stars - 1].type;
+            ItemType itemType = fragments[stars - 1].type;
             Fragment fragmentdata = Client.Player.Fragments[itemType];
             FragmentAmount.text = fragmentdata.Number.ToString();
 
@@ -265,9 +263,9 @@ namespace UI
         {
             // Clears every upgrade effect spawned while the panel was open and restores the saved
             // position.
-            foreach (GameObject gameObject in Effects)
+            foreach (GameObject effect in Effects)
             {
-                Destroy(gameObject);
+                Destroy(effect);
             }
             Effects.Clear();
             transform.rectTransform().anchoredPosition = position;
