@@ -9,44 +9,41 @@ namespace UI
     {
         public static void ShowStoryDialogWithHero(string name,string content)
         {
-            Transform parent = null;
             //cache关联展示剧情界面UI
             HelpRootController.Ins.InitHelp(HelpType.Story);
-            parent = HelpRootController.Ins.transform.FindChild("StoryDialog");
-            StoryDialog storyDialog = parent.GetComponent<StoryDialog>();
+            Transform dialog = HelpRootController.Ins.transform.FindChild("StoryDialog");
+            StoryDialog storyDialog = dialog.GetComponent<StoryDialog>();
             storyDialog.Content.text = name + ":\u3000" + content;
         }
         public static void ShowStoryDialogWithHero(int id, string content)
         {
-            Transform parent = null;
             //cache关联展示剧情界面UI
             HelpRootController.Ins.InitHelp(HelpType.Story);
-            parent = HelpRootController.Ins.transform.FindChild("StoryDialog");
-            StoryDialog storyDialog = parent.GetComponent<StoryDialog>();
+            Transform dialog = HelpRootController.Ins.transform.FindChild("StoryDialog");
+            StoryDialog storyDialog = dialog.GetComponent<StoryDialog>();
             HeroData data = Client.Hero[id];
-            string name = data.Name;
-            storyDialog.Name.text = name;//英雄姓名
+            storyDialog.Name.text = data.Name;//英雄姓名
             storyDialog.HeroIcon.sprite = AtlasManager.GetSprite(DataDef.AtlasGameName, "Icon_Hero_" + id);
             storyDialog.Content.text = content;//剧情内容				
         }
 
         public static void ClearAllStoryDialog()
         {
-            Transform parent = HelpRootController.Ins.transform.FindChild("StoryDialog");
-            if (parent != null)
+            Transform dialog = HelpRootController.Ins.transform.FindChild("StoryDialog");
+            if (dialog != null)
             {
-                parent.gameObject.SetActive(false);
+                dialog.gameObject.SetActive(false);
             }
         }
         public static void ShowClickGuide(Vector2 pos, float radius)
         {
             HelpRootController.Ins.InitHelp(HelpType.Click_Guide);
-            Transform ts = HelpRootController.Ins.transform.FindChild("TouchArea");
+            Transform touchArea = HelpRootController.Ins.transform.FindChild("TouchArea");
             Transform darkHole = HelpRootController.Ins.transform.FindChild("DarkHole");
             DarkHole hole = darkHole.GetComponent<DarkHole>();
             Rect rect = new Rect(pos.x - radius / 2, pos.y - radius / 2, radius, radius);
-            ts.rectTransform().sizeDelta = new Vector2(radius, radius);
-            ts.rectTransform().anchoredPosition = pos;
+            touchArea.rectTransform().sizeDelta = new Vector2(radius, radius);
+            touchArea.rectTransform().anchoredPosition = pos;
             hole.Set(rect);
         }
     }
