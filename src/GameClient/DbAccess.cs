@@ -1,4 +1,3 @@
-// Stand-in for the game's missing DbAccess class and its reader extensions: opens the decrypted data file and reads whole tables.
 using System;
 using System.Data;
 using System.Data.Common;
