@@ -281,8 +281,7 @@ namespace GameClient
             {
                 //掉落物 最大最小区间
                 int value = UnityEngine.Random.Range(find.Min, find.Max + 1);
-                GameReward item = new GameReward(find.ID, value);
-                return item;
+                return new GameReward(find.ID, value);
             }
             return null;
         }

@@ -25,8 +25,7 @@ namespace GameClient {
         public List<CashData> GetAllCashDatas() {
             // A copy, so callers cannot change the dictionary; order follows the dictionary, not
             // ID.
-            var cashdatas = new List<CashData>(CashDatas.Values);
-            return cashdatas;
+            return new List<CashData>(CashDatas.Values);
         }
 
         public override void InitData(DbAccess db) {

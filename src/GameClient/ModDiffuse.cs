@@ -20,8 +20,7 @@ namespace GameClient {
 
         public List<DiffuseData> GetAllDiffuseDatas() {
             // Returns a copy of the values, so the caller can change the list freely.
-            List<DiffuseData> diffuseList = new List<DiffuseData>(diffuseDatas.Values);
-            return diffuseList;
+            return new List<DiffuseData>(diffuseDatas.Values);
         }
 
         public override void InitData(DbAccess db) {

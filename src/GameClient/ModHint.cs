@@ -21,8 +21,7 @@ namespace GameClient
 
         public List<HintData> GetAlllHintDatas()
         {
-            List<HintData> datas = new List<HintData>( HintDatas.Values);
-            return datas; 
+            return new List<HintData>( HintDatas.Values);
         }
 
         /// <summary>

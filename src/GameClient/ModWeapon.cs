@@ -41,8 +41,7 @@ namespace GameClient
         /// </summary>
         public List<WeaponData> GetAllWeapons()
         {
-            List<WeaponData> value = new List<WeaponData>(weaponsDict.Values);
-            return value;
+            return new List<WeaponData>(weaponsDict.Values);
         }
 
         /// <summary>
@@ -56,16 +55,14 @@ namespace GameClient
             // order.
             pList.Sort((a, b) =>
             {
-                int value = a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
-                return value;
+                return a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
             });
 
             List<WeaponData> others = heroWeapon.FindAll(t => !t.MyWeaponInfo.Equiped);
             List<WeaponData> others_unlocked = others.FindAll(t => t.MyWeaponInfo.Unlocked);
             others_unlocked.Sort((a, b) =>
             {
-                int value = a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
-                return value;
+                return a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
             });
 
             List<WeaponData> others_locked = others.FindAll(t => !t.MyWeaponInfo.Unlocked);
@@ -73,8 +70,7 @@ namespace GameClient
             {
                 // Locked weapons are ranked by the item-table price stored under the same ID. An
                 // ID with no item row makes this sort throw.
-                int value = Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price);
-                return value;
+                return Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price);
             });
 
             List<WeaponData> all = new List<WeaponData>();
