@@ -115,16 +115,14 @@ namespace GameClient
                 }
                 // Every loaded hero gets a level 1 HeroInfo up front, so MyHeroInfo is never null
                 // for heroes in this module.
-                HeroInfo info = new HeroInfo(data, 1);
-                data.MyHeroInfo = info;
+                data.MyHeroInfo = new HeroInfo(data, 1);
                 // Dictionary.Add throws on a duplicate hero ID, which aborts loading of the rest
                 // of the table.
                 this.heros.Add(data.ID, data);
                 path = path + data.Prefab;
-                GameObject item = Resources.Load<GameObject>(path);
                 // The key is the full resource path, such as "Hero/" plus the prefab name; heroes
                 // sharing a prefab share its entry.
-                this.preLoadGos[path] = item;
+                this.preLoadGos[path] = Resources.Load<GameObject>(path);
             }
         }
 

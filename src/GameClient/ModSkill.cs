@@ -103,12 +103,10 @@ namespace GameClient
             while (reader.Read())
             {
                 SkillData data = new SkillData(reader);
-                SkillBase item = Resources.Load<SkillBase>("skill/" + data.Prefab);
-                this.preloadSkill["skill/" + data.Prefab] = item;
+                this.preloadSkill["skill/" + data.Prefab] = Resources.Load<SkillBase>("skill/" + data.Prefab);
                 // Every skill gets a level 1 SkillInfo, so MySkillInfo is never null after
                 // loading.
-                SkillInfo info = new SkillInfo(data, 1);
-                data.MySkillInfo = info;
+                data.MySkillInfo = new SkillInfo(data, 1);
                 this.allSkills.Add(data.ID, data);
                 // Skills of other types are still indexed and preloaded but appear in neither shop
                 // list.

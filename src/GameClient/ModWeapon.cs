@@ -92,8 +92,7 @@ namespace GameClient
             while (reader.Read())
             {
                 WeaponData data = new WeaponData(reader);
-                WeaponInfo info = new WeaponInfo(data, 1);
-                data.MyWeaponInfo = info;
+                data.MyWeaponInfo = new WeaponInfo(data, 1);
                 weaponsDict.Add(data.ID, data);
                 if (data.IsHeroWeapon)
                 {
