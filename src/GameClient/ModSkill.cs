@@ -19,9 +19,9 @@ namespace GameClient
         private Vector2 _infoScrollPos;
         private List<SkillData> heroSkills;
         private List<SkillData> magicPropSkills;
-        private int _heroRace;
+        private int _tabIndex;
         private List<SkillData> _AllSkills;
-        private string[] _SkillName;
+        private string[] _tabNames;
         private int _selected;
         private List<SkillData> _skill;
         private string[] _SKillStr;
@@ -44,21 +44,21 @@ namespace GameClient
         /// </summary>
         public List<SkillData> GetHeroSubWeaponSkills()
         {
-            List<SkillData> list = this.heroSkills.FindAll(t => t.MySkillInfo.Equiped);
+            List<SkillData> equipped = this.heroSkills.FindAll(t => t.MySkillInfo.Equiped);
             // Every HeroSkill must have an item entry under the same ID, or this lookup throws.
-            list.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
-            List<SkillData> list2 = this.heroSkills.FindAll(t => !t.MySkillInfo.Equiped);
+            equipped.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
+            List<SkillData> unequipped = this.heroSkills.FindAll(t => !t.MySkillInfo.Equiped);
             // Ownership here means a positive count, not the Unlocked flag, so a skill used down
             // to zero falls back to the unowned group.
-            List<SkillData> list3 = list2.FindAll(t => ((int)t.MySkillInfo.number) > 0);
-            list3.Sort((a, b) => a.MySkillInfo.UpgradePrice.CompareTo(b.MySkillInfo.UpgradePrice));
-            List<SkillData> list4 = list2.FindAll(t => ((int)t.MySkillInfo.number) < 1);
-            list4.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
-            List<SkillData> list5 = new List<SkillData>();
-            list5.AddRange(list);
-            list5.AddRange(list3);
-            list5.AddRange(list4);
-            return list5;
+            List<SkillData> owned = unequipped.FindAll(t => ((int)t.MySkillInfo.number) > 0);
+            owned.Sort((a, b) => a.MySkillInfo.UpgradePrice.CompareTo(b.MySkillInfo.UpgradePrice));
+            List<SkillData> unowned = unequipped.FindAll(t => ((int)t.MySkillInfo.number) < 1);
+            unowned.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
+            List<SkillData> ordered = new List<SkillData>();
+            ordered.AddRange(equipped);
+            ordered.AddRange(owned);
+            ordered.AddRange(unowned);
+            return ordered;
         }
 
         /// <summary>
@@ -67,16 +67,16 @@ namespace GameClient
         /// </summary>
         public List<SkillData> GetMagicPropSkills()
         {
-            List<SkillData> list = this.magicPropSkills.FindAll(t => t.MySkillInfo.Equiped);
-            List<SkillData> list2 = this.magicPropSkills.FindAll(t => !t.MySkillInfo.Equiped);
-            List<SkillData> list3 = list2.FindAll(t => t.MySkillInfo.Unlocked);
-            List<SkillData> list4 = list2.FindAll(t => !t.MySkillInfo.Unlocked);
-            list4.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
-            List<SkillData> list5 = new List<SkillData>();
-            list5.AddRange(list);
-            list5.AddRange(list3);
-            list5.AddRange(list4);
-            return list5;
+            List<SkillData> equipped = this.magicPropSkills.FindAll(t => t.MySkillInfo.Equiped);
+            List<SkillData> unequipped = this.magicPropSkills.FindAll(t => !t.MySkillInfo.Equiped);
+            List<SkillData> unlocked = unequipped.FindAll(t => t.MySkillInfo.Unlocked);
+            List<SkillData> locked = unequipped.FindAll(t => !t.MySkillInfo.Unlocked);
+            locked.Sort((a, b) => Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price));
+            List<SkillData> ordered = new List<SkillData>();
+            ordered.AddRange(equipped);
+            ordered.AddRange(unlocked);
+            ordered.AddRange(locked);
+            return ordered;
         }
 
         /// <summary>
@@ -168,33 +168,33 @@ namespace GameClient
         private void OnWinClose()
         {
             this._AllSkills = null;
-            this._SkillName = null;
+            this._tabNames = null;
             this._skill = null;
             this._SKillStr = null;
         }
 
         /// <summary>
-        /// _heroRace selects the tab: 0 is sub-weapons and 1 is magic props. The tab labels are
+        /// _tabIndex selects the tab: 0 is sub-weapons and 1 is magic props. The tab labels are
         /// built once, while the skill list is rebuilt on every call.
         /// </summary>
         private void OnWinOpen()
         {
-            if (this._SkillName == null)
+            if (this._tabNames == null)
             {
                 this._AllSkills = new List<SkillData>(this.allSkills.Values);
-                this._SkillName = new string[2];
-                this._SkillName[0] = "副武器";
-                this._SkillName[1] = "法器";
+                this._tabNames = new string[2];
+                this._tabNames[0] = "副武器";
+                this._tabNames[1] = "法器";
             }
-            if (this._heroRace == 0)
+            if (this._tabIndex == 0)
             {
                 this._skill = this.GetHeroSubWeaponSkills();
             }
-            else if (this._heroRace == 1)
+            else if (this._tabIndex == 1)
             {
                 this._skill = this.GetMagicPropSkills();
             }
-            // If _heroRace were neither 0 nor 1, _skill would stay null here and this would throw.
+            // If _tabIndex were neither 0 nor 1, _skill would stay null here and this would throw.
             this._SKillStr = new string[this._skill.Count];
             for (int i = 0; i < this._skill.Count; i++)
             {
@@ -204,12 +204,12 @@ namespace GameClient
 
         private void WinFunc()
         {
-            int num = GUILayout.SelectionGrid(this._heroRace, this._SkillName, this._SkillName.Length, new GUILayoutOption[0]);
+            int tabIndex = GUILayout.SelectionGrid(this._tabIndex, this._tabNames, this._tabNames.Length, new GUILayoutOption[0]);
             // Switching tabs resets the selection to 0 so that it cannot point past the end of the
             // new, possibly shorter list.
-            if (num != this._heroRace)
+            if (tabIndex != this._tabIndex)
             {
-                this._heroRace = num;
+                this._tabIndex = tabIndex;
                 this._selected = 0;
                 this.OnWinOpen();
             }
@@ -298,8 +298,7 @@ namespace GameClient
 
         public void UnlockSkill(SkillData data)
         {
-            SkillData data2 = data;
-            data2.MySkillInfo.UnLock();
+            data.MySkillInfo.UnLock();
         }
 
         public SkillData this[int SkillID]
