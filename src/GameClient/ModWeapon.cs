@@ -50,10 +50,10 @@ namespace GameClient
         /// </summary>
         public List<WeaponData> GetHeroWeapons()
         {
-            List<WeaponData> pList = heroWeapon.FindAll(t => t.MyWeaponInfo.Equiped); //装备中
+            List<WeaponData> equipped = heroWeapon.FindAll(t => t.MyWeaponInfo.Equiped); //装备中
             // List.Sort is not stable, so weapons with equal upgrade prices may come back in any
             // order.
-            pList.Sort((a, b) =>
+            equipped.Sort((a, b) =>
             {
                 return a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
             });
@@ -74,7 +74,7 @@ namespace GameClient
             });
 
             List<WeaponData> all = new List<WeaponData>();
-            all.AddRange(pList);
+            all.AddRange(equipped);
             all.AddRange(others_unlocked);
             all.AddRange(others_locked);
 
@@ -122,8 +122,7 @@ namespace GameClient
 
         public void BuyWeaponEdtior(WeaponData data)
         {
-            WeaponData weapon = data as WeaponData;
-            weapon.MyWeaponInfo.UnLock();
+            data.MyWeaponInfo.UnLock();
         }
 
         public void UpgradeWeaponEditor(WeaponData data)
