@@ -98,11 +98,11 @@ namespace GameClient
 
 			// The Exp column holds a base value and a per-level increment, read as a pair; an
 			// empty string leaves both at zero.
-			string str = (string)reader.GetValue("Exp");
+			string expStr = (string)reader.GetValue("Exp");
 			Exp_a = 0;
 			Exp_b = 0;
-			if (str.Length > 0){
-				StringExt.TryGet2IntValue(str,out Exp_a,out Exp_b);
+			if (expStr.Length > 0){
+				StringExt.TryGet2IntValue(expStr,out Exp_a,out Exp_b);
 			}
 
 			string skillids = reader.GetNullableString ("Skills");

@@ -206,9 +206,9 @@ namespace GameClient
 				hi.Weapons = Client.Player.MainHeroInfo.Weapons;
 				Client.Player.MainHeroInfo = hi;
 
-				HeroInfo gpHero;
-				Client.Player.MyHeros.TryGetValue(this.Data.ID,out gpHero);
-				if(gpHero == null){
+				HeroInfo ownedHero;
+				Client.Player.MyHeros.TryGetValue(this.Data.ID,out ownedHero);
+				if(ownedHero == null){
 					Client.Player.MyHeros.Add (Data.ID, this);
 				}
 				Client.Save (true);

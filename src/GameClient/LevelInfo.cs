@@ -225,12 +225,12 @@ namespace GameClient
                 // 177.6 gives 178.
                 heroInfo.Life = Mathf.CeilToInt(heroInfo.Life * eliteData.HPTime);
 
-                List<SkillData> skills2 = eliteData.skills;
-                for (int i = 0; i < skills2.Count; i++)
+                List<SkillData> eliteSkills = eliteData.skills;
+                for (int i = 0; i < eliteSkills.Count; i++)
                 {
                     // Elite skills use the hero's level, while normal skills above use the wave
                     // entry's level.
-                    SkillInfo skill = new SkillInfo(skills2[i], heroInfo.Level);
+                    SkillInfo skill = new SkillInfo(eliteSkills[i], heroInfo.Level);
                     skill.Unlocked = true;
                     heroInfo.Skills.Add(skill);
                 }

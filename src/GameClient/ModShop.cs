@@ -72,8 +72,8 @@ namespace GameClient
 
         public ShopData GetLuckyDraw()
         {
-            var showCount = UnityEngine.Random.Range(0, showItems.Count);
-            return showItems[showCount];
+            var index = UnityEngine.Random.Range(0, showItems.Count);
+            return showItems[index];
         }
 
         public override void InitData(DbAccess db)

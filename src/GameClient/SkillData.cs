@@ -76,32 +76,32 @@ namespace GameClient
             this.DisplayModel = reader.GetNullableString("Display");
             this.UnLockEffect = reader.GetNullableString("UnLockEffect");
             this.IsPassive = (bool) reader.GetValue("IsPassive");
-            string arg = (string)reader.GetValue("Arg1");
+            string damageArg = (string)reader.GetValue("Arg1");
             // An empty argument column leaves that argument unset, which means CalculateAttr will
             // not copy it.
-            if (arg.Length != 0)
+            if (damageArg.Length != 0)
             {
-                SetArgs(SkillArgsType.Damage, arg);
+                SetArgs(SkillArgsType.Damage, damageArg);
             }
-            string arg1 = (string)reader.GetValue("Arg2");
-            if (arg1.Length != 0)
+            string continueTimeArg = (string)reader.GetValue("Arg2");
+            if (continueTimeArg.Length != 0)
             {
-                SetArgs(SkillArgsType.ContinueTime, arg1);
+                SetArgs(SkillArgsType.ContinueTime, continueTimeArg);
             }
-            string arg2 = (string)reader.GetValue("Arg3");
-            if (arg2.Length != 0)
+            string intervalArg = (string)reader.GetValue("Arg3");
+            if (intervalArg.Length != 0)
             {
-                SetArgs(SkillArgsType.Interval, arg2);
+                SetArgs(SkillArgsType.Interval, intervalArg);
             }
-            string arg3 = (string)reader.GetValue("Arg4");
-            if (arg3.Length != 0)
+            string critRateArg = (string)reader.GetValue("Arg4");
+            if (critRateArg.Length != 0)
             {
-                SetArgs(SkillArgsType.CritRate, arg3);
+                SetArgs(SkillArgsType.CritRate, critRateArg);
             }
-            string arg4 = (string)reader.GetValue("Arg5");
-            if (arg4.Length != 0)
+            string buffValueArg = (string)reader.GetValue("Arg5");
+            if (buffValueArg.Length != 0)
             {
-                SetArgs(SkillArgsType.BuffValue, arg4);
+                SetArgs(SkillArgsType.BuffValue, buffValueArg);
             }
         }
 

@@ -38,8 +38,8 @@ namespace GameClient
         /// </summary>
         public SkillInfo(JObject json)
         {
-            int index = (int)json["SkillID"];
-            this.Data = Client.Skill[index];
+            int skillId = (int)json["SkillID"];
+            this.Data = Client.Skill[skillId];
             this.SetData(json);
             this.CalculateAttr();
         }

@@ -42,9 +42,9 @@ namespace GameClient
             {
                 if (callback != null)
                 {
-                    WebRequest rq1 = new WebRequest(null, callback);
-                    rq1.errMsg = "Network not avaliable!";
-                    callback(rq1);
+                    WebRequest offlineRq = new WebRequest(null, callback);
+                    offlineRq.errMsg = "Network not avaliable!";
+                    callback(offlineRq);
                 }
                 return;
             }
