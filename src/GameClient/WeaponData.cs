@@ -274,14 +274,14 @@ namespace GameClient
         /// </summary>
         public void Euquip(Action<bool> onDone = null)
         {
-            var heros = Client.Player.MainHeroInfo.Weapons;
+            var weapons = Client.Player.MainHeroInfo.Weapons;
             // Iterates backwards because UnEuquip removes from this same list.
-            for (var i = heros.Count - 1; i >= 0; i--)
+            for (var i = weapons.Count - 1; i >= 0; i--)
             {
-                heros[i].UnEuquip();
+                weapons[i].UnEuquip();
             }
             equiped = true;
-            heros.Add(this);
+            weapons.Add(this);
             Client.Save(true);
             if (onDone != null)
             {
