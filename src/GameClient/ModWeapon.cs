@@ -41,8 +41,7 @@ namespace GameClient
         /// </summary>
         public List<WeaponData> GetAllWeapons()
         {
-            List<WeaponData> value = new List<WeaponData>(weaponsDict.Values);
-            return value;
+            return new List<WeaponData>(weaponsDict.Values);
         }
 
         /// <summary>
@@ -51,21 +50,19 @@ namespace GameClient
         /// </summary>
         public List<WeaponData> GetHeroWeapons()
         {
-            List<WeaponData> pList = heroWeapon.FindAll(t => t.MyWeaponInfo.Equiped); //装备中
+            List<WeaponData> equipped = heroWeapon.FindAll(t => t.MyWeaponInfo.Equiped); //装备中
             // List.Sort is not stable, so weapons with equal upgrade prices may come back in any
             // order.
-            pList.Sort((a, b) =>
+            equipped.Sort((a, b) =>
             {
-                int value = a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
-                return value;
+                return a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
             });
 
             List<WeaponData> others = heroWeapon.FindAll(t => !t.MyWeaponInfo.Equiped);
             List<WeaponData> others_unlocked = others.FindAll(t => t.MyWeaponInfo.Unlocked);
             others_unlocked.Sort((a, b) =>
             {
-                int value = a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
-                return value;
+                return a.MyWeaponInfo.UpgradePrice.CompareTo(b.MyWeaponInfo.UpgradePrice);
             });
 
             List<WeaponData> others_locked = others.FindAll(t => !t.MyWeaponInfo.Unlocked);
@@ -73,12 +70,11 @@ namespace GameClient
             {
                 // Locked weapons are ranked by the item-table price stored under the same ID. An
                 // ID with no item row makes this sort throw.
-                int value = Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price);
-                return value;
+                return Client.Item[a.ID].price.CompareTo(Client.Item[b.ID].price);
             });
 
             List<WeaponData> all = new List<WeaponData>();
-            all.AddRange(pList);
+            all.AddRange(equipped);
             all.AddRange(others_unlocked);
             all.AddRange(others_locked);
 
@@ -96,8 +92,7 @@ namespace GameClient
             while (reader.Read())
             {
                 WeaponData data = new WeaponData(reader);
-                WeaponInfo info = new WeaponInfo(data, 1);
-                data.MyWeaponInfo = info;
+                data.MyWeaponInfo = new WeaponInfo(data, 1);
                 weaponsDict.Add(data.ID, data);
                 if (data.IsHeroWeapon)
                 {
@@ -127,8 +122,7 @@ namespace GameClient
 
         public void BuyWeaponEdtior(WeaponData data)
         {
-            WeaponData weapon = data as WeaponData;
-            weapon.MyWeaponInfo.UnLock();
+            data.MyWeaponInfo.UnLock();
         }
 
         public void UpgradeWeaponEditor(WeaponData data)
