@@ -19,7 +19,7 @@ namespace Game
             SavePointEffect = GloabResource.Ins.SavePointEffect;
             // The effect is parented to the trigger and starts hidden, and the collider is
             // disabled until an area shows the save point.
-            go = Instantiate(SavePointEffect, transform.position, Quaternion.identity) as GameObject;
+            go = Instantiate(SavePointEffect, transform.position, Quaternion.identity);
             go.transform.parent = transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

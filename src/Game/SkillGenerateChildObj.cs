@@ -37,7 +37,7 @@ namespace Game
             CharacterBase user = skillBase.skillInfo.User;
             // The offset is rotated by the user's facing, so it is relative to where the user
             // looks, not to this skill's transform.
-            GameObject obj = Instantiate(Obj, user.Position + user.transform.rotation * Offset, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(Obj, user.Position + user.transform.rotation * Offset, Quaternion.identity);
             //复制角色
             SkillCallCharacter call = obj.GetComponent<SkillCallCharacter>();
             if (call != null)

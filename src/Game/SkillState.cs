@@ -8,9 +8,8 @@ namespace Game
         public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             base.OnStateEnter(animator, stateInfo, layerIndex);
-            // The component is looked up as CharacterSkill and cast to CharacterBase. The cast
-            // gives null unless that component derives from CharacterBase.
-            character = animator.GetComponent<CharacterSkill>() as CharacterBase;
+            // The component is looked up as CharacterSkill, which derives from CharacterBase.
+            character = animator.GetComponent<CharacterSkill>();
         }
 
         public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -31,7 +31,7 @@ namespace Game
         {
             // Created in Start rather than Awake, so Enable or Disable calls made before Start
             // skip the fade because FadeController is still null.
-            go = Instantiate(GloabResource.Ins.StoryEffect, transform.position, Quaternion.identity) as GameObject;
+            go = Instantiate(GloabResource.Ins.StoryEffect, transform.position, Quaternion.identity);
             go.transform.parent = transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

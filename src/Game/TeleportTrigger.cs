@@ -17,7 +17,7 @@ namespace Game
 
         private void Awake()
         {
-            GameObject go = Instantiate(GloabResource.Ins.TeleportEffect, transform.position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(GloabResource.Ins.TeleportEffect, transform.position, Quaternion.identity);
             go.transform.parent = transform;
             go.transform.localPosition = Vector3.zero;
             // Angle is applied to the effect only; the trigger itself keeps its own rotation.

@@ -101,7 +101,7 @@ namespace Game
                     if (info.EliteType > EliteType.Elite)
                     {
                         EliteData eliteData = Client.Elite[(int)info.EliteType];
-                        info.Life = Mathf.CeilToInt((float)info.Life * eliteData.HPTime);
+                        info.Life = Mathf.CeilToInt(info.Life * eliteData.HPTime);
                         List<SkillData> eliteSkillData = eliteData.skills;
                         for (int eliteSkillIdx = 0; eliteSkillIdx < eliteSkillData.Count; eliteSkillIdx++)
                         {
