@@ -86,8 +86,7 @@ namespace Game
         {
             // Example: 5 s used of 20 gives 0.75. The value goes below zero once shootTimer passes
             // PowerTime.
-            float val = 1 - shootTimer / PowerTime;
-            return val;
+            return 1 - shootTimer / PowerTime;
         }
     }
 }
