@@ -56,9 +56,6 @@ namespace Game
         [HeavyDutyInspector.HideConditional("UseSpecificOffsets", true)]
         public List<Vector3> SpecificOffsets;
 
-        /// <summary>
-        /// Kept as invervalTimer to match the field naming of GenerateInverval.
-        /// </summary>
         float invervalTimer;
         int generatedCount;
         Vector3 startCenter;
