@@ -40,8 +40,8 @@ namespace Game
             if (exploded) return;
             if (collider.CompareTag("Character"))
             {
-                CharacterBase c = collider.GetComponent<CharacterBase>();
-                if (c.characterHealth.Team != User.characterHealth.Team)
+                CharacterBase character = collider.GetComponent<CharacterBase>();
+                if (character.characterHealth.Team != User.characterHealth.Team)
                 {
                     // The flag is set before spawning so a second overlap in the same frame cannot
                     // explode again.

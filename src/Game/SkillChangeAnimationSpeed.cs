@@ -23,16 +23,16 @@ namespace Game
             skillBase.doSkillAffectDic[AffectIndex] += new SkillBase.OnSkillAffect(HandleSkillAffect);
         }
 
-        void HandleSkillAffect(CharacterBase c)
+        void HandleSkillAffect(CharacterBase character)
         {
             started = true;
             timer = 0;
             // Every character hit is kept with the animator speed it had at its first hit, and
             // each is restored when the change ends; a second hit during the change keeps the
             // speed from before the first.
-            if (!originSpeeds.ContainsKey(c))
+            if (!originSpeeds.ContainsKey(character))
             {
-                originSpeeds.Add(c, c.characterState.animator.speed);
+                originSpeeds.Add(character, character.characterState.animator.speed);
             }
         }
 

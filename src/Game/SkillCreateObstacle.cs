@@ -99,15 +99,15 @@ namespace Game
 
                 for (int i = 0; i < affectCharacterList.Count; i++)
                 {
-                    CharacterBase c = affectCharacterList[i];
-                    Vector3 heading = this.transform.position - c.Position;
-                    float dot = Vector3.Dot(heading, c.transform.forward);
+                    CharacterBase character = affectCharacterList[i];
+                    Vector3 heading = this.transform.position - character.Position;
+                    float dot = Vector3.Dot(heading, character.transform.forward);
 
                     if (dot < 0 || heroCount == 0)
                     {
                         // i-- keeps the loop from skipping the element that shifts into the
                         // removed slot.
-                        affectCharacterList.Remove(c);
+                        affectCharacterList.Remove(character);
                         i--;
                     }
                 }
@@ -124,16 +124,16 @@ namespace Game
             if (collider.CompareTag("Character"))
             {
 
-                CharacterBase c = collider.GetComponent<CharacterBase>();
+                CharacterBase character = collider.GetComponent<CharacterBase>();
 
-                if (c != null)
+                if (character != null)
                 {
-                    if (c.characterHealth.RoleType != RoleType.Hero)
+                    if (character.characterHealth.RoleType != RoleType.Hero)
                     {
                         // New characters are tracked only while an allied hero is inside.
-                        if (heroCount > 0 && !affectCharacterList.Contains(c))
+                        if (heroCount > 0 && !affectCharacterList.Contains(character))
                         {
-                            affectCharacterList.Add(c);
+                            affectCharacterList.Add(character);
                         }
                     }
                     else
@@ -150,15 +150,15 @@ namespace Game
         {
             if (collider.CompareTag("Character"))
             {
-                CharacterBase c = collider.GetComponent<CharacterBase>();
+                CharacterBase character = collider.GetComponent<CharacterBase>();
 
-                if (c != null)
+                if (character != null)
                 {
-                    if (c.characterHealth.RoleType != RoleType.Hero)
+                    if (character.characterHealth.RoleType != RoleType.Hero)
                     {
-                        if (affectCharacterList.Contains(c))
+                        if (affectCharacterList.Contains(character))
                         {
-                            affectCharacterList.Remove(c);
+                            affectCharacterList.Remove(character);
                         }
                     }
                     else

@@ -40,17 +40,17 @@ namespace Game
             skillBase.doSkillAffectDic[AffectIndex] += HandleSkillDamage;
         }
 
-        protected virtual void HandleSkillDamage(CharacterBase c)
+        protected virtual void HandleSkillDamage(CharacterBase character)
         {
-            AffectDamage(c);
+            AffectDamage(character);
         }
 
         /// <summary>
         /// Invincible targets take nothing: no knockback, no hit effect and no Hurt call.
         /// </summary>
-        public void AffectDamage(CharacterBase c)
+        public void AffectDamage(CharacterBase character)
         {
-            if (c.characterHealth.IsInvincible)
+            if (character.characterHealth.IsInvincible)
                 return;
             int damage = 0;
             bool critFlag = false;
@@ -58,10 +58,10 @@ namespace Game
             CharacterAttack attack = skillBase.skillInfo.User.characterAttack;
             // A Damage value in the skill's Args overrides the inspector value for this hit only;
             // the field itself is never changed.
-            int Damage = this.Damage;
+            int baseDamage = this.Damage;
             if (skillBase.skillInfo.Args != null && skillBase.skillInfo.Args.Contains(SkillArgsType.Damage))
             {
-                Damage = (int)skillBase.skillInfo.Args.GetArgs(SkillArgsType.Damage);
+                baseDamage = (int)skillBase.skillInfo.Args.GetArgs(SkillArgsType.Damage);
             }
             if (skillBase.skillInfo.IsNormalAttack)
             {
@@ -69,49 +69,49 @@ namespace Game
                 {
                     // Distance is measured from the user's body edge, so a larger BodyRadius lets
                     // the same target count as closer.
-                    float distance = Vector3.Distance(c.Position, skillBase.skillInfo.User.Position) - skillBase.skillInfo.User.characterHealth.BodyRadius;
+                    float distance = Vector3.Distance(character.Position, skillBase.skillInfo.User.Position) - skillBase.skillInfo.User.characterHealth.BodyRadius;
                     // Melee normal attacks landing beyond 1.5 times the attack range are dropped
                     // entirely. Example: with AttackRange 2, a target 3.5 units past the body edge
                     // takes no damage.
                     if (distance > skillBase.skillInfo.User.characterAttack.AttackRange * 1.5f)
                         return;
                 }
-                damage = GameFormula.CaluateNormalAttackDamage(Damage,
+                damage = GameFormula.CaluateNormalAttackDamage(baseDamage,
                     attack.CritRate, attack.characterHealth.Level,
-                    c.characterHealth.Level, out critFlag);
+                    character.characterHealth.Level, out critFlag);
             }
             else
             {
                 // Non-normal skills deal the flat value, with no crit roll, so critFlag stays
                 // false and the crit effect cannot show.
-                damage = Damage;
+                damage = baseDamage;
             }
             //计算命中
-            if (CauseHit && c.characterHealth.RoleType != RoleType.DestructiveObject)
+            if (CauseHit && character.characterHealth.RoleType != RoleType.DestructiveObject)
             {
-                hit = GameFormula.CaluateHit(damage, c.characterHealth.MaxHP, c.characterHealth.HP, c.characterState.CurrentState(), c.characterHealth.BodyType);
+                hit = GameFormula.CaluateHit(damage, character.characterHealth.MaxHP, character.characterHealth.HP, character.characterState.CurrentState(), character.characterHealth.BodyType);
                 if (hit && skillBase.skillInfo.User != null)
                 {
-                    if (c.characterMove.CanMove
-                        && !c.characterSkill.UsingSkill)
+                    if (character.characterMove.CanMove
+                        && !character.characterSkill.UsingSkill)
                     {
                         // The direction is made local before Translate, because Translate moves in
                         // local space by default; the result is a 0.2 unit push away from the user
                         // in world terms.
-                        knockBackDir = c.Position - skillBase.skillInfo.User.Position;
+                        knockBackDir = character.Position - skillBase.skillInfo.User.Position;
                         knockBackDir = knockBackDir.normalized;
-                        knockBackDir = c.transform.InverseTransformDirection(knockBackDir);
-                        c.transform.Translate(knockBackDir * 0.2f);
+                        knockBackDir = character.transform.InverseTransformDirection(knockBackDir);
+                        character.transform.Translate(knockBackDir * 0.2f);
                     }
                 }
             }
             if (critFlag && skillBase.UseHitEffect && ShowCritHitEffect)
             {
-                Pool.SpawnEffect(skillBase.HitEffect.gameObject, c.CenterPosition, Quaternion.identity);
+                Pool.SpawnEffect(skillBase.HitEffect.gameObject, character.CenterPosition, Quaternion.identity);
             }
             // Hurt is always reached for non-invincible targets, even when the melee range check
             // has not run because the attack is remote.
-            c.characterHealth.Hurt(skillBase.skillInfo.User, damage, hit, critFlag);
+            character.characterHealth.Hurt(skillBase.skillInfo.User, damage, hit, critFlag);
         }
     }
 }

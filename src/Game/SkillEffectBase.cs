@@ -40,13 +40,13 @@ namespace Game
 
         public delegate void OnSkillDespawned();
 
-        public delegate void OnSkillTriggerCharacter(CharacterBase c);
+        public delegate void OnSkillTriggerCharacter(CharacterBase character);
 
         public delegate void OnSkillTriggerWall(Collider wall);
 
         public delegate void OnSkillTriggerGround();
 
-        public delegate void OnSkillAffect(CharacterBase c);
+        public delegate void OnSkillAffect(CharacterBase character);
 
         public event OnSkillSpawned doSkillSpawned;
 
@@ -258,14 +258,14 @@ namespace Game
             if (collider.gameObject.layer == LayerManager.Ins.CharacterLayer
               || collider.gameObject.layer == LayerManager.Ins.DestructiveObject)
             {
-                CharacterBase c = collider.GetComponent<CharacterBase>();
+                CharacterBase character = collider.GetComponent<CharacterBase>();
 
-                if (doSkillTriggerEnterCharacter != null && c != null)
+                if (doSkillTriggerEnterCharacter != null && character != null)
                 {
                     //  can't attack death players || same team
-                    if (c.characterHealth.IsAlive && c.characterHealth.Team != skillInfo.User.characterHealth.Team)
+                    if (character.characterHealth.IsAlive && character.characterHealth.Team != skillInfo.User.characterHealth.Team)
                     {
-                        doSkillTriggerEnterCharacter(c);
+                        doSkillTriggerEnterCharacter(character);
                     }
                 }
             }
@@ -286,19 +286,19 @@ namespace Game
         }
 
         /// <summary>
-        /// A null c is not recorded, but the handler is still called with null.
+        /// A null character is not recorded, but the handler is still called with null.
         /// </summary>
-        public void Affect(SkillAffectIndex index, CharacterBase c = null)
+        public void Affect(SkillAffectIndex index, CharacterBase character = null)
         {
             //  可以影响一个以上的目标
-            if (c != null)
+            if (character != null)
             {
-                skillInfo.AffectTargets.Add(c);
+                skillInfo.AffectTargets.Add(character);
             }
 
             if (doSkillAffectDic[index] != null)
             {
-                doSkillAffectDic[index](c);
+                doSkillAffectDic[index](character);
             }
             else
             {
