@@ -48,32 +48,32 @@ namespace Game
 
             foreach (var col in cols)
             {
-                Vector3 selfPos = (col.transform.position - skillBase.skillInfo.User.transform.position).normalized;
-                Vector3 userPos = skillBase.skillInfo.User.transform.forward.normalized;
+                Vector3 targetDir = (col.transform.position - skillBase.skillInfo.User.transform.position).normalized;
+                Vector3 userForward = skillBase.skillInfo.User.transform.forward.normalized;
 
                 // Vector3.Angle returns 0..180, so only the upper bound can reject; Angle 120
                 // allows 60° either side.
-                float ang = Vector3.Angle(selfPos, userPos);
+                float ang = Vector3.Angle(targetDir, userForward);
                 float fieldOfViewRange = Angle/2f;
                 if (ang < -fieldOfViewRange || ang > fieldOfViewRange)
                 {
                     continue;
                 }
 
-                var c = col.GetComponent<CharacterBase>();
+                var character = col.GetComponent<CharacterBase>();
 
-                if (c != null && c.characterHealth.IsAlive)
+                if (character != null && character.characterHealth.IsAlive)
                 {
-                    if (c.characterHealth.Team != skillBase.skillInfo.User.characterHealth.Team)
+                    if (character.characterHealth.Team != skillBase.skillInfo.User.characterHealth.Team)
                     {
-                        skillBase.Affect(AffectIndex, c);
+                        skillBase.Affect(AffectIndex, character);
                         affected = true;
                     }
 
                     //show hit effect(自由控制是否要显示打击点)
                     if (skillBase.UseHitEffect && ShowEffect)
                     {
-                        Pool.SpawnEffect(skillBase.HitEffect.gameObject, c.CenterPosition, Quaternion.identity);
+                        Pool.SpawnEffect(skillBase.HitEffect.gameObject, character.CenterPosition, Quaternion.identity);
                     }
                 }
             }
