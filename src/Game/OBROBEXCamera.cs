@@ -270,10 +270,10 @@ namespace Game
         public void SetLookAtPos(Vector3 p,float distance,Vector3 offset)
         {
             transform.LookAt(p);
-            Vector3 forward = transform.rotation * -Vector3.forward;
+            Vector3 backward = transform.rotation * -Vector3.forward;
             // The camera is placed distance units back along the line to p, then shifted by offset
             // in world space.
-            Vector3 to = p + forward * distance;
+            Vector3 to = p + backward * distance;
             transform.position = to + offset;
             lookAtPos = true;
         }

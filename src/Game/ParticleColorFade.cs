@@ -44,10 +44,10 @@ namespace Game
                     item.GetParticles(particles);
                     for (int i = 0; i < particles.Length; i++)
                     {
-                        Color light = particles[i].color;
-                        newColor.r = light.r;
-                        newColor.g = light.g;
-                        newColor.b = light.b;
+                        Color particleColor = particles[i].color;
+                        newColor.r = particleColor.r;
+                        newColor.g = particleColor.g;
+                        newColor.b = particleColor.b;
                         // The curve sets the alpha outright rather than scaling it, so a curve
                         // value of 0.5 gives alpha 0.5 whatever it was.
                         newColor.a = FadeOutCurve.Evaluate(timer / FadeTime);

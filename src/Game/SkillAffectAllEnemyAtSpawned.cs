@@ -27,7 +27,7 @@ namespace Game
         {
             if (!Delay)
             {
-                AffectOverLapAtSpawn();
+                AffectAllEnemies();
             }
             else
             {
@@ -44,13 +44,13 @@ namespace Game
                 delayTimer += Time.deltaTime;
                 if (delayTimer >= DelayTime)
                 {
-                    AffectOverLapAtSpawn();
+                    AffectAllEnemies();
                     timerStarted = false;
                 }
             }
         }
 
-        protected void AffectOverLapAtSpawn()
+        protected void AffectAllEnemies()
         {
             Debug.Log("[Game] Skil Affect All Enemy");
             // This is the live list, which an enemy leaves when Affect kills it, so it is walked

@@ -24,7 +24,7 @@ namespace Game
         
         private float timer;
         private bool started;
-        private bool affect;
+        private bool affected;
 
         //raycast
         CharacterBase character;
@@ -42,7 +42,7 @@ namespace Game
         void HandlSkillAffect()
         {
             started = true;
-            affect = false;
+            affected = false;
 
             if (skillBase.skillInfo.Args.Contains(SkillArgsType.Interval))
             {
@@ -77,9 +77,9 @@ namespace Game
                 if (hits.Length > 0)
                 {
                     timer += Time.deltaTime;
-                    // The first hit comes after more than Interval seconds; once affect is set, no
+                    // The first hit comes after more than Interval seconds; once affected is set, no
                     // further hits happen until the next spawn.
-                    if (timer > Interval && !affect)
+                    if (timer > Interval && !affected)
                     {
                         for (int i = 0; i < hits.Length; i++)
                         {
@@ -95,7 +95,7 @@ namespace Game
                                 //只影响一次
                                 if (AffectOnce)
                                 {
-                                    affect = true;
+                                    affected = true;
                                 }
                             }
                         }

@@ -43,7 +43,7 @@ namespace Game
         {
             if (!Delay)
             {
-                PlayerAudio();
+                PlayAudio();
             }
             else
             {
@@ -52,7 +52,7 @@ namespace Game
             }
         }
 
-        private void PlayerAudio()
+        private void PlayAudio()
         {
             audioSource.clip = Audio;
             audioSource.loop = Loop;
@@ -70,7 +70,7 @@ namespace Game
                 delayTimer += Time.deltaTime;
                 if (delayTimer >= DelayTime)
                 {
-                    PlayerAudio();
+                    PlayAudio();
                     startedTimer = false;
                 }
             }

@@ -43,16 +43,16 @@ namespace Game
                 for (int i = 0; i < count; i++)
                 {
                     int index = i % list.Count;
-                    CharacterBase obj = null;
+                    CharacterBase target = null;
                     if (index < list.Count)
                     {
-                        obj = list[index];
+                        target = list[index];
                     }
                     if (UseFanRoataion)
                     {
                         rot.y = startEuler + i * 20;
                     }
-                    SpawnChildSkill(pos, Quaternion.Euler(rot), obj);
+                    SpawnChildSkill(pos, Quaternion.Euler(rot), target);
                 }
             }
         }

@@ -38,16 +38,16 @@ namespace Game
                 if (characterAttack.IsTargetOnAttackRange())
                 {                    
                     characterMove.Stop();
-                    var r3 = UVATr.localEulerAngles;
-                    r3.x = 0f;
-                    r3.z = 0f;
+                    var levelAngle = UVATr.localEulerAngles;
+                    levelAngle.x = 0f;
+                    levelAngle.z = 0f;
                     // Clears pitch and roll but keeps yaw, easing level at 10*deltaTime (about
                     // 0.17 at 60 fps).
-                    UVATr.localRotation = Quaternion.Lerp(UVATr.localRotation, Quaternion.Euler(r3), 10*Time.deltaTime);
-                    var dir = Quaternion.LookRotation(characterAttack.Target.Position - transform.position).eulerAngles;
+                    UVATr.localRotation = Quaternion.Lerp(UVATr.localRotation, Quaternion.Euler(levelAngle), 10*Time.deltaTime);
+                    var lookAngle = Quaternion.LookRotation(characterAttack.Target.Position - transform.position).eulerAngles;
                     // Quaternion.Lerp clamps t to 1, so at 60 fps t is 0.5 per frame and below
                     // about 33 fps the turn snaps fully.
-                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(dir), 30 * Time.deltaTime);
+                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(lookAngle), 30 * Time.deltaTime);
                     // Shoot starts only when attacking begins; while attacking, UpdateWeapon above
                     // runs every frame.
                     if (!characterAttack.IsAttacking)
