@@ -10,10 +10,10 @@ namespace Game
         /// </summary>
         public static string IntToMinutesString(this int val)
         {
-            int m0 = val / 60;
-            int s0 = val % 60;
+            int minutes = val / 60;
+            int seconds = val % 60;
 
-            return string.Format("{0:D2}:{1:D2}", m0, s0);
+            return string.Format("{0:D2}:{1:D2}", minutes, seconds);
         }
     }
 }

@@ -59,9 +59,9 @@ namespace Game
             audioSource.loop = true;
         }
 
-        public override void StopShooting(CharacterBase u)
+        public override void StopShooting(CharacterBase user)
         {
-            base.StopShooting(u);
+            base.StopShooting(user);
             projectileSkill.Despawn();
             SetFireEffectActive(false);
 

@@ -40,9 +40,9 @@ namespace Game
         {
             if (DespawnWithEffect && skillBase.UseHitEffect)
             {
-                var t = Pool.SpawnEffect(skillBase.HitEffect.gameObject, transform.position, Quaternion.identity);
+                var effect = Pool.SpawnEffect(skillBase.HitEffect.gameObject, transform.position, Quaternion.identity);
 
-                var aSource = t.GetComponent<AudioSource>();
+                var aSource = effect.GetComponent<AudioSource>();
 
                 if (aSource != null)
                 {

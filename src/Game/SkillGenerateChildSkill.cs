@@ -63,25 +63,25 @@ namespace Game
         /// </summary>
         protected void SpawnChildSkill(Vector3 pos, Quaternion rot, CharacterBase target = null)
         {
-            CharacterBase tar = null;
+            CharacterBase childTarget = null;
             if (target != null)
             {
-                tar = target;
+                childTarget = target;
             }
             else
             {
-                tar = skillBase.skillInfo.Target;
+                childTarget = skillBase.skillInfo.Target;
             }
             SkillInfo info = skillBase.skillInfo;
             //生成子技能
-            SkillInfo ins = new SkillInfo(pos, rot, transform, info.User, tar,
+            SkillInfo childInfo = new SkillInfo(pos, rot, transform, info.User, childTarget,
                 info.IsNormalAttack, info.Args, LayerManager.Ins.CharacterLayer, info.IsRemoteAttack);
             if (skill.IndicatorInfo.Type != SkillIndictorType.None)
             {
                 // The indicator is shown at the spawn position before the child skill exists.
                 SkillIndictor.ShowIndictor(skill.IndicatorInfo.Type, skill.IndicatorInfo.Radius, pos, skill.IndicatorInfo.IndicatorTime);
             }
-            SkillBase.SpawnSkill(skill, ins);
+            SkillBase.SpawnSkill(skill, childInfo);
         }
     }
 }

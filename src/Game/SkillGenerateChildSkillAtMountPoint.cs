@@ -23,9 +23,9 @@ namespace Game
             // in MpDict throws.
             SkillInfo info = skillBase.skillInfo;
             //生成子技能
-            SkillInfo ins = new SkillInfo(transform.position, Quaternion.identity, character.characterSkill.MpDict[MP], info.User, info.Target,
+            SkillInfo childInfo = new SkillInfo(transform.position, Quaternion.identity, character.characterSkill.MpDict[MP], info.User, info.Target,
                 info.IsNormalAttack, info.Args, LayerManager.Ins.CharacterLayer, info.IsRemoteAttack);
-            SkillBase.SpawnSkill(skill, ins);
+            SkillBase.SpawnSkill(skill, childInfo);
         }
     }
 }

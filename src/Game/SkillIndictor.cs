@@ -11,38 +11,38 @@ namespace Game
         /// </summary>
         public static Transform ShowIndictor(SkillIndictorType type, float size, Vector3 pos, float time)
         {
-            Transform t = null;
+            Transform indicator = null;
             Vector3 scale = Vector3.one;
             switch (type)
             { 
                 case SkillIndictorType.Circle:
-                    t = Pool.SpawnEffect(GloabResource.Ins.CircleSkillIndicator);
+                    indicator = Pool.SpawnEffect(GloabResource.Ins.CircleSkillIndicator);
                     scale = new Vector3(size, size, size) * 2;
                     break;
                 case SkillIndictorType.Line:
-                    t = Pool.SpawnEffect(GloabResource.Ins.LineSkillIndicator);
+                    indicator = Pool.SpawnEffect(GloabResource.Ins.LineSkillIndicator);
                     scale = new Vector3(size, size, size);
                     break;
                 case SkillIndictorType.Fan:
                     break;
             }
-            if (t != null)
+            if (indicator != null)
             {
-                t.localScale = scale;
-                t.position = pos;
-                Game.Pool.DespawnEffect(t, time);
+                indicator.localScale = scale;
+                indicator.position = pos;
+                Game.Pool.DespawnEffect(indicator, time);
             }
-            return t;
+            return indicator;
         }
 
         public static void ShowIndicatorOnUser(SkillIndictorType type, float radius, CharacterBase user, float time)
         {
-            Transform t = ShowIndictor(type, radius, user.Position, time);
+            Transform indicator = ShowIndictor(type, radius, user.Position, time);
             // Points the indicator two units ahead along the user's facing, so line indicators
             // match the user's direction.
             Vector3 lookPos = user.Position + user.transform.forward * 2;
-            if (t != null)
-                t.LookAt(lookPos);
+            if (indicator != null)
+                indicator.LookAt(lookPos);
         }
     }
 }

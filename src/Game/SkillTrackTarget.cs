@@ -25,7 +25,7 @@ namespace Game
 
         Rigidbody rigidbody;
 
-        float dp;
+        float currentDamping;
 
         float halfTime;
 
@@ -67,7 +67,7 @@ namespace Game
                 // period before the turn rate starts to rise.
                 halfTime = distance / (Speed * Time.fixedDeltaTime * 4);
                 timer = 0;
-                dp = Damping;
+                currentDamping = Damping;
                 hasTarget = true;
             }
         }
@@ -87,12 +87,12 @@ namespace Game
                 {
                     // After halfTime the turn rate grows by 10% per frame, so turning speeds up
                     // with frame rate rather than with time.
-                    dp *= 1.1f;
+                    currentDamping *= 1.1f;
                 }
                 Quaternion rotation = Quaternion.LookRotation(target.HigherPosition() - transform.position);
-                // Lerp by deltaTime times dp makes a soft turn; the projectile keeps moving along
-                // its forward axis through FixedUpdate.
-                transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime * dp);
+                // Lerp by deltaTime times currentDamping makes a soft turn; the projectile keeps
+                // moving along its forward axis through FixedUpdate.
+                transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime * currentDamping);
             }
             else if (hasTarget)
             {

@@ -54,8 +54,8 @@ namespace Game
         /// </summary>
         public Vector3 GetRandomPos()
         {
-            var ram = Random.Range(0, EnemySpawnPoint.Count);
-            return EnemySpawnPoint[ram].transform.position;
+            var index = Random.Range(0, EnemySpawnPoint.Count);
+            return EnemySpawnPoint[index].transform.position;
         }
 
         private void OnTriggerEnter(Collider c)
@@ -239,16 +239,16 @@ namespace Game
             // lastAreaIndex is 1-based against Areas: the value 1 is Areas[0]. Anything below 1,
             // such as the initial -1, means no previous area.
             int last = SpawnAreaManager.Ins.lastAreaIndex;
-            var enweightIndex = -1;
+            var cameFromIndex = -1;
             if (last >= 1)
             {
-                enweightIndex = NeighbourAreas.IndexOf(SpawnAreaManager.Ins.Areas[last - 1]);
+                cameFromIndex = NeighbourAreas.IndexOf(SpawnAreaManager.Ins.Areas[last - 1]);
             }
             for (int i = 0; i < NeighbourAreas.Count; i++)
             {
                 // The area the hero came from stays closed only when there are at least two
                 // neighbours, so a dead end can still reopen its single way back.
-                if (NeighbourAreas.Count >= 2 && i == enweightIndex)
+                if (NeighbourAreas.Count >= 2 && i == cameFromIndex)
                 {
                     continue;
                 }
