@@ -12,18 +12,18 @@ namespace Game
     {
         public GameObject SavePointEffect;
         private FadeController effect;
-        private GameObject go;
+        private GameObject effectObj;
 
         private void Awake()
         {
             SavePointEffect = GloabResource.Ins.SavePointEffect;
             // The effect is parented to the trigger and starts hidden, and the collider is
             // disabled until an area shows the save point.
-            go = Instantiate(SavePointEffect, transform.position, Quaternion.identity);
-            go.transform.parent = transform;
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localScale = Vector3.one;
-            effect = go.GetComponent<FadeController>();
+            effectObj = Instantiate(SavePointEffect, transform.position, Quaternion.identity);
+            effectObj.transform.parent = transform;
+            effectObj.transform.localPosition = Vector3.zero;
+            effectObj.transform.localScale = Vector3.one;
+            effect = effectObj.GetComponent<FadeController>();
             effect.gameObject.SetActive(false);
             Disable();
         }

@@ -25,17 +25,17 @@ namespace Game
 
         public bool OpenOnEnterArea;
 
-        private GameObject go;
+        private GameObject effectObj;
 
         private void Start()
         {
             // Created in Start rather than Awake, so Enable or Disable calls made before Start
             // skip the fade because FadeController is still null.
-            go = Instantiate(GloabResource.Ins.StoryEffect, transform.position, Quaternion.identity);
-            go.transform.parent = transform;
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localScale = Vector3.one;
-            FadeController = go.GetComponent<FadeController>();
+            effectObj = Instantiate(GloabResource.Ins.StoryEffect, transform.position, Quaternion.identity);
+            effectObj.transform.parent = transform;
+            effectObj.transform.localPosition = Vector3.zero;
+            effectObj.transform.localScale = Vector3.one;
+            FadeController = effectObj.GetComponent<FadeController>();
             if (FadeController != null)
             {
                 // The effect starts faded out and becomes visible only through Enable.

@@ -17,12 +17,12 @@ namespace Game
 
         private void Awake()
         {
-            GameObject go = Instantiate(GloabResource.Ins.TeleportEffect, transform.position, Quaternion.identity);
-            go.transform.parent = transform;
-            go.transform.localPosition = Vector3.zero;
+            GameObject effectObj = Instantiate(GloabResource.Ins.TeleportEffect, transform.position, Quaternion.identity);
+            effectObj.transform.parent = transform;
+            effectObj.transform.localPosition = Vector3.zero;
             // Angle is applied to the effect only; the trigger itself keeps its own rotation.
-            go.transform.localRotation = Quaternion.Euler(Angle);
-            FadeController = go.GetComponent<FadeController>();
+            effectObj.transform.localRotation = Quaternion.Euler(Angle);
+            FadeController = effectObj.GetComponent<FadeController>();
             Disable();
         }
 
