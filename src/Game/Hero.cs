@@ -87,7 +87,7 @@ namespace Game
                 if (!characterSkill.UsingSkill)
                 {
                     ai.UpdateState(Time.deltaTime);
-                    ai.UpdatePreception();
+                    ai.UpdatePerception();
                 }
                 AIState = ai.CurrentStateName;
             }

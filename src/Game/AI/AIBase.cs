@@ -21,7 +21,7 @@ namespace Game.AI
             this.character = character;
         }
 
-        public abstract void UpdatePreception();
+        public abstract void UpdatePerception();
 
         /// <summary>
         /// Transitions are checked after the update, so a state's last update runs before its exit.

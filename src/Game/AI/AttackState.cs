@@ -57,8 +57,8 @@ namespace Game.AI
         {
             CharacterBase target = characterAttack.Target;
             Vector3 finalMoveVelocity = Vector3.zero;
-            Vector3 followForceVelocity = Vector3.zero;
-            Vector3 attackDistanceForceVectory = Vector3.zero;
+            Vector3 backAwayForceVelocity = Vector3.zero;
+            Vector3 attackDistanceForceVelocity = Vector3.zero;
             Vector3 coveredForceVelocity = Vector3.zero;
             Vector3 followTargetForceVelocity = Vector3.zero;
             if (target == null)
@@ -72,13 +72,13 @@ namespace Game.AI
 
             //NOT IN ATTACK RANGE
             if (!characterAttack.IsTargetOnAttackRange())
-                attackDistanceForceVectory = (target.Position - character.Position).normalized * 1.3f;
+                attackDistanceForceVelocity = (target.Position - character.Position).normalized * 1.3f;
 
             float distance = Vector3.Distance(target.Position, character.Position);
             // Closer than 20% of attack range, the hero backs away from the target.
             if (distance < characterAttack.AttackRange * 0.2)
             {
-                followForceVelocity = (character.Position - target.Position).normalized;
+                backAwayForceVelocity = (character.Position - target.Position).normalized;
             }
             
             if (characterAttack.IsAttacking)
@@ -118,7 +118,7 @@ namespace Game.AI
             }
             // All forces are summed and normalised, so the hero moves at unit input. A zero sum
             // normalises to zero.
-            finalMoveVelocity = (attackDistanceForceVectory + followForceVelocity + coveredForceVelocity + followTargetForceVelocity).normalized;
+            finalMoveVelocity = (attackDistanceForceVelocity + backAwayForceVelocity + coveredForceVelocity + followTargetForceVelocity).normalized;
             characterMove.Move(finalMoveVelocity);
         }
 

@@ -5,15 +5,15 @@ using GameClient;
 namespace Game.AI
 {
     /// <summary>
-    /// Companion AI. Perception is refreshed by UpdatePreception, which must run before UpdateState
+    /// Companion AI. Perception is refreshed by UpdatePerception, which must run before UpdateState
     /// so the states see current enemies.
     /// </summary>
     public class HeroAI : AIBase
     {
         public CharacterBase nearestEnemy;
         public List<CharacterBase> nearEnemies;
-        public CharacterBase nearesetAlly;
-        public List<CharacterBase> nearestAllies;
+        public CharacterBase nearestAlly;
+        public List<CharacterBase> nearAllies;
 
         public HeroAI(CharacterBase character) : base(character)
         {
@@ -33,13 +33,13 @@ namespace Game.AI
             CurrentStateName = StateName.Idle;
         }
 
-        #region Get Preception
-        public override void UpdatePreception()
+        #region Get Perception
+        public override void UpdatePerception()
         {
             // Both lists and nearest values are overwritten each call. A null nearest means none
             // are in lock range.
             nearEnemies =  CharacterManager.FindNearestEnemyOnLockRange(character, out nearestEnemy);
-            nearestAllies = CharacterManager.FindNearestAllyOnLockRange(character, out nearesetAlly);
+            nearAllies = CharacterManager.FindNearestAllyOnLockRange(character, out nearestAlly);
         }
         #endregion
 
