@@ -68,7 +68,7 @@ namespace Game {
 			float percent = characterHealth.GetHpFloatValue ();
 			characterHealth.MaxHP = characterHealth.HeroInfo.Life;
 			characterHealth.HP = Mathf.CeilToInt (characterHealth.MaxHP * percent);
-			GameObject prefab = (GameObject)GameObject.Instantiate (GloabResource.Ins.LevelUpEffect);
+			GameObject prefab = GameObject.Instantiate (GloabResource.Ins.LevelUpEffect);
 			prefab.transform.parent = characterSkill.MpDict[MountPointType.Foot];
 			prefab.transform.localPosition = Vector3.zero;
 			prefab.transform.localScale = Vector3.one;
@@ -204,7 +204,7 @@ namespace Game {
 			else
 				characterState.animator.Play ("stand0");
 			if (useAnimation) {
-				GameObject prefab = (GameObject)GameObject.Instantiate (GloabResource.Ins.ReviveEffect);
+				GameObject prefab = GameObject.Instantiate (GloabResource.Ins.ReviveEffect);
 				prefab.transform.parent = characterSkill.MpDict[MountPointType.Custom2];
 				prefab.transform.localPosition = Vector3.zero;
 				prefab.transform.localScale = Vector3.one;

@@ -85,7 +85,7 @@ namespace Game
 
         void Awake()
         {
-            agent = GetComponent<NavMeshAgent>() as NavMeshAgent;
+            agent = GetComponent<NavMeshAgent>();
             path = new NavMeshPath();
             agent.avoidancePriority = 1;
             speed = RunSpeed;

@@ -10,10 +10,7 @@ namespace Game
         {
             // Returns the CharacterBase on the new instance's root; that is null when the prefab
             // has none.
-            GameObject g = Object.Instantiate(obj, pos, rot) as GameObject;
-            CharacterBase c = g.GetComponent<CharacterBase>();
-            
-            return c;
+            return Object.Instantiate(obj, pos, rot).GetComponent<CharacterBase>();
         }
 
         /// <summary>
@@ -165,7 +162,7 @@ namespace Game
                 return null;
             }
 
-            GameObject weaponGameObject = Object.Instantiate(source) as GameObject;
+            GameObject weaponGameObject = Object.Instantiate(source);
             Weapon weapon = weaponGameObject.GetComponent<Weapon>();
 
             // Weapon Offset Display
@@ -192,7 +189,7 @@ namespace Game
                 return null;
             }
 
-            GameObject weaponGameObject = Object.Instantiate(source) as GameObject;
+            GameObject weaponGameObject = Object.Instantiate(source);
 
             MonoBehaviour[] mbs = weaponGameObject.GetComponents<MonoBehaviour>();
             for (int a = 0; a < mbs.Length; a++)
@@ -222,9 +219,7 @@ namespace Game
                 return null;
             }
 
-            GameObject weaponGameObject = Object.Instantiate(source) as GameObject;
-
-            return weaponGameObject;
+            return Object.Instantiate(source);
         }
     }
 }

@@ -75,8 +75,7 @@ namespace Game
 
         Weapon LoadWeapon(string prefab)
         {
-            Weapon weapon = Resources.Load<Weapon>("Weapon/" + prefab);
-            return weapon;
+            return Resources.Load<Weapon>("Weapon/" + prefab);
         }
 
         /// <summary>
@@ -137,7 +136,7 @@ namespace Game
 
         public GameObject InstantiateWeapon(GameObject prefab)
         {
-            GameObject weapon = GameObject.Instantiate(prefab) as GameObject;
+            GameObject weapon = GameObject.Instantiate(prefab);
             // Parenting first makes the local resets below relative to the mount, snapping the
             // weapon into the hand.
             weapon.transform.parent = MountPoint;
