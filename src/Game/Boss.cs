@@ -87,10 +87,10 @@ namespace Game
                 }
 
                 //施放技能
-                var num = UnityEngine.Random.Range(0f, 1f);
+                var skillRandNum = UnityEngine.Random.Range(0f, 1f);
                 // About a 20% chance per frame once SkillUseInterval has passed. preSkillTime
                 // resets even when no skill was used.
-                if (num < 0.2f && Time.time - preSkillTime > SkillUseInterval)
+                if (skillRandNum < 0.2f && Time.time - preSkillTime > SkillUseInterval)
                 {
                     if (!characterState.IsCurrentState(FSM.State.Skill))
                     {

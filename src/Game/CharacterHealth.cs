@@ -68,11 +68,11 @@ namespace Game {
 			float percent = characterHealth.GetHpFloatValue ();
 			characterHealth.MaxHP = characterHealth.HeroInfo.Life;
 			characterHealth.HP = Mathf.CeilToInt (characterHealth.MaxHP * percent);
-			GameObject prefab = GameObject.Instantiate (GloabResource.Ins.LevelUpEffect);
-			prefab.transform.parent = characterSkill.MpDict[MountPointType.Foot];
-			prefab.transform.localPosition = Vector3.zero;
-			prefab.transform.localScale = Vector3.one;
-			Destroy (prefab, 3.0f);
+			GameObject levelUpEffect = GameObject.Instantiate (GloabResource.Ins.LevelUpEffect);
+			levelUpEffect.transform.parent = characterSkill.MpDict[MountPointType.Foot];
+			levelUpEffect.transform.localPosition = Vector3.zero;
+			levelUpEffect.transform.localScale = Vector3.one;
+			Destroy (levelUpEffect, 3.0f);
 			GamePlayBoard.Ins.SetGlobalHUDValue(characterHealth.MaxHP,characterHealth.GetHpFloatValue(), false);
 			hud.LevelUp ();
 		}
@@ -204,12 +204,12 @@ namespace Game {
 			else
 				characterState.animator.Play ("stand0");
 			if (useAnimation) {
-				GameObject prefab = GameObject.Instantiate (GloabResource.Ins.ReviveEffect);
-				prefab.transform.parent = characterSkill.MpDict[MountPointType.Custom2];
-				prefab.transform.localPosition = Vector3.zero;
-				prefab.transform.localScale = Vector3.one;
-				prefab.transform.localRotation = Quaternion.identity;
-				Destroy (prefab, 3.0f);
+				GameObject reviveEffect = GameObject.Instantiate (GloabResource.Ins.ReviveEffect);
+				reviveEffect.transform.parent = characterSkill.MpDict[MountPointType.Custom2];
+				reviveEffect.transform.localPosition = Vector3.zero;
+				reviveEffect.transform.localScale = Vector3.one;
+				reviveEffect.transform.localRotation = Quaternion.identity;
+				Destroy (reviveEffect, 3.0f);
 			}
 			characterState.ProcessEvent (FSM.Event.Revive);
 

@@ -81,7 +81,7 @@ namespace Game
             //find all allies in the attack range
             var overlap = Physics.OverlapSphere(character.Position, character.characterAttack.EnemyLockRange, 1 << LayerManager.Ins.CharacterLayer);
             float nearestDistance = Mathf.Infinity;
-            List<CharacterBase> nearestAllys = new List<CharacterBase>();
+            List<CharacterBase> allies = new List<CharacterBase>();
             for (int i = 0; i < overlap.Length; i++)
             {
                 var col = overlap[i];
@@ -94,10 +94,10 @@ namespace Game
                         nearestDistance = distance;
                         nearestAlly = charc;
                     }
-                    nearestAllys.Add(charc);
+                    allies.Add(charc);
                 }
             }
-            return nearestAllys;
+            return allies;
         }
 
         public static void EnemyDead(CharacterBase enemy)

@@ -143,8 +143,8 @@ namespace Game
             // attack or skill code sets the facing.
             if (((characterAttack.Target == null || characterAttack.IsAttacking == false) && characterSkill.UsingSkill == false) || (characterSkill.UsingMovingSkill && characterAttack.Target == null) )
             {
-                Quaternion eulerAngles = Quaternion.LookRotation(MoveDir, Vector3.up);
-                transform.rotation = Quaternion.Lerp(transform.rotation, eulerAngles, RotationSpeed * Time.deltaTime);
+                Quaternion targetRotation = Quaternion.LookRotation(MoveDir, Vector3.up);
+                transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, RotationSpeed * Time.deltaTime);
             }
         }
 

@@ -23,7 +23,7 @@ namespace Game
         private Vector3 lookPos;
 
         bool show;
-        Color c;//记录原始颜色
+        Color originColor;//记录原始颜色
         public float LightMutil = 1.5f;
 
         void Awake()
@@ -32,7 +32,7 @@ namespace Game
             // The base colour is captured once. OnDestroy writes it back because sharedMaterial
             // changes reach every renderer using that material and, in the editor, the asset
             // itself.
-            c = renderer.sharedMaterial.GetColor("_Color");
+            originColor = renderer.sharedMaterial.GetColor("_Color");
             // Starts hidden, with timer at FadeTime.
             Show(false);
         }
@@ -60,16 +60,16 @@ namespace Game
             {
                 timer -= Time.deltaTime;
             }
-            Color tempColor = c;
+            Color tempColor = originColor;
             // A curve value of 0.5 with base alpha 0.8 gives 0.4.
-            tempColor.a = FadeCurve.Evaluate(timer / FadeTime) * c.a;
+            tempColor.a = FadeCurve.Evaluate(timer / FadeTime) * originColor.a;
 
             renderer.sharedMaterial.SetColor("_Color", tempColor);
         }
 
         void OnDestroy()
         {
-            renderer.sharedMaterial.SetColor("_Color", c);
+            renderer.sharedMaterial.SetColor("_Color", originColor);
         }
 
         public void SetFollowTarget(Transform target)

@@ -13,7 +13,7 @@ namespace Game
         public float FadeOutTime;
         public bool AutoStart;
 
-        private float cureTimer;
+        private float fadeTimer;
         private bool started;
         public List<ParticleSystem> ParticleSystems;
 
@@ -33,7 +33,7 @@ namespace Game
         {
             if (started)
             {
-                cureTimer += Time.deltaTime;
+                fadeTimer += Time.deltaTime;
 
                 foreach (var particleSystem in ParticleSystems)
                 {
@@ -45,15 +45,15 @@ namespace Game
                     {
                         var origincolor = particles[i].color;
                         // Alpha is replaced, not multiplied, so each particle keeps its RGB but
-                        // loses its own alpha. With FadeOutTime 2 and cureTimer 0.5, the curve is
+                        // loses its own alpha. With FadeOutTime 2 and fadeTimer 0.5, the curve is
                         // read at 0.25.
-                        particles[i].color = new Color(origincolor.r, origincolor.g, origincolor.b, AlphaCurve.Evaluate(cureTimer / FadeOutTime));
+                        particles[i].color = new Color(origincolor.r, origincolor.g, origincolor.b, AlphaCurve.Evaluate(fadeTimer / FadeOutTime));
                     }
                     particleSystem.SetParticles(particles, particles.Length);
                 }
 
                 //时间控制:淡出完结，销毁自己
-                if (cureTimer >= FadeOutTime)
+                if (fadeTimer >= FadeOutTime)
                 {
                     started = false;
                     Destroy(gameObject);

@@ -16,7 +16,7 @@ namespace Game
 
         public GameObject Effect;
 
-        Transform go;
+        Transform effectTr;
 
         bool delayed;
         float timer;
@@ -28,7 +28,7 @@ namespace Game
             // DelayTime has passed.
             if (!Delay)
             {
-                go = Pool.SpawnEffect(Effect, transform.position, Quaternion.identity);
+                effectTr = Pool.SpawnEffect(Effect, transform.position, Quaternion.identity);
             }
             delayed = false;
             timer = 0;
@@ -42,7 +42,7 @@ namespace Game
                 timer += Time.deltaTime;
                 if (timer > DelayTime)
                 {
-                    go = Pool.SpawnEffect(Effect, transform.position, Quaternion.identity);
+                    effectTr = Pool.SpawnEffect(Effect, transform.position, Quaternion.identity);
                     delayed = true;
                     timer = 0;
                 }
@@ -50,13 +50,13 @@ namespace Game
         }
 
         /// <summary>
-        /// Despawns the effect when spawning ends; if the delay never elapsed, go is null or left
+        /// Despawns the effect when spawning ends; if the delay never elapsed, effectTr is null or left
         /// over from an earlier spawn.
         /// </summary>
         protected override void OnPostSpawn()
         {
             base.OnPostSpawn();
-            Pool.DespawnEffect(go);
+            Pool.DespawnEffect(effectTr);
         }
     }
 }

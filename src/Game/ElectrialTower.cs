@@ -107,8 +107,8 @@ namespace Game
                     ElectrialTower t = Towers[i];
                     if (t.transform != transform)
                     {
-                        float p = Vector3.Distance(t.Position, Position);
-                        if (p < Raduis)
+                        float distance = Vector3.Distance(t.Position, Position);
+                        if (distance < Raduis)
                         {
                             // Skips a tower that already links back to this one, to avoid two-way
                             // links, and skips towers already being targeted.

@@ -20,7 +20,7 @@ namespace Game
         protected float preKillTime;
         protected int mutilKillCount;
         protected CameraInfo curretnCameraInfo;
-        protected Light l;
+        protected Light heroLight;
         protected int playTime;
 
         int minBossEnemyCount;
@@ -83,7 +83,7 @@ namespace Game
             OBROBEXCamera.Ins.SetDistance (curretnCameraInfo.Distance, false);
             OBROBEXCamera.Ins.SetTarget (mainHero);
             UIInterface.Init (mainHero);
-            l = mainHero.GetComponentInChildren<Light> ();
+            heroLight = mainHero.GetComponentInChildren<Light> ();
             DirectionIndicator.Ins.SetFollowTarget (mainHero.transform);
         }
 
@@ -229,9 +229,9 @@ namespace Game
         public override void ResumeGame ()
         {
             GameManager.GameStarted = true;
-            List<CharacterBase> enemis = CharacterManager.Enemies;
-            for (int i = 0; i < enemis.Count; i++) {
-                enemis [i].characterBuff.ResumeAllBuff ();
+            List<CharacterBase> enemies = CharacterManager.Enemies;
+            for (int i = 0; i < enemies.Count; i++) {
+                enemies [i].characterBuff.ResumeAllBuff ();
             }
             ShowAllEnemyHud (true);
         }
@@ -250,24 +250,24 @@ namespace Game
 
         void ShowAllEnemyHud (bool show)
         {
-            List<CharacterBase> enemis = CharacterManager.Enemies;
-            for (int i = 0; i < enemis.Count; i++) {
+            List<CharacterBase> enemies = CharacterManager.Enemies;
+            for (int i = 0; i < enemies.Count; i++) {
                 if (!show) {
-                    enemis [i].characterHealth.HideHud ();
+                    enemies [i].characterHealth.HideHud ();
                 } else {
-                    enemis [i].characterHealth.ShowHud ();
+                    enemies [i].characterHealth.ShowHud ();
                 }
             }
         }
 
         public void StopAllEnemy ()
         {
-            List<CharacterBase> enemis = CharacterManager.Enemies;
-            for (int i = 0; i < enemis.Count; i++) {
-                enemis [i].characterState.ProcessEvent (FSM.Event.Back_To_Idle, null);
-                enemis [i].characterBuff.PauseAllBuff ();
-                if (enemis [i].characterBuff.buffSprint.started)
-                    enemis [i].characterBuff.buffSprint.BuffStop ();
+            List<CharacterBase> enemies = CharacterManager.Enemies;
+            for (int i = 0; i < enemies.Count; i++) {
+                enemies [i].characterState.ProcessEvent (FSM.Event.Back_To_Idle, null);
+                enemies [i].characterBuff.PauseAllBuff ();
+                if (enemies [i].characterBuff.buffSprint.started)
+                    enemies [i].characterBuff.buffSprint.BuffStop ();
             }
         }
 
@@ -600,7 +600,7 @@ namespace Game
                 if (enemy.characterHealth.RoleType == RoleType.Boss)
                 {
                     OBROBEXCamera.Ins.SetBossDead();
-                    List<CharacterBase> enemis = CharacterManager.Enemies;
+                    List<CharacterBase> enemies = CharacterManager.Enemies;
                     // Because the flag is now off, any minions still alive fall into the monster
                     // branch below, and the last of them to die ends the area.
                     GameClient.Client.Game.Info.BossLevel = false;

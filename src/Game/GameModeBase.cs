@@ -214,10 +214,10 @@ namespace Game
             GameObject.Destroy(shadow.gameObject);
 
             GameObject shadowObj = Resources.Load<GameObject>("Shadow");
-            GameObject testObj = GameObject.Instantiate(shadowObj);
-            testObj.transform.parent = shadowParent.transform;
-            testObj.transform.localScale = Vector3.one;
-            testObj.transform.localPosition = Vector3.zero;
+            GameObject shadowInstance = GameObject.Instantiate(shadowObj);
+            shadowInstance.transform.parent = shadowParent.transform;
+            shadowInstance.transform.localScale = Vector3.one;
+            shadowInstance.transform.localPosition = Vector3.zero;
         }
 
         public virtual void GetDropItem(GameReward reward){}
