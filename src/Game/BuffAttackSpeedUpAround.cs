@@ -9,7 +9,7 @@ namespace Game
         private float interval = 1f;
         private float speedUpPower;
         private float nextUpdateTime;
-        private float checkInterlvalTimer;
+        private float checkIntervalTimer;
         private BuffEffect childEffect;
         public BuffAttackSpeedUpAround(CharacterBase c) : base(c)
         {
@@ -21,8 +21,8 @@ namespace Game
             {
                 Range = range;
                 speedUpPower = power;
-                checkInterlvalTimer = Time.time;
-                nextUpdateTime = checkInterlvalTimer;
+                checkIntervalTimer = Time.time;
+                nextUpdateTime = checkIntervalTimer;
                 // The caster gets the attack-speed buff for the whole duration. Allies are given
                 // 1-second buffs again on each check.
                 character.characterBuff.buffAttackSpeedUp.Start(time, null, speedUpPower);
@@ -36,11 +36,11 @@ namespace Game
         {
            // The timer is seeded with Time.time and then moves with deltaTime, so it tracks game
            // time. The first check runs on the first update.
-           checkInterlvalTimer += Time.deltaTime;
-            if (checkInterlvalTimer>nextUpdateTime)
+           checkIntervalTimer += Time.deltaTime;
+            if (checkIntervalTimer>nextUpdateTime)
             {
                 AffectAround();
-                nextUpdateTime = checkInterlvalTimer + interval;
+                nextUpdateTime = checkIntervalTimer + interval;
             }
             
         }

@@ -19,12 +19,12 @@ namespace Game
         #endregion
 
         #region field
-        int BulletClipNumer;
+        int BulletClipNumber;
 
         /// <summary>
         /// Used to calc bullet cicle
         /// </summary>
-        float fireInvertal;
+        float fireInterval;
         /// <summary>
         /// Multi-Shot weapon, when shot 1 bullet, index increace 1.
         /// </summary>
@@ -45,7 +45,7 @@ namespace Game
         protected void Awake()
         {
             base.Awake();
-            BulletClipNumer = MaxBulletClipNumber;
+            BulletClipNumber = MaxBulletClipNumber;
             originFpRot = new Vector3[FirePoints.Length];
 
             // ReloadAble is forced off here, so NeedReload stays false until something sets it
@@ -100,7 +100,7 @@ namespace Game
             }
 
             // Example: FireRate 4 gives 0.25 s between shots.
-            fireInvertal = 1f / FireRate;
+            fireInterval = 1f / FireRate;
             // The gather effect runs on the fire interval from Shoot onward, at the fire point
             // that fires next.
             if (Time.time > nextGatherTime)
@@ -122,7 +122,7 @@ namespace Game
 
                 // Adds to the previous time rather than to now, so after a stall it catches up on
                 // consecutive frames.
-                nextGatherTime += fireInvertal;
+                nextGatherTime += fireInterval;
             }
 
             if (Time.time > nextFireTime)
@@ -148,11 +148,11 @@ namespace Game
                 // Audio Play Logic
                 audioSource.PlayOneShot(BulletAudio);
 
-                BulletClipNumer--;
+                BulletClipNumber--;
                 // The index grows each shot and wraps before use, so 3 points fire 0, 1, 2, 0.
                 firePointIndex++;
                 // Counted from now, so missed frames do not cause a burst.
-                nextFireTime = Time.time + fireInvertal;
+                nextFireTime = Time.time + fireInterval;
             }
         }
 
@@ -189,7 +189,7 @@ namespace Game
 
         public override bool NeedReload()
         {
-            if (BulletClipNumer == 0 && ReloadAble)
+            if (BulletClipNumber == 0 && ReloadAble)
             {
                 return true;
             }
@@ -198,13 +198,13 @@ namespace Game
 
         public override void Reload()
         {
-            BulletClipNumer = MaxBulletClipNumber;
+            BulletClipNumber = MaxBulletClipNumber;
         }
 
         public override float GetBulletFloatVal()
         {
             // Fraction of the clip left, so 25 of 100 gives 0.25.
-            float val = ((float)BulletClipNumer) / MaxBulletClipNumber;
+            float val = ((float)BulletClipNumber) / MaxBulletClipNumber;
             return val;
         }
     }

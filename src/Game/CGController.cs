@@ -29,7 +29,7 @@ namespace Game
         void Start()
         {
             currentCameraIndex = 0;
-            SetCurrnetCameraPos(currentCameraIndex);
+            SetCurrentCameraPos(currentCameraIndex);
         }
 
 
@@ -37,7 +37,7 @@ namespace Game
         /// The list position picks the camera, but others are switched off by comparing their Index
         /// field. The two must match, or extra cameras stay active.
         /// </summary>
-        void SetCurrnetCameraPos(int currentCameraIndex)
+        void SetCurrentCameraPos(int currentCameraIndex)
         {
             currentCameraPos = Cameras[currentCameraIndex];
             currentCameraPos.Camera.gameObject.SetActive(true);
@@ -63,7 +63,7 @@ namespace Game
                     currentCameraIndex++;
                     if (currentCameraIndex<Cameras.Count)
                     {
-                        SetCurrnetCameraPos(currentCameraIndex);
+                        SetCurrentCameraPos(currentCameraIndex);
                     }
 	            }
 	        }

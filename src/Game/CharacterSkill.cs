@@ -45,7 +45,7 @@ namespace Game
 
         void Start()
         {
-            StartPassisiveSkill();
+            StartPassiveSkill();
         }
 
         void Update()
@@ -295,7 +295,7 @@ namespace Game
             }
         }
 
-        void StartPassisiveSkill()
+        void StartPassiveSkill()
         {
             for (int i = 0; i < Skills.Count; i++)
             {

@@ -19,7 +19,7 @@ namespace Game
         protected UI.AudioName audio;
         protected float preKillTime;
         protected int mutilKillCount;
-        protected CameraInfo curretnCameraInfo;
+        protected CameraInfo currentCameraInfo;
         protected Light heroLight;
         protected int playTime;
 
@@ -75,12 +75,12 @@ namespace Game
             HeroInfo mainHeroInfo = GameClient.Client.Player.MainHeroInfo;
             Vector3 heroPos = sam.CurrentAreaHeroSpawnPoint.position;
             Quaternion heroRot = sam.CurrentAreaHeroSpawnPoint.rotation;
-            curretnCameraInfo = sam.CurrentSpawnArea.CameraInfo;
+            currentCameraInfo = sam.CurrentSpawnArea.CameraInfo;
             mainHero = InitMainHero (mainHeroInfo, heroPos, heroRot);
             mainHero.characterHealth.OnHurt += OnHeroHurt;
             mainHero.characterHealth.OnDead += OnHeroDead;
-            OBROBEXCamera.Ins.SetAngle (curretnCameraInfo.Angle, false);
-            OBROBEXCamera.Ins.SetDistance (curretnCameraInfo.Distance, false);
+            OBROBEXCamera.Ins.SetAngle (currentCameraInfo.Angle, false);
+            OBROBEXCamera.Ins.SetDistance (currentCameraInfo.Distance, false);
             OBROBEXCamera.Ins.SetTarget (mainHero);
             UIInterface.Init (mainHero);
             heroLight = mainHero.GetComponentInChildren<Light> ();
