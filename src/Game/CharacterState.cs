@@ -321,7 +321,7 @@ namespace Game
             animator.SetTrigger("win");
         }
 
-        public void PlayerReloadAnimation()
+        public void PlayReloadAnimation()
         {
             animator.SetBool("reload", true);
         }

@@ -45,7 +45,7 @@ namespace Game
             // called even if attacking.
             if (CurrentWeapon.NeedReload() && !isReloading)
             {
-                characterState.PlayerReloadAnimation();
+                characterState.PlayReloadAnimation();
                 isReloading = true;
                 // Hides the muzzle effect for the whole reload so it does not linger from the last
                 // shot.
