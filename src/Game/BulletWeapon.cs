@@ -204,8 +204,7 @@ namespace Game
         public override float GetBulletFloatVal()
         {
             // Fraction of the clip left, so 25 of 100 gives 0.25.
-            float val = ((float)BulletClipNumber) / MaxBulletClipNumber;
-            return val;
+            return ((float)BulletClipNumber) / MaxBulletClipNumber;
         }
     }
 }

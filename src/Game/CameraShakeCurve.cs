@@ -49,12 +49,10 @@ namespace Game
                 startTime += Time.deltaTime;
                 if (startTime > nextUpdateTime)
                 {
-                    Vector3 amount = Amount;
-                    Vector3 rot = Rot;
                     float progress = timer / ShakeTime;
                     float speed = ShakeSpeedCurve.Evaluate(progress) * SpeedScale;
                     float distance = ShakeDistanceCurve.Evaluate(progress) * DistanceScale;
-                    CameraShake.Shake(ShakeNumber, amount ,rot,distance, speed, 0f, 0f, false);
+                    CameraShake.Shake(ShakeNumber, Amount ,Rot,distance, speed, 0f, 0f, false);
                     nextUpdateTime = Time.time + Interval;
                 }
             }

@@ -132,15 +132,13 @@ namespace Game {
 				Gizmos.color = Color.red;
 
 
-				float r = buffMoveSpeedAround.Range;
-				Gizmos.DrawWireSphere (transform.position, r);
+				Gizmos.DrawWireSphere (transform.position, buffMoveSpeedAround.Range);
 			}
 			if (buffCureAround != null && buffCureAround.started) {
 				Gizmos.color = Color.green;
 
 
-				float r = buffCureAround.Range;
-				Gizmos.DrawWireSphere (transform.position, r);
+				Gizmos.DrawWireSphere (transform.position, buffCureAround.Range);
 			}
 		}
 

@@ -51,9 +51,7 @@ namespace Game
 
             if (e.HitEffect != null)
             {
-                var trans = Pool.SpawnEffect(e.HitEffect.gameObject, pos, Quaternion.identity);
-
-                return trans;
+                return Pool.SpawnEffect(e.HitEffect.gameObject, pos, Quaternion.identity);
             }
 
             Debug.LogWarning("[Game] Character type"+type + " hit effect is null");

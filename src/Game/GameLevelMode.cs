@@ -600,7 +600,6 @@ namespace Game
                 if (enemy.characterHealth.RoleType == RoleType.Boss)
                 {
                     OBROBEXCamera.Ins.SetBossDead();
-                    List<CharacterBase> enemies = CharacterManager.Enemies;
                     // Because the flag is now off, any minions still alive fall into the monster
                     // branch below, and the last of them to die ends the area.
                     GameClient.Client.Game.Info.BossLevel = false;

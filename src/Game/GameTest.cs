@@ -100,8 +100,7 @@ namespace Game
                 GameClient.Client.Player.MainHeroInfo = info;
                 // The map data is always taken from entry 1002; the level and scene come from the
                 // inspector through TestMapInfo.
-                MapData mData = Client.Map[1002];
-                Client.Game.MapData = mData;
+                Client.Game.MapData = Client.Map[1002];
                 Client.Player.HP = 1.0f;
                 Client.Game.MapInfo = map;
                 StartCoroutine(StartGame());
