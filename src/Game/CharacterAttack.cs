@@ -129,7 +129,7 @@ namespace Game {
 
 			// random is always below 1, so only the elite type decides whether the extra skill
 			// fires.
-			if (random < 1 && (int)characterHealth.HeroInfo.EliteType >102) {
+			if (random < 1 && characterHealth.HeroInfo.EliteType > GameClient.EliteType.Agility) {
 
 				// Only active skills that are off cooldown are candidates.
 				List<CharacterSkillSlot> slots = characterSkill.Skills.FindAll (s =>!s.IsPassive && !s.isCD 	);
