@@ -45,7 +45,7 @@ namespace Game
             // called even if attacking.
             if (CurrentWeapon.NeedReload() && !isReloading)
             {
-                characterState.PlayerReloadAnimation();
+                characterState.PlayReloadAnimation();
                 isReloading = true;
                 // Hides the muzzle effect for the whole reload so it does not linger from the last
                 // shot.
@@ -75,8 +75,7 @@ namespace Game
 
         Weapon LoadWeapon(string prefab)
         {
-            Weapon weapon = Resources.Load<Weapon>("Weapon/" + prefab);
-            return weapon;
+            return Resources.Load<Weapon>("Weapon/" + prefab);
         }
 
         /// <summary>
@@ -137,7 +136,7 @@ namespace Game
 
         public GameObject InstantiateWeapon(GameObject prefab)
         {
-            GameObject weapon = GameObject.Instantiate(prefab) as GameObject;
+            GameObject weapon = GameObject.Instantiate(prefab);
             // Parenting first makes the local resets below relative to the mount, snapping the
             // weapon into the hand.
             weapon.transform.parent = MountPoint;
