@@ -1,267 +1,89 @@
-using System.Collections.Generic;
 using Mono.Data.Sqlite;
 using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 namespace GameClient
 {
     /// <summary>
-    /// Camera angle and distance for a view.
+    /// One level row from the LevelData table. Constructing it also registers the level in its
+    /// map's Levels list.
     /// </summary>
-    [System.Serializable]
-    public class CameraInfo
+    [Serializable]
+    public class LevelData
     {
-        public UnityEngine.Vector3 Angle;
-        public float Distance;
-    }
-
-    /// <summary>
-    /// Default mode hooks; subclasses override what their mode needs.
-    /// </summary>
-    public class ModeBaseInfo
-    {
-        public virtual float GetBossPreSpawnTime()
-        {
-            return 0f;
-        }
-
-        public virtual float GetBossPostSpawnTime()
-        {
-            return 0f;
-        }
-
-        public virtual bool DoorControlByStory()
-        {
-            return false;
-        }
-
-        public virtual bool StoryTriggerControlByStory() {
-            return false;
-        }
-
-        public virtual void StartGame()
-        {
-        }
-
-        public virtual void GameWin()
-        {
-
-        }
-
-        public virtual void GameFailed()
-        {
-
-        }
-
-        public virtual void CloseGame()
-        {
-
-        }
-
-        public virtual void NextWave()
-        {
-
-        }
-
-        public virtual bool LevelEnd()
-        {
-            return false;
-        }
-
-        public virtual void WaveStart()
-        {
-        }
-
-        public virtual void WaveEnd()
-        {
-        }
-
-        /// <summary>
-        /// By default every wave counts as the last one.
-        /// </summary>
-        public virtual bool LastWave()
-        {
-            return true;
-        }
-
-        public virtual void AreaEnd()
-        {
-        }
-
-        public virtual void Reset()
-        {
-
-        }
-
-        /// <summary>
-        /// A null result here means this mode spawns no enemies.
-        /// </summary>
-        public virtual List<HeroInfo> SpawnEnemy()
-        {
-            return null;
-        }
-
-        /// <summary>
-        /// A null result here means a kill gives no reward.
-        /// </summary>
-        public virtual GameReward OnKillEnemy(HeroInfo info)
-        {
-            return null;
-        }
-
-        public virtual void OnSceneLoadFinish()
-        {
-
-        }
-    }
-
-    /// <summary>
-    /// Statistics for one game, cleared by Reset.
-    /// </summary>
-    public class GameInfo
-    {
-        public int EnemyKillCount;
-        public int MaxMutilKillCount;
-        public bool BossLevel;
-        public int PlayTime;
-        public int WaveCount;
-        public int NormalMonsterKillCount;
-        public int BossKillCount;
-        public int EliteMonsterKillCount;
-
-        /// <summary>
-        /// Reads Level or Survival settings based on the current mode, each time it is accessed.
-        /// </summary>
-        public int EnemyMinCount
-        {
-            get
-            {
-                if (Client.Game.Mode == GameMode.Level)
-                {
-                    return Client.System.GetMiscValue<int>("Level.EnemySpawnMinCount");
-                }
-                else
-                {
-                    return Client.System.GetMiscValue<int>("Survival.EnemySpawnMinCount");
-                }
-            }
-        }
-
-        public float EnemySpawnInterval
-        {
-            get
-            {
-                if (Client.Game.Mode == GameMode.Level)
-                {
-                    return Client.System.GetMiscValue<float>("Level.EnemySpawnInterval");
-                }
-                else
-                {
-                    return Client.System.GetMiscValue<float>("Survival.EnemySpawnInterval");
-                }
-            }
-        }
-
-        /// <summary>
-        /// Boss settings always come from the Level section, whatever the mode.
-        /// </summary>
-        public int BossEnemyMinCount
-        {
-            get
-            {
-                return Client.System.GetMiscValue<int>("Level.BossEnemySpawnMinCount");
-            }
-        }
-
-        public float BossMinEnemyCheckInterval
-        {
-            get
-            {
-                return Client.System.GetMiscValue<float>("Level.BossEnemyCheckInterval");
-            }
-        }
-
-        /// <summary>
-        /// PlayTime and WaveCount are cleared along with the kill counters.
-        /// </summary>
-        public void Reset()
-        {
-            this.EnemyKillCount = 0;
-            this.MaxMutilKillCount = 0;
-            this.BossLevel = false;
-            this.PlayTime = 0;
-            this.BossKillCount = 0;
-            this.EliteMonsterKillCount = 0;
-            this.NormalMonsterKillCount = 0;
-            this.WaveCount = 0;
-        }
-    }
-
-    public class GameReward
-    {
-        public ItemData Item;
-        public int Count;
-
-        /// <summary>
-        /// Looks up the item as soon as the reward is created, so the item table must be loaded
-        /// first.
-        /// </summary>
-        public GameReward(int itemId, int count)
-        {
-            this.Item = Client.Item[itemId];
-            this.Count = count;
-        }
-    }
-
-    /// <summary>
-    /// Drop entry read from JSON with explicit property names.
-    /// </summary>
-    [System.Serializable]
-    public class DropItem
-    {
-        [JsonProperty("ID")]
         public int ID;
-        [JsonProperty("Probability")]
-        public int Probability;
-        [JsonProperty("Min")]
-        public int Min;
-        [JsonProperty("DropMonster")]
-        public int DropMonster;
-        [JsonProperty("Max")]
-        public int Max;
+        public Vector2 Coordinate;
+        public MapData MapData;
+        public int NextLevelID;
+        public string Scene;
+        public float Diffuse;
+        public Level Level;
+        public string[] Names;
+        public List<DropItem> DropItems;
+        public LevelInfo MyLevelInfo;
+        public bool SavePoint;
+        public bool ShopPoint;
+        public LevelData()
+        {
+
+        }
+        public LevelData(SqliteDataReader reader)
+        {
+            // These casts are unboxing casts, so each column's value must already be boxed as
+            // exactly int, float, string or bool, or the cast throws.
+            ID = (int)reader.GetValue("ID");
+            Diffuse = (float)reader.GetValue("Diffuse");
+            NextLevelID = (int)reader.GetValue("NextLevel");
+            string nameStr = (string)reader.GetValue("Name");
+            Names = nameStr.Split('|');
+
+            string dataStr = (string)reader.GetValue("Data");
+            string dropItemStr = (string)reader.GetValue("DropItems");
+            string coordinate = (string)reader.GetValue("Coordinate");
+            // The coordinate is stored as "column-line", so "3-5" becomes Vector2(3, 5).
+            var arr = coordinate.Split('-');
+            int column = int.Parse(arr[0]);
+            int line = int.Parse(arr[1]);
+            Coordinate = new Vector2(column, line);
+            int mapID = (int)reader.GetValue("MapID");
+            MapData = Client.Map[mapID];
+            // Client.Map must be filled before levels are read, because the constructor adds
+            // itself to the map's list.
+            MapData.Levels.Add(this);
+            Scene = (string)reader.GetValue("Scene");
+            SavePoint = (bool)reader.GetValue("SavePoint");
+            ShopPoint = (bool)reader.GetValue("ShopPoint");
+            try
+            {
+                // If the JSON is malformed, Level stays null and the error is only logged.
+                Level = JsonConvert.DeserializeObject<Level>(dataStr, new StringToVectorConvet());
+            }
+            catch (Exception)
+            {
+                Debug.LogError("[Client] Level " + ID + " Level Data Json format error ! Please check it");
+            }
+
+            // This is preset so a failed parse leaves an empty drop list instead of null.
+            DropItems = new List<DropItem>();
+            try
+            {
+                DropItems = JsonConvert.DeserializeObject<List<DropItem>>(dropItemStr, new StringToVectorConvet());
+            }
+            catch (Exception)
+            {
+                Debug.LogError("[Client] Drop " + ID + " Drop Item Json format error ! Please check it");
+            }
+        }
+        public LevelData NextLevel
+        {
+            get
+            {
+                // LevelEnd treats a null result here as the end of the level chain.
+                return Client.Level[NextLevelID];
+            }
+        }
     }
 
-    [System.Serializable]
-    public class WaveData {
-        public List<MonsterData> Monsters = new List<MonsterData>();
-    }
-
-    [System.Serializable]
-    public class SpawnAreaData
-    {
-        /// <summary>
-        /// Stored in JSON under "Waves".
-        /// </summary>
-        [JsonProperty("Waves")]
-        public List<WaveData> EnemyWaves = new List<WaveData>();
-        /// <summary>
-        /// Left out of JSON, so loaded data never sets it.
-        /// </summary>
-        [JsonIgnore]
-        public UnityEngine.Vector3 Angle;
-        public float CameraDistance;
-    }
-
-    [System.Serializable]
-    public class Level
-    {
-        [JsonProperty("SpawnData")]
-        public List<SpawnAreaData> AreaData = new List<SpawnAreaData>();
-        public string RoadLine;
-        /// <summary>
-        /// JSON key "Gatetype" holds the game mode.
-        /// </summary>
-        [JsonProperty("Gatetype")]
-        public GameMode Mode;
-        public int Args;
-    }
 }
