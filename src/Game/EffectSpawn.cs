@@ -50,8 +50,8 @@ namespace Game
         }
 
         /// <summary>
-        /// Despawns the effect when spawning ends; if the delay never elapsed, effectTr is null or left
-        /// over from an earlier spawn.
+        /// Despawns the effect when spawning ends; if the delay never elapsed, effectTr is null or
+        /// left over from an earlier spawn.
         /// </summary>
         protected override void OnPostSpawn()
         {
